@@ -1,0 +1,13 @@
+namespace solroFen.Studio.Core.Entities
+{
+    /// <summary>
+    /// Explicit values keep stored settings stable if members are reordered.
+    /// </summary>
+    public enum Stretch
+    {
+        None = 0,
+        Fill = 1,
+        Uniform = 2,
+        UniformToFill = 3
+    }
+}

@@ -1,0 +1,15 @@
+namespace solroFen.Studio.Mobile.Json
+{
+    public class Chart : View
+    {
+        /// <summary>
+        /// Required in C# initializers; ChartType is a bare int.
+        /// </summary>
+        public required ChartData Data {get;set;}
+    }
+
+    public class ChartData
+    {
+        public int ChartType {get; set;}
+    }
+}

@@ -1,0 +1,52 @@
+using solroFen.Studio.Core.Entities;
+using solroFen.Studio.Core.Entities.Issues;
+using solroFen.Studio.Mobile.Entities;
+using solroFen.Studio.Mobile.Validation.Properties;
+
+namespace solroFen.Studio.Mobile.Validation.Workflow;
+
+/// <summary>
+/// Warns when a tab's child list starts from a class other than the binding of its tab bar.
+/// </summary>
+internal class BoundClassShouldOwnTabAttributeAnalyzer : Analyzer<Tab>
+{
+    public override string Id => "MWF0014";
+
+    public override Severity Severity => Severity.Warning;
+
+    public override string PropertyName => nameof(Tab.ChildList);
+
+    protected override async Task<ValidationResult> EvaluateAsync(Tab target, EntityCache context)
+    {
+        await Task.Yield();
+
+        if (target.ChildList == null || target.ChildList.Attributes.Length == 0)
+        {
+            return ValidationResult.ValidResult;
+        }
+
+        var attributeClass = target.ChildList.Attributes[0].OwningClass;
+
+        // The cast assumes every tab bar is a DataboundView and throws an InvalidCastException
+        // otherwise.
+        if (attributeClass != ((DataboundView)target.TabBar).Binding)
+        {
+            return new ValidationResult(nameof(Translations.Workflow))
+            {
+                Message = string.Format(
+                    Translations.BoundClassShouldOwnTabMessage,
+                    target.ChildList,
+                    target,
+                    target.TabBar,
+                    ((DataboundView)target.TabBar).Binding,
+                    attributeClass),
+                PropertyMessage = string.Format(
+                    Translations.BoundClassShouldOwnTabPropertyMessage,
+                    ((DataboundView)target.TabBar).Binding,
+                    attributeClass)
+            };
+        }
+
+        return ValidationResult.ValidResult;
+    }
+}

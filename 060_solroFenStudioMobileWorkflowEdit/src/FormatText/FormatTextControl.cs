@@ -1,0 +1,12 @@
+using solroFen.Studio.Mobile.WorkflowEditor.Base;
+
+namespace solroFen.Studio.Mobile.WorkflowEditor.FormatText
+{
+    /// <summary>
+    /// Represents the view that will be used within the diagram for this item
+    /// </summary>
+    public class FormatTextControl : MobileWorkflowItemControl
+    {
+
+    }
+}

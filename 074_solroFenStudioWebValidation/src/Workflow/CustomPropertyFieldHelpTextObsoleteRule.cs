@@ -1,0 +1,63 @@
+namespace solroFen.Studio.Web.Validation.Workflow
+{
+    using System.Linq;
+    using System.Threading.Tasks;
+    using solroFen.Studio.Core.Entities;
+    using solroFen.Studio.Core.Entities.Issues;
+    using solroFen.Studio.Web.Entities;
+
+    /// <summary>
+    /// Flags a string "helpText" custom property on a field; the fix copies it into HelpText.
+    /// </summary>
+    internal class CustomPropertyFieldHelpTextObsoleteRule : ValidationRule<Field>
+    {
+        public override string Id => "SWF0045";
+
+        public override Severity Severity => Severity.Warning;
+
+        public override string PropertyName => "helpText";
+
+        protected override async Task<ValidationResult> EvaluateAsync(Field target, ValidationContext context)
+        {
+            await Task.Yield();
+
+            var customProperty = target.CustomProperties.FirstOrDefault(cp => cp.Name == PropertyName);
+            if (customProperty == null)
+            {
+                return ValidationResult.ValidResult;
+            }
+
+            // Non-string values, including null, are not flagged, matching the fix, which skips
+            // them too.
+            if (customProperty.Value is not string)
+            {
+                return ValidationResult.ValidResult;
+            }
+
+            return new ValidationResult
+            {
+                Message = string.Format(Properties.Translations.CustomPropertyCanBeRemoved, target.Name, PropertyName),
+                PropertyMessage = string.Format(Properties.Translations.CustomPropertyIsObsolete, PropertyName),
+            };
+        }
+
+        public override System.Action<Field> Fix => (target) =>
+        {
+            var customProperty = target.CustomProperties.FirstOrDefault(cp => cp.Name == PropertyName);
+            if (customProperty == null)
+            {
+                return;
+            }
+
+            var value = customProperty.Value as string;
+            if (value == null)
+            {
+                return;
+            }
+
+            // Any existing HelpText is overwritten, an empty string included.
+            target.HelpText = value;
+            target.CustomProperties.Remove(customProperty);
+        };
+    }
+}

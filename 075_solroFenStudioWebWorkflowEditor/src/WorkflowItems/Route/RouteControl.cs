@@ -1,0 +1,17 @@
+using solroFen.Studio.Web.WorkflowEditor.Properties;
+using solroFen.Studio.Core.Contract;
+using solroFen.Studio.Core.Contract.Context;
+using solroFen.Studio.Core.Contract.Selection;
+using solroFen.Studio.Core.Menus;
+using solroFen.Studio.Web.Entities;
+using solroFen.Studio.Web.WorkflowEditor.WorkflowItems.Base;
+
+namespace solroFen.Studio.Web.WorkflowEditor.WorkflowItems.Route
+{
+    /// <summary>
+    /// The code behind class of the <see cref="RouteControl"/> UserControl.
+    /// </summary>
+    public class RouteControl : WebViewControl
+    {
+    }
+}
