@@ -1,4 +1,3 @@
-using solroFen.Studio.Core.Utilities;
 
 namespace solroFen.Studio.Core.Entities
 {

@@ -98,52 +98,46 @@ namespace solroFen.Studio.InformationService.Caching
 
         private ExternalAttributeType ConvertAttributeType(AttributeDescriptor attributeDescriptor)
         {
-            // Any attribute with default values becomes a Tag, whatever its data type.
+            // Any attribute with default values becomes a selection, whatever its data type.
             if (attributeDescriptor.DefaultValues.Length > 0)
-                return ExternalAttributeType.Tag;
+                return ExternalAttributeType.Selection;
+
+            // These data semantics name what the stored value stands for, whatever type carries it.
+            switch (attributeDescriptor.DataSemantic)
+            {
+                case AttributeDescriptor.DATASEMANTICVALUE.Boolean:
+                    return ExternalAttributeType.Boolean;
+                case AttributeDescriptor.DATASEMANTICVALUE.File:
+                    return ExternalAttributeType.File;
+                case AttributeDescriptor.DATASEMANTICVALUE.DisplayColor:
+                    return ExternalAttributeType.DisplayColor;
+            }
 
             switch (attributeDescriptor.DataType)
             {
-                case AttributeDescriptor.DATATYPEVALUE.LOGICAL:
-                    // A logical attribute's data semantic decides whether it is a reference, back
-                    // reference or plain logical value.
-                    switch (attributeDescriptor.DataSemantic)
-                    {
-                        case AttributeDescriptor.DATASEMANTICVALUE.Reference:
-                            return ExternalAttributeType.Reference;
-                        case AttributeDescriptor.DATASEMANTICVALUE.Backreference:
-                            return ExternalAttributeType.Backreference;
-                        default:
-                            return ExternalAttributeType.Logical;
-                    }
-                case AttributeDescriptor.DATATYPEVALUE.INTEGER:
+                case AttributeDescriptor.DATATYPEVALUE.Integer:
                     return ExternalAttributeType.Integer;
-                case AttributeDescriptor.DATATYPEVALUE.DECIMAL:
-                    return ExternalAttributeType.Decimal;
-                case AttributeDescriptor.DATATYPEVALUE.CHARACTER:
-                    switch (attributeDescriptor.DataSemantic)
-                    {
-                        case AttributeDescriptor.DATASEMANTICVALUE.Word:
-                            return ExternalAttributeType.Word;
-                        default:
-                            return ExternalAttributeType.Char;
-                    }
-                case AttributeDescriptor.DATATYPEVALUE.TIME:
-                    return ExternalAttributeType.Time;
-                case AttributeDescriptor.DATATYPEVALUE.DATETIME:
+                case AttributeDescriptor.DATATYPEVALUE.Float:
+                    return ExternalAttributeType.Float;
+                case AttributeDescriptor.DATATYPEVALUE.String:
+                case AttributeDescriptor.DATATYPEVALUE.Clob:
+                    return ExternalAttributeType.String;
+                // Time values carry date and time (data semantics DateTime_YMDhms and the like).
+                case AttributeDescriptor.DATATYPEVALUE.Time:
                     return ExternalAttributeType.DateTime;
-                case AttributeDescriptor.DATATYPEVALUE.DATE:
+                case AttributeDescriptor.DATATYPEVALUE.Date:
                     return ExternalAttributeType.Date;
-                case AttributeDescriptor.DATATYPEVALUE.BLOB:
+                // A reference to one entity, by object or by id.
+                case AttributeDescriptor.DATATYPEVALUE.Entity:
+                case AttributeDescriptor.DATATYPEVALUE.EntityId:
+                    return ExternalAttributeType.Entity;
+                case AttributeDescriptor.DATATYPEVALUE.EntityList:
+                    return ExternalAttributeType.EntityList;
+                case AttributeDescriptor.DATATYPEVALUE.Blob:
                     return ExternalAttributeType.Blob;
-                // A byte is mapped to Logical.
-                case AttributeDescriptor.DATATYPEVALUE.BYTE:
-                    return ExternalAttributeType.Logical;
-                // INT64 has no matching type and is reported as Unknown, like any unlisted data
-                // type.
-                case AttributeDescriptor.DATATYPEVALUE.INT64:
+                // Void and Unknown have no matching type.
                 default:
-                    return ExternalAttributeType.Unknown;
+                    return ExternalAttributeType.Other;
             }
         }
     }

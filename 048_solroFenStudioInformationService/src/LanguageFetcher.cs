@@ -2,6 +2,7 @@ using solroFen.Studio.Core.Contract.Services;
 using solroFen.Studio.Core.Entities.Localization;
 using solroFen.Studio.Core.Entities.SolutionItems;
 using VellaLio;
+using Language = solroFen.Studio.Core.Entities.Localization.Language;
 
 namespace solroFen.Studio.InformationService.Connection;
 

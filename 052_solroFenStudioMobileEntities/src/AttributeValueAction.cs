@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using solroFen.Studio.Core.Entities.Workflow;
-using solroFen.Studio.Core.Extensions.Collections;
 using Class = solroFen.Studio.Core.Entities.Domain.DomainClass;
 
 namespace solroFen.Studio.Mobile.Entities

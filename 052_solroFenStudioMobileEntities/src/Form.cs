@@ -7,7 +7,6 @@ using solroFen.Studio.Core.Contract.Attributes;
 using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Domain;
 using solroFen.Studio.Core.Entities.Workflow;
-using solroFen.Studio.Core.Extensions.Collections;
 
 namespace solroFen.Studio.Mobile.Entities
 {

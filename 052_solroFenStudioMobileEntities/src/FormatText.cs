@@ -1,5 +1,4 @@
 using solroFen.Studio.Core.Entities.Workflow;
-using solroFen.Studio.Core.Utilities;
 using solroFen.Studio.Mobile.Entities.Properties;
 using System;
 using System.Collections;

@@ -1,6 +1,5 @@
 using solroFen.Studio.Core.Contract;
 using solroFen.Studio.Core.Entities.Domain;
-using solroFen.Studio.Core.Entities.Persistence;
 using solroFen.Studio.Core.Entities.Workflow;
 using System.Collections.Generic;
 

@@ -1,6 +1,5 @@
 using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Domain;
-using solroFen.Studio.Core.Entities.Persistence;
 
 namespace solroFen.Studio.Mobile.Entities
 {

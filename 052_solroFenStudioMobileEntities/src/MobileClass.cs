@@ -1,7 +1,6 @@
 using solroFen.Studio.Core.Contract;
 using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Domain;
-using solroFen.Studio.Core.Entities.Persistence;
 using solroFen.Studio.Core.Entities.SolutionItems;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -22,6 +22,14 @@ public class ContractAttribute : ExtensibleEntity
     /// Read as object: JSON integers arrive as long, objects as JObject.
     /// </summary>
     public object? DefaultValue { get; set; }
+    public bool Temporary { get; set; }
+    public bool Nullable { get; set; }
+    /// <summary>
+    /// Null for types that have no length or precision.
+    /// </summary>
+    public int? Length { get; set; }
+    public int? Precision { get; set; }
+    public string? DataSemantic { get; set; }
     [JsonProperty("onchanged")]
     public string OnChanged { get; set; } = null;
 }

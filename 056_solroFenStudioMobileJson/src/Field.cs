@@ -14,6 +14,7 @@ public class Field : ExtensibleEntity
     [JsonProperty("activator")]
     public List<Activator>? Activators { get; set; } = null;
     public string? ChangedActivator { get; set; }
+    public string? DynamicActivator { get; set; }
     [JsonProperty("readonly")]
     public bool IsReadOnly { get; set; } = false;
     [JsonProperty("required")]

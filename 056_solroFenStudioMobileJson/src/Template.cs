@@ -13,4 +13,5 @@ public class Template
     public Dictionary<string, JRaw> Icons { get; set; } = new Dictionary<string, JRaw>();
     public Dictionary<string, string> LabelFormats { get; set; } = new ();
     public Dictionary<string, TemplateLabelStyle> LabelStyles { get; set; } = new Dictionary<string, TemplateLabelStyle>();
+    public TemplateColorAccentDefinitionReferences? ColorAccents { get; set; }
 }

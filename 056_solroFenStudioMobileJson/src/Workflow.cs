@@ -23,4 +23,8 @@ public class Workflow : ExtensibleEntity
     [JsonProperty("activatorsUI")]
     public Dictionary<string, Visual> Visuals { get; set; } = new();
     public Dictionary<string, EdgeEnd> Edges { get; set; } = new();
+    /// <summary>
+    /// Colour accent definitions of list templates; null until the first one is added.
+    /// </summary>
+    public Dictionary<string, TemplateColorAccentDefinition[]>? Marks { get; set; }
 }

@@ -18,5 +18,18 @@ public enum RemoteAttributeType
     [HasIcon("NumberAttributeIcon")] Float = 8,
     [HasIcon("DateAttributeIcon")] Date = 9,
     [HasIcon("DateTimeAttributeIcon")] DateTime = 10,
-    [HasIcon("FileAttributeIcon")] Blob = 11
+    [HasIcon("FileAttributeIcon")] Blob = 11,
+    [HasIcon("TimeAttributeIcon")] ElapsedSeconds = 12,
+    [HasIcon("NumberAttributeIcon")] NumericObject = 13,
+    [HasIcon("UserIcon")] Role = 14,
+
+    // Other names the callers use for the types above.
+    [HasIcon("AttributeIcon")] Unknown = Other,
+    [HasIcon("EntityAttributeIcon")] Reference = Entity,
+    [HasIcon("EntityAttributeIcon")] ManyToOne = Entity,
+    [HasIcon("EntityAttributeIcon")] Complex = Entity,
+    [HasIcon("ListAttributeIcon")] List = EntityList,
+    [HasIcon("ListAttributeIcon")] OneToMany = EntityList,
+    [HasIcon("DropdownAttributeIcon")] Enum = Selection,
+    [HasIcon("NumberAttributeIcon")] Double = Float
 }

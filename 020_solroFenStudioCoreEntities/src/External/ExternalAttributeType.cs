@@ -37,6 +37,49 @@ namespace solroFen.Studio.Core.Entities.External
         [HasIcon("FileAttributeIcon")]
         Blob,
         [HasIcon("ColorAttributeIcon")]
-        DisplayColor
+        DisplayColor,
+        [HasIcon("TimeAttributeIcon")]
+        Time,
+
+        // The names below are other names the callers use for the kinds above; the information
+        // service converter produces several of them.
+        [HasIcon("AttributeIcon")]
+        Unknown = Other,
+        [HasIcon("EntityAttributeIcon")]
+        Reference = Entity,
+        [HasIcon("EntityAttributeIcon")]
+        Complex = Entity,
+        [HasIcon("EntityAttributeIcon")]
+        EntityType = Entity,
+        [HasIcon("ListAttributeIcon")]
+        List = EntityList,
+        [HasIcon("ListAttributeIcon")]
+        ReferenceList = EntityList,
+        [HasIcon("ListAttributeIcon")]
+        Backreference = EntityList,
+        [HasIcon("ListAttributeIcon")]
+        BackReferenceAttribute = EntityList,
+        [HasIcon("StringAttributeIcon")]
+        Char = String,
+        [HasIcon("StringAttributeIcon")]
+        Word = String,
+        [HasIcon("DropdownAttributeIcon")]
+        Select = Selection,
+        [HasIcon("DropdownAttributeIcon")]
+        ValueCatalog = Selection,
+        [HasIcon("DropdownAttributeIcon")]
+        Tag = Selection,
+        [HasIcon("BoolAttributeIcon")]
+        Bool = Boolean,
+        [HasIcon("BoolAttributeIcon")]
+        Logical = Boolean,
+        [HasIcon("NumberAttributeIcon")]
+        Number = Integer,
+        [HasIcon("NumberAttributeIcon")]
+        Decimal = Float,
+        [HasIcon("DateTimeAttributeIcon")]
+        Datetime = DateTime,
+        [HasIcon("DateTimeAttributeIcon")]
+        Timestamp = DateTime
     }
 }

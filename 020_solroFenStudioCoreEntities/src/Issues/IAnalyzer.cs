@@ -15,7 +15,19 @@ namespace solroFen.Studio.Core.Entities.Issues
         Error,
         Warning,
         Suggestion,
-        None
+        None,
+
+        // Other names the analyzers use for the levels above.
+        Critical = Error,
+        HighestPriority = Error,
+        TemporaryError = Error,
+        HighPriority = Warning,
+        Common = Warning,
+        Information = Suggestion,
+        Info = Information,
+        Obsolete = Information,
+        Hint = Suggestion,
+        LowestPriority = Suggestion
     }
 
     /// <summary>
@@ -54,11 +66,11 @@ namespace solroFen.Studio.Core.Entities.Issues
         /// there is a case where a value will need to be prompted for, then action is used e.g. could even
         /// open a dialog.
         /// </summary>
-        Action<IEntity> Action { get; }
+        Action<IEntity>? Action { get; }
 
         /// <summary>
         /// Applies recommended fixes for the issue.
         /// </summary>
-        Action<IEntity> Fix { get; }
+        Action<IEntity>? Fix { get; }
     }
 }

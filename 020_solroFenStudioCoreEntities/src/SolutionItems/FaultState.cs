@@ -20,6 +20,18 @@ namespace solroFen.Studio.Core.Entities.SolutionItems
         /// <summary>
         /// The model will not be found.
         /// </summary>
-        NotFound = 3
+        NotFound = 3,
+        /// <summary>
+        /// The model could not be read.
+        /// </summary>
+        Error = 4,
+        /// <summary>
+        /// Other name of NotFound.
+        /// </summary>
+        Missing = NotFound,
+        /// <summary>
+        /// Other name of NeedsApplicationUpgrade: the model was written by a newer version.
+        /// </summary>
+        NewerVersion = NeedsApplicationUpgrade
     }
 }

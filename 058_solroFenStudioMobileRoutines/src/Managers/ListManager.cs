@@ -71,7 +71,7 @@ internal class ListManager : Contract.Managers.IListManager
 
     public void SetSearchEnabled(Entities.List list, bool enabled)
     {
-        _modifier.SetValue(list.Search, nameof(Entities.ListSearch.IsEnabled), enabled);
+        _modifier.SetValue(list.Search, nameof(Entities.Capability.IsEnabled), enabled);
     }
 
     public void SetMode(Entities.List list, Entities.ListMode mode)

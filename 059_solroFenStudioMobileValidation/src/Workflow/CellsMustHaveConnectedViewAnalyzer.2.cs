@@ -23,7 +23,7 @@ internal class CellsMustHaveConnectedViewAnalyzer : Analyzer<Cell>
 
     public override Severity Severity => Severity.Error;
 
-    public override string PropertyName => nameof(Cell.OutgoingItem);
+    public override string PropertyName => nameof(Cell.OutgoingControlItem);
 
     protected override async Task<ValidationResult> EvaluateAsync(Cell target, EntityCache context)
     {

@@ -22,7 +22,7 @@ internal class TabsOrPagesMustConnectToValidViewAnalyzer(IWorkflowItemLocator lo
   public override Severity Severity => Severity.Error;
 
   /// <inheritdoc/>
-  public override string PropertyName => nameof(ControlEdge.OutgoingItem);
+  public override string PropertyName => nameof(ControlEdge.OutgoingControlItem);
 
   /// <inheritdoc/>
   protected override async Task<ValidationResult> EvaluateAsync(ControlEdge target, EntityCache context)

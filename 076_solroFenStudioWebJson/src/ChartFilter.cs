@@ -1,0 +1,6 @@
+namespace solroFen.Studio.Web.Json;
+
+public class ChartFilter
+{
+    public string? File { get; set; }
+}

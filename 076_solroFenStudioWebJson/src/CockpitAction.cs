@@ -1,0 +1,5 @@
+namespace solroFen.Studio.Web.Json;
+
+public class CockpitAction : Action
+{
+}

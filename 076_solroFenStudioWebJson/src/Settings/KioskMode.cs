@@ -1,0 +1,6 @@
+namespace solroFen.Studio.Web.Json.Settings;
+
+public class KioskMode
+{
+    public bool HideToolbar { get; set; }
+}

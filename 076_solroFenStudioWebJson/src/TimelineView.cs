@@ -1,0 +1,8 @@
+namespace solroFen.Studio.Web.Json;
+
+/// <summary>
+/// Adds no members; its JSON is only View's members plus extension data.
+/// </summary>
+public class TimelineView : View
+{
+}
