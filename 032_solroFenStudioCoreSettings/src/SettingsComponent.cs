@@ -9,6 +9,8 @@ namespace solroFen.Studio.Core.Settings;
 /// </summary>
 public class SettingsComponent : IComponent, IServiceContributor
 {
+	public string Name => typeof(SettingsComponent).Namespace ?? string.Empty;
+
 	public void RegisterServices(IServiceRegistry registry)
 	{
 		registry.RegisterService<SettingsProvider>();

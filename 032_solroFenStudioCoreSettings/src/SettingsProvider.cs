@@ -43,6 +43,8 @@ internal class SettingsProvider : ISettingsProvider, ISettingsRegistry
 	public SettingsProvider(IPlatform platform)
 	{
 		_platform = platform;
+		// The watcher needs the folder, which does not exist before the first start.
+		Directory.CreateDirectory(Path.GetDirectoryName(_settingsFilePath));
 		_watcher = new FileSystemWatcher(Path.GetDirectoryName(_settingsFilePath));
 		_watcher.Filter = _settingsFileName;
 		_watcher.Changed += Watcher_Changed;

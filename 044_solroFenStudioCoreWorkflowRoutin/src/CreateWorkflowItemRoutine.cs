@@ -15,6 +15,25 @@ internal class CreateWorkflowItemRoutine(
     IWorkflowLogger logger) : IWorkflowItemCreator
 {
     /// <summary>
+    /// Builds the item through its workflow constructor and adds it at the workflow root under a
+    /// name unique in its naming scope; one undo unit removes it again, so a creation grouped with
+    /// the following edits (for example an edge and its drag) is undone as a whole.
+    /// </summary>
+    public T CreateRootItem<T>(Entities.Workflow.Workflow workflow, Point position, string name) where T : WorkflowItem
+    {
+        var item = (T)Activator.CreateInstance(typeof(T), workflow)!;
+        var typeName = typeConverter.Convert(typeof(T));
+
+        workflow.Items.Add(item);
+        item.Name = namingScopeManager.ApplyNamingScope(item, name);
+        item.Position = position;
+        workflow.UndoManager.Add(new UndoUnit(item is IEdge ? Translations.CreateEdge : Translations.CreateItem,
+            () => { RemoveItemInternal(item, typeName, workflow, workflow.Items); }));
+        logger.Log(item, $"Added {typeName} '{item}' to workflow '{workflow}'.");
+        return item;
+    }
+
+    /// <summary>
     /// Adds item under parent, or at the workflow root when parent does not have children, and
     /// records one undo unit that removes it again.
     /// </summary>

@@ -3,8 +3,6 @@ using solroFen.Studio.Core.Contract.Attributes;
 using solroFen.Studio.Core.Contract.Extensions;
 using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Domain;
-using solroFen.Studio.Core.Entities.Quality;
-using solroFen.Studio.Core.Entities.Quality.Issues;
 using solroFen.Studio.Core.Entities.SolutionItems;
 using solroFen.Studio.Core.Entities.Workflow;
 using solroFen.Studio.Web.Entities.Interfaces;

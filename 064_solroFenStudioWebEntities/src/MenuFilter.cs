@@ -1,6 +1,4 @@
 using solroFen.Studio.Core.Contract;
-using solroFen.Studio.Core.Entities.Quality;
-using solroFen.Studio.Core.Entities.Quality.Issues;
 
 namespace solroFen.Studio.Web.Entities
 {

@@ -24,6 +24,8 @@ public class SmartImage : Entity, ICloneable
         }
     }
 
+    public override string Icon => "ImageIcon";
+
     private Color _backgroundColor = new Color();
     public Color BackgroundColor
     {

@@ -7,7 +7,7 @@ namespace solroFen.Studio.Core.Contract.Managers
 		/// <summary>
 		/// Creates a note in the workflow at the given position.
 		/// </summary>
-		Note CreateNote(Workflow workflow, Point position);
+		Note CreateNote(Entities.Workflow.Workflow workflow, Point position);
 		void DeleteNote(Note note);
 		void SetText(Note note, string text);
 	}

@@ -17,6 +17,7 @@ namespace solroFen.Studio.Core.Contract.Services
     public enum UncConnectionError
     {
         NoError = 0,
+        Success = NoError,
         PathNotFound = 3,
         AccessDenied = 5,
         RemoteComputerNotAvailable = 51,

@@ -16,7 +16,7 @@ namespace solroFen.Studio.Core.Contract.Workflow
         /// <param name="position">The position where the root item will be created.</param>
         /// <param name="name">The name of the root item.</param>
         /// <returns>The root workflow item.</returns>
-        T CreateRootItem<T>(Workflow workflow, Point position, string name) where T : WorkflowItem;
+        T CreateRootItem<T>(Entities.Workflow.Workflow workflow, Point position, string name) where T : WorkflowItem;
 
         /// <summary>
         /// Adds a <see cref="WorkflowItem"/> to a specified parent.
