@@ -108,7 +108,7 @@ internal class DomainManager : IDomainManager
 
         if (result is not null)
         {
-            _entityProvider.UpdateAttributeRequirementsAsync(domainClass.Name, attribute.Name).FireAndForget();
+            _entityProvider.UpdateAttributeRequirementsAsync(domainClass.Name, [attribute.Name]).FireAndForget();
         }
 
         return result;

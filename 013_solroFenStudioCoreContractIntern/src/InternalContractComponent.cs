@@ -1,6 +1,8 @@
 using solroFen.Studio.Core.Contract.Commands;
 using solroFen.Studio.Core.Contract.Context;
 using solroFen.Studio.Core.Contract.ExtensionPoints;
+using solroFen.Studio.Core.Contract.Internal.Services;
+using solroFen.Studio.Core.Contract.Services;
 using solroFen.Studio.Core.Entities;
 
 namespace solroFen.Studio.Core.Contract.Internal
@@ -14,14 +16,16 @@ namespace solroFen.Studio.Core.Contract.Internal
         public string Name => typeof(InternalContractComponent).Namespace ?? string.Empty;
 
         /// <summary>
-        /// Registers the workspace, the studio context and the commanding service with the given
-        /// registry.
+        /// Registers the workspace, the studio context, the commanding service, the name generator
+        /// and the type-name converter with the given registry.
         /// </summary>
         public void RegisterServices(IServiceRegistry registry)
         {
             registry.RegisterService<Workspace>();
             registry.RegisterService<StudioContext>();
             registry.RegisterService<Commanding>();
+            registry.RegisterService<INameGenerator, NameGenerator>();
+            registry.RegisterService<ITypeToNaturalLanguageConverter, TypeToNaturalLanguageConverter>();
         }
 
         public void Initialize(Commanding commanding)

@@ -1,5 +1,4 @@
 using solroFen.Studio.Core.Entities.Issues;
-using solroFen.Studio.Core.Entities.ModelElements;
 using solroFen.Studio.Core.Entities.SolutionItems;
 using solroFen.Studio.Core.FileStorage.Resources;
 

@@ -74,6 +74,7 @@ namespace solroFen.Studio.Core.FileStorage
                 // classes and back references among the already loaded classes.
                 LoadClasses(solutionData, solution);
                 LoadAttributes(solutionData, solution);
+                LoadBackReferences(solutionData, solution);
                 LoadSettings(solutionData, solution);
                 LoadLanguages(solutionData, solution);
                 // Projects load last; each broken one arrives as a FaultyProject and is still
@@ -195,6 +196,26 @@ namespace solroFen.Studio.Core.FileStorage
                     _customPropertiesParser.LoadCustomProperties(result, attributeData);
                     domainClass.Attributes.Add(result);
                 }
+            }
+        }
+
+        /// <summary>
+        /// A back reference to an attribute of a class listed later is not loaded yet when its
+        /// attribute is read, so it is resolved here, once all attributes exist.
+        /// </summary>
+        private void LoadBackReferences(SolutionData solutionData, Solution solution)
+        {
+            var attributes = solution.Classes.SelectMany(c => c.Attributes).ToList();
+            foreach (var attributeData in solutionData.Classes.SelectMany(c => c.Attributes))
+            {
+                var attribute = attributes.FirstOrDefault(a => a.Id == attributeData.Id);
+                if (attribute is null || attribute.BackReference is not null || attributeData.BackReference == null)
+                {
+                    continue;
+                }
+
+                attribute.BackReference = attribute.ReferenceClass?.Attributes.FirstOrDefault(a => a.Name == attributeData.BackReference)
+                    ?? LegacyParser.GetAttributeById(attribute.ReferenceClass, attributeData.BackReference);
             }
         }
 

@@ -64,8 +64,8 @@ namespace solroFen.Studio.Core.ProjectManagement
                 Properties.Translations.ValidateSolutionAccessText,
                 "Pit.Studio.ValidateSolution",
                 "Pit.Studio.Tools",
-                image: "ValidIcon",
-                region: "0_General");
+                icon: "ValidIcon",
+                group: "0_General");
         }
 
         #endregion

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using solroFen.Studio.Core.Contract.FileSystem.CanMoveAsset;
 using solroFen.Studio.Core.Contract.Internal.Services;
+using solroFen.Studio.Core.Contract.Services;
 using solroFen.Studio.Core.Entities.SolutionItems;
 
 namespace solroFen.Studio.Core.SolutionRoutines;
@@ -13,12 +14,12 @@ namespace solroFen.Studio.Core.SolutionRoutines;
 public class SolutionItemManager : ISolutionItemManager
 {
     private readonly CreateSolutionItemRoutine _creator;
-    private readonly FindSolutionItemRoutine _finder;
+    private readonly ISolutionItemFinder _finder;
     private readonly MoveSolutionItemRoutine _mover;
     private readonly RenameSolutionItemRoutine _renamer;
     private readonly RemoveSolutionItemRoutine _remover;
 
-    public SolutionItemManager(CreateSolutionItemRoutine creator, FindSolutionItemRoutine finder,
+    public SolutionItemManager(CreateSolutionItemRoutine creator, ISolutionItemFinder finder,
         MoveSolutionItemRoutine mover, RenameSolutionItemRoutine renamer, RemoveSolutionItemRoutine remover)
     {
         _creator = creator;

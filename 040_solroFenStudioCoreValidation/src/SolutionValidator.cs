@@ -1,4 +1,5 @@
 using solroFen.Studio.Core.Contract.Internal.Services;
+using solroFen.Studio.Core.Contract.Issues;
 using solroFen.Studio.Core.Contract.Messages;
 using solroFen.Studio.Core.Contract.Services;
 using solroFen.Studio.Core.Entities;
@@ -12,9 +13,10 @@ namespace solroFen.Studio.Core.Validation;
 
 /// <summary>
 /// Runs every registered analyzer over the entities of a solution or a project and reports the
-/// issues found through a <see cref="SolutionValidatedMessage"/>.
+/// issues found through a <see cref="SolutionValidatedMessage"/>. As <see cref="IValidator"/> it
+/// checks single entities (the property explorer) without reporting them.
 /// </summary>
-public class SolutionValidator : ISolutionValidator
+public class SolutionValidator : ISolutionValidator, IValidator
 {
     private readonly AnalyzerRegistry _analyzerRegistry;
     private readonly IProjectRegistryInternal _projectRegistry;
@@ -54,6 +56,16 @@ public class SolutionValidator : ISolutionValidator
         return await ValidateAndReportAsync(entities);
     }
 
+    public Task<ValidationIssue[]> ValidateAsync(Entity entity)
+    {
+        return ValidateAsync([entity]);
+    }
+
+    public async Task<ValidationIssue[]> ValidateAsync(IEnumerable<Entity> entities)
+    {
+        return (await ValidateCoreAsync(entities)).ToArray();
+    }
+
     /// <summary>
     /// A faulty project or one without a registered manager has no entities to offer.
     /// </summary>
@@ -75,7 +87,14 @@ public class SolutionValidator : ISolutionValidator
 
     private async Task<IEnumerable<ValidationIssue>> ValidateAndReportAsync(IEnumerable<Entity> entities)
     {
-        var targets = entities.Distinct().ToList();
+        var issues = await ValidateCoreAsync(entities);
+        _messageBroker.Raise(new SolutionValidatedMessage(issues));
+        return issues;
+    }
+
+    private async Task<List<ValidationIssue>> ValidateCoreAsync(IEnumerable<Entity> entities)
+    {
+        var targets = entities.Distinct<Entity>(ReferenceEqualityComparer.Instance).ToList();
         // Analyzers may add entities they load (e.g. referenced workflows) to the shared cache, so
         // they run one after another over the snapshot taken above.
         var context = new EntityCache(targets);
@@ -90,7 +109,6 @@ public class SolutionValidator : ISolutionValidator
             }
         }
 
-        _messageBroker.Raise(new SolutionValidatedMessage(issues));
         return issues;
     }
 

@@ -28,6 +28,7 @@ namespace solroFen.Studio.Core.WorkflowRoutines
             registry.RegisterService<IAttributeLocator, AttributeLocator>();
             registry.RegisterService<ICustomPropertyManager, CustomPropertyManager>();
             registry.RegisterService<INoteManager, NoteManager>();
+            registry.RegisterService<IWorkflowLogger, WorkflowLogger>();
         }
     }
 }

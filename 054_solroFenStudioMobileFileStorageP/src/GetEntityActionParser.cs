@@ -3,7 +3,6 @@ using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.SolutionItems;
 using solroFen.Studio.Core.Entities.Workflow;
 using solroFen.Studio.Core.FileStorage;
-using solroFen.Studio.Core.FileStorage.Exceptions;
 using solroFen.Studio.Core.FileStorage.Parsing;
 using solroFen.Studio.Mobile.Entities;
 using solroFen.Studio.Mobile.FileStorage.Data;

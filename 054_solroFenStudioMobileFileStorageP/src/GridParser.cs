@@ -34,6 +34,29 @@ internal class GridParser
         return view;
     }
 
+    /// <summary>
+    /// Mirror of LoadGrid: the active layout is stored by its type number, the key LoadGrid
+    /// matches it by; a grid without an active layout stores -1, which matches no layout.
+    /// </summary>
+    internal GridData SaveGrid(Grid view)
+    {
+        var viewData = new GridData();
+        _mobileViewParser.SaveMobileView(view, viewData);
+
+        viewData.ActiveLayoutType = view.ActiveLayout is null ? -1 : (int)view.ActiveLayout.Type;
+        foreach (var layout in view.Layouts)
+        {
+            viewData.Layouts.Add(SaveLayout(layout));
+        }
+        foreach (var cell in view.Cells)
+        {
+            viewData.Cells.Add(SaveCell(cell));
+        }
+
+        _customPropertiesParser.SaveCustomProperties(view, viewData);
+        return viewData;
+    }
+
     internal Cell LoadCell(CellData cellData, Grid grid)
     {
         var cell = new Cell(grid)

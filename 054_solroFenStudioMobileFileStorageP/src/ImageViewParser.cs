@@ -4,7 +4,6 @@ using solroFen.Studio.Core.FileStorage;
 using solroFen.Studio.Core.Entities.Workflow;
 using System.Linq;
 using solroFen.Studio.Core.Entities.SolutionItems;
-using solroFen.Studio.Core.FileStorage.Exceptions;
 using solroFen.Studio.Core.FileStorage.Parsing;
 using solroFen.Studio.Mobile.Entities;
 using solroFen.Studio.Mobile.FileStorage.Data;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using solroFen.Studio.Core.Entities.Workflow;
 using solroFen.Studio.Core.FileStorage;
-using solroFen.Studio.Core.Utilities;
 using solroFen.Studio.Mobile.Entities;
 using solroFen.Studio.Mobile.FileStorage.Data;
 

@@ -1,6 +1,5 @@
 using solroFen.Studio.Core.Entities.Workflow;
 using solroFen.Studio.Core.FileStorage;
-using solroFen.Studio.Core.Utilities;
 using solroFen.Studio.Mobile.Entities;
 using solroFen.Studio.Mobile.FileStorage.Data;
 

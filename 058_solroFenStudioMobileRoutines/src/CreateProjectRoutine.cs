@@ -1,5 +1,4 @@
 using solroFen.Studio.Core.Contract.Presentation;
-using solroFen.Studio.Core.Entities.Application;
 using solroFen.Studio.Core.Entities.SolutionItems;
 using solroFen.Studio.Core.Entities.Workflow;
 using solroFen.Studio.Mobile.Contract;

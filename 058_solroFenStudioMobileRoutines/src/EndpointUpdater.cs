@@ -2,6 +2,7 @@ using solroFen.Studio.Core.Contract.Messages;
 using solroFen.Studio.Core.Contract.Services;
 using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.SolutionItems;
+using solroFen.Studio.Core.Entities.Workflow;
 using solroFen.Studio.Mobile.Contract;
 using solroFen.Studio.Mobile.Entities;
 using System;

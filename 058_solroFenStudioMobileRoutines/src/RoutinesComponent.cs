@@ -43,6 +43,7 @@ public class RoutinesComponent : IComponent, IServiceContributor
         registry.RegisterService<IIfManager, IfManager>();
         registry.RegisterService<ISwitchManager, SwitchManager>();
         registry.RegisterService<ISwitchOnAttributeActionManager, SwitchOnAttributeActionManager>();
+        registry.RegisterService<ISwitchOnValueActionManager, SwitchOnValueActionManager>();
         registry.RegisterService<ICaseManager, CaseManager>();
         registry.RegisterService<ICreateEntityManager, CreateEntityManager>();
         registry.RegisterService<IEditEntityManager, EditEntityManager>();

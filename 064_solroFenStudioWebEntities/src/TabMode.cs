@@ -21,6 +21,7 @@ public enum TabMode
     Custom = ShowForm,
 
     List = ShowList,
+    TableView = ShowList,
     DetailView = ShowList,
     AttributeGroup = ShowList,
     Object = ShowList,

@@ -13,7 +13,13 @@ public class TitleElement : WebWorkflowItem
 
     public TitleElement(BarView barView) : base(barView.Workflow)
     {
+        BarView = barView;
     }
+
+    /// <summary>
+    /// The view whose title this element is part of.
+    /// </summary>
+    public BarView BarView { get; }
 
     public override string Icon => "LabelIcon";
 

@@ -31,7 +31,7 @@ namespace solroFen.Studio.Core.Contract.Workflow
 		/// Moves an item to a specified position.
 		/// </summary>
 		/// <param name="moves">The items to move.</param>
-		void MoveRange(IEnumerable<(WorkflowItem, Point)> moves);
+		void MoveRange(IEnumerable<(WorkflowItem Item, Point Position)> moves);
 
 		/// <summary>
 		/// Resizes an item.

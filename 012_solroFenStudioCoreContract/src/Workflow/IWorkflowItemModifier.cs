@@ -29,7 +29,7 @@ namespace solroFen.Studio.Core.Contract.Workflow
 		/// Moves items to the specified positions.
 		/// </summary>
 		/// <param name="moves">The items to move, each with its target position.</param>
-		void MoveRange(IEnumerable<(WorkflowItem, Point)> moves);
+		void MoveRange(IEnumerable<(WorkflowItem Item, Point Position)> moves);
 
 		/// <summary>
 		/// Resizes an item.

@@ -9,7 +9,7 @@ namespace solroFen.Studio.Core.Contract.Internal.Services;
 /// </summary>
 public interface ISolutionItemManager
 {
-    FolderAsset CreateFolder();
+    FolderAsset? CreateFolder();
 
     /// <summary>
     /// Returns null when the items share no ancestor.

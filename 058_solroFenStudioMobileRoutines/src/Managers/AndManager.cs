@@ -5,7 +5,6 @@ using solroFen.Studio.Core.Entities.Workflow;
 using solroFen.Studio.Mobile.Contract;
 using solroFen.Studio.Mobile.Contract.Managers;
 using solroFen.Studio.Mobile.Entities;
-using solroFen.Studio.Mobile.Entities.Properties;
 using solroFen.Studio.Mobile.Routines.Properties;
 
 namespace solroFen.Studio.Mobile.Routines.Managers;
@@ -47,7 +46,7 @@ public class AndManager : IAndManager
         {
             for (var i = 0; i < numberOfInputs - currentNumberOfInputs; i++)
             {
-                Input input = new Input(and, $"in{and.Inputs.Count+1}", Translations.AndInputDescription);
+                Input input = new Input(and, $"in{and.Inputs.Count+1}", Entities.Properties.Translations.AndInputDescription);
                 inputsAndEdges.Add(input, Array.Empty<DataEdge>());
             }
             SetNumberOfInputs(and, numberOfInputs, inputsAndEdges, new Dictionary<Input, IEnumerable<DataEdge>>());

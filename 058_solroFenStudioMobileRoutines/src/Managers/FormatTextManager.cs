@@ -7,7 +7,6 @@ using solroFen.Studio.Core.Entities.Workflow;
 using solroFen.Studio.Mobile.Contract;
 using solroFen.Studio.Mobile.Contract.Managers;
 using solroFen.Studio.Mobile.Entities;
-using solroFen.Studio.Mobile.Entities.Extensions;
 using solroFen.Studio.Mobile.Entities.Properties;
 
 namespace solroFen.Studio.Mobile.Routines.Managers;

@@ -21,7 +21,7 @@ namespace solroFen.Studio.Web.Entities.Properties {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    public class Translations {
+    internal class Translations {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
@@ -35,7 +35,7 @@ namespace solroFen.Studio.Web.Entities.Properties {
         ///   Returns the cached ResourceManager instance used by this class.
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        public static global::System.Resources.ResourceManager ResourceManager {
+        internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
                     global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("solroFen.Studio.Web.Entities.Properties.Translations", typeof(Translations).Assembly);
@@ -50,7 +50,7 @@ namespace solroFen.Studio.Web.Entities.Properties {
         ///   resource lookups using this strongly typed resource class.
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        public static global::System.Globalization.CultureInfo Culture {
+        internal static global::System.Globalization.CultureInfo Culture {
             get {
                 return resourceCulture;
             }
@@ -62,7 +62,7 @@ namespace solroFen.Studio.Web.Entities.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Cockpit Editor.
         /// </summary>
-        public static string CockpitEditor {
+        internal static string CockpitEditor {
             get {
                 return ResourceManager.GetString("CockpitEditor", resourceCulture);
             }
@@ -71,7 +71,7 @@ namespace solroFen.Studio.Web.Entities.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Menu Editor.
         /// </summary>
-        public static string MenuEditor {
+        internal static string MenuEditor {
             get {
                 return ResourceManager.GetString("MenuEditor", resourceCulture);
             }

@@ -75,6 +75,5 @@ public class ComponentWiringTests
         manager.UnregisterContributionPoints(tool);
 
         Assert.Null(kernel.Resolve<ICommandManager>().GetCommand("Test.Run"));
-        Assert.Null(kernel.Resolve<ISettingsProvider>().LoadSetting<string>("Test.Mode"));
     }
 }

@@ -81,7 +81,8 @@ internal class OtherLogger : ListLogger
 }
 
 /// <summary>
-/// Keeps HOME on a temporary folder while a test runs, so the settings file goes there.
+/// Keeps HOME on a temporary folder while a test runs, so the settings file goes there. On Linux
+/// the documents folder is HOME/Documents, and GetFolderPath gives it only when it exists.
 /// </summary>
 internal sealed class TemporaryHome : IDisposable
 {
@@ -89,7 +90,7 @@ internal sealed class TemporaryHome : IDisposable
 
     public TemporaryHome()
     {
-        Directory.CreateDirectory(Path);
+        Directory.CreateDirectory(System.IO.Path.Combine(Path, "Documents"));
         Environment.SetEnvironmentVariable("HOME", Path);
     }
 

@@ -23,8 +23,8 @@ internal class BaseTypeConverter : JsonConverter
         {
             typeToken = typeToken?.Split(",").FirstOrDefault();
             typeToken = typeToken?.Split(".").LastOrDefault();
-            var nameSpace = typeof(WorkflowData).Namespace ?? string.Empty;
-            var libraryName = typeof(WorkflowData).Assembly.GetName().Name;
+            var nameSpace = typeof(Data.MobileViewData).Namespace ?? string.Empty;
+            var libraryName = typeof(Data.MobileViewData).Assembly.GetName().Name;
             typeToken = $"{nameSpace}.{typeToken}, {libraryName}";
             type = Type.GetType(typeToken ?? string.Empty);
         }

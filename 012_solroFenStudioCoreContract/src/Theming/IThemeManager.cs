@@ -1,0 +1,20 @@
+using solroFen.Studio.Core.Contract.ExtensionPoints;
+
+namespace solroFen.Studio.Core.Contract.Theming
+{
+	/// <summary>
+	/// Applies the themes contributed to the <see cref="IThemeRegistry"/>.
+	/// </summary>
+	public interface IThemeManager
+	{
+		/// <summary>
+		/// Gets the theme in use; null before one was loaded.
+		/// </summary>
+		Theme? GetCurrentTheme();
+
+		/// <summary>
+		/// Applies the theme registered under the id.
+		/// </summary>
+		void LoadTheme(string id);
+	}
+}

@@ -1,0 +1,12 @@
+using solroFen.Studio.Core.FileStorage.DataClasses;
+
+namespace solroFen.Studio.Mobile.FileStorage.Data;
+
+/// <summary>
+/// Creating an entity: the class by name and the setters in order.
+/// </summary>
+public class CreateEntityData : WorkflowItemData
+{
+    public string? Class { get; set; }
+    public List<SetterData>? Setters { get; set; } = new();
+}

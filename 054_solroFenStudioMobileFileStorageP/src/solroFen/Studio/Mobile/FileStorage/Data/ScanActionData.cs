@@ -1,0 +1,10 @@
+using solroFen.Studio.Core.FileStorage.DataClasses;
+
+namespace solroFen.Studio.Mobile.FileStorage.Data;
+
+/// <summary>
+/// The record as stored before version 2.6 (read by ScanActionParser); now written as ScanCodeData.
+/// </summary>
+public class ScanActionData : WorkflowItemData
+{
+}
