@@ -13,36 +13,11 @@ using solroFen.Studio.Core.SolutionRoutines;
 namespace solroFen.Studio.Tests.Core;
 
 /// <summary>
-/// The solution routines as the Bootstrapper registers them (no component of their own registers
-/// them).
+/// The solution routines as the program registers them, through their component.
 /// </summary>
 internal static class SolutionRoutinesRegistration
 {
-    public static void Register(IServiceRegistry registry)
-    {
-        registry.RegisterService<ISolutionOpener, OpenSolutionRoutine>();
-        registry.RegisterService<ISolutionCloser, CloseSolutionRoutine>();
-        registry.RegisterService<IExitRoutine, ExitRoutine>();
-        registry.RegisterService<ISolutionSaver, SaveSolutionRoutine>();
-        registry.RegisterService<IEditorSaver, SaveEditorRoutine>();
-        registry.RegisterService<IModifiedEditorsSaver, SaveModifiedEditorsRoutine>();
-        registry.RegisterService<ISolutionCleaner, CleanSolutionRoutine>();
-        registry.RegisterService<IFileOpener, OpenFileRoutine>();
-        registry.RegisterService<IDocumentOpener, OpenDocumentRoutine>();
-        registry.RegisterService<IDocumentCloser, CloseDocumentRoutine>();
-        registry.RegisterService<IProjectCreator, CreateProjectRoutine>();
-        registry.RegisterService<IExistingItemCreator, AddExistingItemRoutine>();
-        registry.RegisterService<IExportPathChanger, ChangeExportPathRoutine>();
-        registry.RegisterService<IExporter, ExportRoutine>();
-        registry.RegisterService<IImporter, ImportRoutine>();
-        registry.RegisterService<IProjectMigrator, MigrateProjectRoutine>();
-        registry.RegisterService<ISolutionItemFinder, FindSolutionItemRoutine>();
-        registry.RegisterService<CreateSolutionItemRoutine>();
-        registry.RegisterService<MoveSolutionItemRoutine>();
-        registry.RegisterService<RenameSolutionItemRoutine>();
-        registry.RegisterService<RemoveSolutionItemRoutine>();
-        registry.RegisterService<ISolutionItemManager, SolutionItemManager>();
-    }
+    public static void Register(IServiceRegistry registry) => new SolutionRoutinesComponent().RegisterServices(registry);
 }
 
 /// <summary>
