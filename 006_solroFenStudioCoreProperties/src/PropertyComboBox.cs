@@ -18,7 +18,7 @@ class PropertyComboBox : StudioComboBox
     }
 
     public static readonly DependencyProperty ShowDiffFallbackProperty =
-        DependencyProperty.Register(nameof(ShowDiffFallback), typeof(bool), typeof(PropertyComboBox), new UIPropertyMetadata(null));
+        DependencyProperty.Register(nameof(ShowDiffFallback), typeof(bool), typeof(PropertyComboBox), new UIPropertyMetadata(false));
 
     /// <summary>
     /// Typed as object, so any value can serve as the fallback.

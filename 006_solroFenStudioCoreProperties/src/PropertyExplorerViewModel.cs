@@ -377,7 +377,7 @@ namespace solroFen.Studio.Core.Properties
                 || SelectedElements.Count == 0
                 || !AreTypesAndPropertyCountEqual())
             {
-                Items = new ObservableCollection<PropertyViewModel>();
+                Items.Clear();
                 return;
             }
 
@@ -406,7 +406,8 @@ namespace solroFen.Studio.Core.Properties
                 }
             }
 
-            Items = result;
+            Items.Clear();
+            result.ToList().ForEach(Items.Add);
         }
 
         private bool AreTypesAndPropertyCountEqual()

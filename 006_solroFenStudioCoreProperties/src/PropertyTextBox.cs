@@ -5,7 +5,7 @@ namespace solroFen.Studio.Core.Properties
 {
     public class PropertyTextBox : StudioTextBox
     {
-        public static readonly DependencyProperty ShowDiffFallbackProperty = DependencyProperty.Register(nameof(ShowDiffFallback), typeof(bool), typeof(PropertyTextBox), new UIPropertyMetadata(null));
+        public static readonly DependencyProperty ShowDiffFallbackProperty = DependencyProperty.Register(nameof(ShowDiffFallback), typeof(bool), typeof(PropertyTextBox), new UIPropertyMetadata(false));
         public static readonly DependencyProperty DiffFallbackProperty = DependencyProperty.Register(nameof(DiffFallback), typeof(object), typeof(PropertyTextBox), new UIPropertyMetadata(null));
 
         public bool ShowDiffFallback

@@ -42,6 +42,20 @@ namespace solroFen.Studio.Core.Contract
 		public IHierarchyObject<T> Root => Parent is HierarchyObject<T> parent ? parent.Root : Parent ?? this;
 
 		/// <summary>
+		/// Gets the nodes above this one, from its parent up to the root.
+		/// </summary>
+		public IEnumerable<IHierarchyObject<T>> Parents
+		{
+			get
+			{
+				for (var parent = Parent; parent != null; parent = (parent as HierarchyObject<T>)?.Parent)
+				{
+					yield return parent;
+				}
+			}
+		}
+
+		/// <summary>
 		/// Gets or sets the order that <see cref="Add"/> keeps; children added afterwards take it
 		/// over.
 		/// </summary>

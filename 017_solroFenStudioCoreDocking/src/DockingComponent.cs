@@ -66,18 +66,18 @@ public class DockingComponent : IComponent, IServiceContributor, IMenuContributo
     {
         registry.RegisterParentMenu("Pit.Studio.Window", Translations.MenuWindow, 60);
 
-        registry.RegisterMenu("Pit.Studio.Window.Float", Translations.MenuFloat, "Pit.Studio.Float", "Pit.Studio.Window", null, "1_FloatDock", weight: 0);
+        registry.RegisterMenu("Pit.Studio.Window.Float", Translations.MenuFloat, "Pit.Studio.Float", "Pit.Studio.Window", null, "1_FloatDock", priority: 0);
         // Shown only when a document is active and at least two are open, using values kept
         // current by DockingContextManager.
-        registry.RegisterMenu("Pit.Studio.Window.FloatAll", Translations.MenuFloatAll, "Pit.Studio.FloatAll", "Pit.Studio.Window", null, "1_FloatDock", weight: 10, predicate: (ctx) => ctx.Docking.ActivePanelType == PanelType.Document && ctx.Docking.DocumentCount > 1);
-        registry.RegisterMenu("Pit.Studio.Window.Dock", Translations.MenuDock, "Pit.Studio.Dock", "Pit.Studio.Window", null, "1_FloatDock", weight: 20);
-        registry.RegisterMenu("Pit.Studio.Window.DockAsDocument", Translations.MenuDockAsDocument, "Pit.Studio.DockAsDocument", "Pit.Studio.Window", null, "1_FloatDock", weight: 30, predicate: (ctx) => ctx.Docking.ActivePanelType == PanelType.Window);
-        registry.RegisterMenu("Pit.Studio.Window.AutoHide", Translations.MenuAutoHide, "Pit.Studio.AutoHide", "Pit.Studio.Window", null, "1_FloatDock", weight: 40, predicate: (ctx) => ctx.Docking.ActivePanelType == PanelType.Window);
-        registry.RegisterMenu("Pit.Studio.Window.CloseWindow", Translations.MenuClose, "Pit.Studio.CloseWindow", "Pit.Studio.Window", "CloseIcon", "1_FloatDock", weight: 50, predicate: (ctx) => ctx.Docking.ActivePanelType == PanelType.Window);
+        registry.RegisterMenu("Pit.Studio.Window.FloatAll", Translations.MenuFloatAll, "Pit.Studio.FloatAll", "Pit.Studio.Window", null, "1_FloatDock", priority: 10, when: (ctx) => ctx.Docking.ActivePanelType == PanelType.Document && ctx.Docking.DocumentCount > 1);
+        registry.RegisterMenu("Pit.Studio.Window.Dock", Translations.MenuDock, "Pit.Studio.Dock", "Pit.Studio.Window", null, "1_FloatDock", priority: 20);
+        registry.RegisterMenu("Pit.Studio.Window.DockAsDocument", Translations.MenuDockAsDocument, "Pit.Studio.DockAsDocument", "Pit.Studio.Window", null, "1_FloatDock", priority: 30, when: (ctx) => ctx.Docking.ActivePanelType == PanelType.Window);
+        registry.RegisterMenu("Pit.Studio.Window.AutoHide", Translations.MenuAutoHide, "Pit.Studio.AutoHide", "Pit.Studio.Window", null, "1_FloatDock", priority: 40, when: (ctx) => ctx.Docking.ActivePanelType == PanelType.Window);
+        registry.RegisterMenu("Pit.Studio.Window.CloseWindow", Translations.MenuClose, "Pit.Studio.CloseWindow", "Pit.Studio.Window", "CloseIcon", "1_FloatDock", priority: 50, when: (ctx) => ctx.Docking.ActivePanelType == PanelType.Window);
 
         // Placed under the File menu rather than Window, with a negative weight so it sorts ahead
         // of items weighted zero or more in its group.
-        registry.RegisterMenu("Pit.Studio.Window.CloseFile", Translations.MenuClose, "Pit.Studio.CloseFile", "Pit.Studio.File", null, "2_Close", weight: -10);
+        registry.RegisterMenu("Pit.Studio.Window.CloseFile", Translations.MenuClose, "Pit.Studio.CloseFile", "Pit.Studio.File", null, "2_Close", priority: -10);
     }
 
     /// <inheritdoc />

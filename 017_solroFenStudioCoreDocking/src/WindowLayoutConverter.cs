@@ -7,6 +7,7 @@ using AvalonDock.Layout;
 using solroFen.Studio.Core.Contract.Extensions;
 using solroFen.Studio.Core.Docking.Layout;
 using solroFen.Studio.Core.Contract;
+using Size = System.Windows.Size;
 
 namespace solroFen.Studio.Core.Docking
 {

@@ -1,6 +1,4 @@
 using solroFen.Studio.Core.Contract.Extensions;
-using solroFen.Studio.Core.Contract.Localization;
-using solroFen.Studio.Core.DomainExplorer.Nodes.Domain;
 using System.Collections;
 using System.Windows.Input;
 using System.Windows.Controls;

@@ -57,10 +57,10 @@ public class DomainExplorerComponent : IComponent, IWindowContributor, IMenuCont
   {
     registry.RegisterMenu(
       id: "Pit.Studio.View.Domain",
-      headerText: Translations.DomainAccessText,
+      title: Translations.DomainAccessText,
       commandId: "Pit.Studio.ShowDomain",
-      parentMenu: "Pit.Studio.View",
-      iconTemplateKey: "ClassIcon");
+      parentId: "Pit.Studio.View",
+      icon: "ClassIcon");
   }
 
   public void UnregisterMenus(IMenuRegistry registry) =>

@@ -8,6 +8,9 @@ namespace solroFen.Studio.Core.Entities
         None = 0,
         Fill = 1,
         Uniform = 2,
-        UniformToFill = 3
+        UniformToFill = 3,
+        // The mobile runtime's names for the two aspect-keeping modes.
+        AspectFit = Uniform,
+        AspectFill = UniformToFill
     }
 }

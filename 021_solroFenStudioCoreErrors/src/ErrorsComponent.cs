@@ -28,13 +28,12 @@ namespace solroFen.Studio.Core.Errors
             // entry does nothing.
             registry.RegisterMenu(
                 id: "Pit.Studio.View.ErrorWindow",
-                header: Translations.ErrorWindowAccessText,
-                commandName: "Pit.Studio.ShowErrorWindow",
+                title: Translations.ErrorWindowAccessText,
+                commandId: "Pit.Studio.ShowErrorWindow",
                 parentId: "Pit.Studio.View",
                 icon: "ErrorsIcon",
-                groupName: "4_OtherWindows",
-                order: 0,
-                isChecked: null);
+                group: "4_OtherWindows",
+                priority: 0);
         }
 
         public void UnregisterMenus(IMenuRegistry registry)

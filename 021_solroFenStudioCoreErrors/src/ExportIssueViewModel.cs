@@ -7,6 +7,11 @@ namespace solroFen.Studio.Core.Errors
     {
         private ExportIssue _issue;
 
+        public ExportIssueViewModel(ExportIssue issue) : base(issue)
+        {
+            _issue = issue;
+        }
+
         public override string Code => _issue.Id;
 
         public override Severity Severity => _issue.Severity;

@@ -90,14 +90,14 @@ namespace solroFen.Studio.Core.Errors
                         _windowPresenter.ShowWindow("Pit.Studio.SolutionExplorer");
                         if (_dockingManager.ActivePanel is null) break;
                         if (_dockingManager.ActivePanel.DataContext is not ISelector selector) break;
-                        selector.Present(_issue.Target);
+                        selector.Present((Entity)_issue.Target);
                         break;
                     case DomainClass:
                     case DomainAttribute:
                         _windowPresenter.ShowWindow("Pit.Studio.ClassExplorer");
                         if (_dockingManager.ActivePanel is null) break;
                         if (_dockingManager.ActivePanel.DataContext is not ISelector classSelector) break;
-                        classSelector.Present(_issue.Target);
+                        classSelector.Present((Entity)_issue.Target);
                         break;
                     case EditorEntity entity:
                         // Opens the entity through the workflow presenter. A target of any other

@@ -30,6 +30,8 @@ public class FileStorageComponent : IComponent, IServiceContributor, IAnalyzerCo
         registry.RegisterService<IAssetMover,              AssetMover>();
         registry.RegisterService<IAssetCopier,             AssetCopier>();
         registry.RegisterService<IAssetLoader,             AssetLoader>();
+        registry.RegisterService<IExportFileWriter,        ExportFileWriter>();
+        registry.RegisterService<IJsonFilesValidator,      JsonFilesValidator>();
         registry.RegisterService<AssetManager>();
         registry.RegisterService<FileLogger>();
         registry.RegisterService<ILogger,                  FileLogger>();

@@ -5,7 +5,6 @@ using solroFen.Studio.Core.Contract.ExtensionPoints;
 using solroFen.Studio.Core.Contract.Presentation;
 using solroFen.Studio.Core.Contract.TranslatableText;
 using solroFen.Studio.Core.Localization.Properties;
-using solroFen.Studio.Core.Utilities;
 
 namespace solroFen.Studio.Core.Localization
 {

@@ -309,7 +309,7 @@ namespace solroFen.Studio.Core.Localization
 
         public string Title => Resources.Translations;
 
-        public string Id => "Pit.Studio.Toolbox";
+        public string Id => "Pit.Studio.Translations";
 
         public Workspace Workspace { get; }
 

@@ -11,6 +11,7 @@ using System.Timers;
 using System.Windows;
 using System.Windows.Input;
 using KeyEventHandler = System.Windows.Input.KeyEventHandler;
+using Timer = System.Timers.Timer;
 
 namespace solroFen.Studio.Core.Shell;
 
@@ -26,7 +27,7 @@ public sealed partial class MainWindow : StudioWindow, IDisposable
     private readonly Timer _clickTimer;
     private readonly IPlatform _platform;
     private readonly MainWindowViewModel _viewModel;
-    private readonly WindowPlacementSerializer _serializer;
+    private readonly Windowing.WindowPlacementSerializer _serializer;
 
     public MainWindow(MainWindowViewModel viewModel, ICommandManager commandManager, IPlatform platform, ILogger logger)
     {
@@ -34,7 +35,7 @@ public sealed partial class MainWindow : StudioWindow, IDisposable
         DataContext = viewModel;
         _viewModel = viewModel;
 
-        _serializer = new WindowPlacementSerializer(logger);
+        _serializer = new Windowing.WindowPlacementSerializer(logger);
 
         commandManager.CommandRegistered += Commands_CommandRegistered;
         commandManager.CommandUnregistered += Commands_CommandUnregistered;

@@ -5,6 +5,7 @@ using solroFen.Studio.Core.Contract.Extensions;
 using solroFen.Studio.Core.Contract.Internal.Services;
 using solroFen.Studio.Core.Contract.Services;
 using solroFen.Studio.Core.Entities;
+using ISolution = solroFen.Studio.Core.Entities.SolutionItems.Solution;
 using System;
 using System.ComponentModel;
 using System.Threading.Tasks;

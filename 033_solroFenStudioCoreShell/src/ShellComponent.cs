@@ -4,7 +4,6 @@ using solroFen.Studio.Core.Contract.Commands;
 using solroFen.Studio.Core.Contract.Context;
 using solroFen.Studio.Core.Contract.Extensions;
 using solroFen.Studio.Core.Contract.ExtensionPoints;
-using solroFen.Studio.Core.Contract.Internal.BusinessClasses;
 using solroFen.Studio.Core.Contract.Internal.Classes;
 using solroFen.Studio.Core.Contract.Internal.Components;
 using solroFen.Studio.Core.Contract.Internal.Presentation;
@@ -20,6 +19,7 @@ using solroFen.Studio.Core.Shell.Extensions;
 using solroFen.Studio.Core.Shell.ImageViewer;
 using solroFen.Studio.Core.Shell.Resources;
 using solroFen.Studio.Core.Shell.Status;
+using solroFen.Studio.Core.Shell.WhatsNew;
 using System.Diagnostics;
 using System.IO;
 using System.Windows;
@@ -55,6 +55,7 @@ public class ShellComponent : IComponent,
     private StudioContext? _studioContext;
     private IExternalClassManager _externalClassManager;
     private IDialogPresenter _dialogPresenter;
+    private ISettingsPresenter? _settingsPresenter;
 
     private WebserviceCacheImporter _webserviceCacheImporter;
     public string Name => typeof(ShellComponent).Namespace ?? string.Empty;
@@ -70,7 +71,8 @@ public class ShellComponent : IComponent,
         IDocumentPresenter documentPresenter,
         StudioContext studioContext,
         IExternalClassManager externalClassManager,
-        IDialogPresenter dialogPresenter)
+        IDialogPresenter dialogPresenter,
+        ISettingsPresenter settingsPresenter)
     {
         _solutionSaver = solutionSaver;
         _solutionCloser = solutionCloser;
@@ -83,6 +85,7 @@ public class ShellComponent : IComponent,
         _studioContext = studioContext;
         _externalClassManager = externalClassManager;
         _dialogPresenter= dialogPresenter;
+        _settingsPresenter = settingsPresenter;
         // The importer is created here, so it uses the same dialog presenter passed to Initialize.
         // It does not exist before Initialize runs.
         _webserviceCacheImporter = new(dialogPresenter);
@@ -113,6 +116,10 @@ public class ShellComponent : IComponent,
         registry.RegisterCommand(
             "Pit.Studio.ImportWebserviceCache",
             new Command(ShowImportWebserviceCacheWindow));
+
+        registry.RegisterCommand(
+            "Pit.Studio.ShowSettings",
+            new Command(ShowSettings));
     }
 
     private void RegisterFileCommands(ICommandRegistry registry)
@@ -185,6 +192,7 @@ public class ShellComponent : IComponent,
         registry.UnregisterCommand("Pit.Studio.OpenLogFile");
         registry.UnregisterCommand("Pit.Studio.OpenDocumentation");
         registry.UnregisterCommand("Pit.Studio.ImportWebserviceCache");
+        registry.UnregisterCommand("Pit.Studio.ShowSettings");
     }
 
     // ─── Command implementations ──────────────────────────────────────────
@@ -200,6 +208,11 @@ public class ShellComponent : IComponent,
             DataContext = new ExtensionsWizardViewModel(_extensionManager)
         };
         window.ShowDialog();
+    }
+
+    private void ShowSettings()
+    {
+        _settingsPresenter?.ShowSettings();
     }
 
     private void OpenLogFile()
@@ -331,6 +344,8 @@ public class ShellComponent : IComponent,
         registry.RegisterMenu("Pit.Studio.Tools.ImportWebserviceCache", Translations.MenuImportWebserviceCache,
             "Pit.Studio.ImportWebserviceCache", "Pit.Studio.Tools", "ImportIcon", null, 30,
             ctx => _workspace.ActiveSolution is not null);
+        registry.RegisterMenu("Pit.Studio.Tools.Options", Translations.MenuOptions,
+            "Pit.Studio.ShowSettings", "Pit.Studio.Tools", "SettingsIcon", "9_Options", 1000);
     }
 
     private static void RegisterFileMenus(IMenuRegistry registry)
@@ -448,6 +463,7 @@ public class ShellComponent : IComponent,
         registry.UnregisterMenu("Pit.Studio.Help.OpenLogFile");
         registry.UnregisterMenu("Pit.Studio.Help.OpenDocumentation");
         registry.UnregisterMenu("Pit.Studio.Tools.ImportWebserviceCache");
+        registry.UnregisterMenu("Pit.Studio.Tools.Options");
     }
 
     // ─── IDocumentContributor ─────────────────────────────────────────────
@@ -459,11 +475,13 @@ public class ShellComponent : IComponent,
         registry.RegisterEditor<ImageEditor, ImageEditorManager>(
             "Pit.Studio.ImageEditor",
             Constants.ImageFileExtensions.ToArray());
+        registry.RegisterDocument<WhatsNewView>(WhatsNewOpener.DocumentId);
     }
 
     public void UnregisterDocuments(IDocumentRegistry registry)
     {
         registry.UnregisterEditor("Pit.Studio.ImageEditor");
+        registry.UnregisterDocument(WhatsNewOpener.DocumentId);
     }
 
     // ─── ISettingsContributor ─────────────────────────────────────────────

@@ -3,7 +3,6 @@ using System.Text.Json;
 using Microsoft.Win32;
 using solroFen.Studio.Core.Contract.Internal.Presentation;
 using solroFen.Studio.Core.Entities.SolutionItems;
-using solroFen.Studio.Core.Shell.Presentation.ViewModels.Dialogs;
 using solroFen.Studio.Core.Shell.Resources;
 using solroFen.Studio.InformationService.CacheStorage;
 

@@ -6,11 +6,8 @@ using solroFen.Studio.Core.Contract.Commands;
 using solroFen.Studio.Core.Contract.Docking;
 using solroFen.Studio.Core.Contract.Presentation;
 using solroFen.Studio.Core.Contract.Services;
-using solroFen.Studio.Core.Contract.Shell;
 using solroFen.Studio.Core.Entities;
-using solroFen.Studio.Core.Entities.Events;
 using solroFen.Studio.Core.Entities.SolutionItems;
-using solroFen.Studio.Core.Utilities;
 
 namespace solroFen.Studio.Core.SolutionExplorer
 {

@@ -56,6 +56,11 @@ public class WorkflowEditor : ItemsControl
 
     private Point? _contextMenuPosition;
 
+    static WorkflowEditor()
+    {
+        DefaultStyleKeyProperty.OverrideMetadata(typeof(WorkflowEditor), new FrameworkPropertyMetadata(typeof(WorkflowEditor)));
+    }
+
     public WorkflowEditor()
     {
         CommandBindings.Add(new CommandBinding(ApplicationCommands.SelectAll, SelectAllRootItems));
@@ -778,7 +783,10 @@ public class WorkflowEditor : ItemsControl
         }
 
         if (data.Count > 0)
+        {
             ElementsMoved?.Invoke(this, new ElementsMovedEventArgs(data.ToArray()));
+            (DataContext as WorkflowEditorViewModel)?.MoveElements(data);
+        }
     }
 
     private MouseHandlingMode ComputeMouseHandlingMode()

@@ -22,7 +22,7 @@ namespace solroFen.Studio.Core.WorkflowEditor
         private PropertyDefinition[] _properties = Array.Empty<PropertyDefinition>();
         private bool _isSelected;
         private bool _isHighlighted;
-        private WorkflowItemViewModel _parent;
+        private IWorkflowItemViewModel _parent;
 
         public WorkflowItemViewModel(WorkflowEditorViewModel editor, WorkflowItem item)
         {
@@ -42,6 +42,8 @@ namespace solroFen.Studio.Core.WorkflowEditor
         public abstract string TypeName { get; }
 
         public WorkflowItem WorkflowItem { get; }
+
+        public WorkflowItem Model => WorkflowItem;
 
         public WorkflowEditorViewModel Editor { get; }
 
@@ -93,7 +95,7 @@ namespace solroFen.Studio.Core.WorkflowEditor
         /// </summary>
         public virtual bool IsEdgeSource => !Editor.Items.OfType<IEdgeViewModel>().Any(t => t.StartItem == this);
 
-        public virtual bool IsEdgeDestination => true;
+        public virtual bool IsEdgeTarget => true;
 
         public ObservableCollection<CustomProperty> CustomProperties => WorkflowItem.CustomProperties;
 
@@ -124,24 +126,24 @@ namespace solroFen.Studio.Core.WorkflowEditor
             set => SetProperty(ref _isHighlighted, value);
         }
 
-        public virtual IEnumerable<WorkflowItemViewModel> Items => [];
+        public virtual IEnumerable<IWorkflowItemViewModel> Items => [];
 
         /// <summary>
         /// Holds every descendant at any depth, but not this item itself.
         /// </summary>
-        public IEnumerable<WorkflowItemViewModel> AllItems => Items.Flatten(i => i.Items);
+        public IEnumerable<IWorkflowItemViewModel> AllItems => Items.Flatten(i => i.Items);
 
-        public WorkflowItemViewModel Parent
+        public IWorkflowItemViewModel Parent
         {
             get => _parent;
             set => SetProperty(ref _parent, value);
         }
 
-        public WorkflowItemViewModel Root
+        public IWorkflowItemViewModel Root
         {
             get
             {
-                var r = this;
+                IWorkflowItemViewModel r = this;
 
                 // Requires an acyclic Parent chain. A cycle would make this loop never end.
                 while (r.Parent is not null)

@@ -5,6 +5,7 @@ namespace solroFen.Studio.Mobile.Import
     using solroFen.Studio.Core.Contract.Repositories;
     using solroFen.Studio.Core.Contract.Services;
     using solroFen.Studio.Mobile.Contract;
+    using IProjectRepository = solroFen.Studio.Mobile.Contract.IProjectRepository;
     using Properties;
     using System;
     using System.IO;

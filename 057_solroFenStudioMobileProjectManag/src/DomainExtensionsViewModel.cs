@@ -52,7 +52,7 @@ namespace solroFen.Studio.Mobile.ProjectManagement
 
             items.AddRange(new[]
             {
-                new MenuDefinition("DomainExtensions.AddClass", Properties.Translations.AddClassAccessText, null, "Pit.Studio.Mobile.CreateClassExtension", "ClassExtensionIcon", "0_Add", 0, ctx => ctx.SolutionExplorer.Count == 1, null),
+                new MenuDefinition("DomainExtensions.AddClass", Translations.AddClassAccessText, null, "Pit.Studio.Mobile.CreateClassExtension", "ClassExtensionIcon", "0_Add", 0, ctx => ctx.SolutionExplorer.Count == 1, null),
             });
 
             return items;

@@ -1,17 +1,16 @@
 using System.ComponentModel;
 using System.Windows;
-using solroFen.Studio.Core.Contract.References;
 using solroFen.Studio.Core.Contract.Referencing;
 using solroFen.Studio.Core.Contract.Referencing.Attributes;
 using solroFen.Studio.Core.Contract.Selection;
 using solroFen.Studio.Core.Entities.Domain;
-using solroFen.Studio.Core.Entities.Domain.ValueObjects;
 using solroFen.Studio.Core.Menus;
 using solroFen.Studio.Core.SolutionExplorer;
 using solroFen.Studio.Mobile.Contract;
 using solroFen.Studio.Mobile.Contract.Managers;
 using solroFen.Studio.Mobile.Controls.Routes;
 using solroFen.Studio.Mobile.Entities;
+using solroFen.Studio.Mobile.ProjectManagement.Properties;
 
 namespace solroFen.Studio.Mobile.ProjectManagement;
 
@@ -44,7 +43,7 @@ public class MobileAttributeViewModel : SolutionItemViewModel
     public MobileAttribute MobileAttribute { get; }
 
 
-    public override string TypeName => Properties.Translations.AttributeExtension;
+    public override string TypeName => Translations.AttributeExtension;
 
     /// <summary>
     /// This is the tree node's own flag. The model's read-only flag is exposed separately as
@@ -101,13 +100,13 @@ public class MobileAttributeViewModel : SolutionItemViewModel
 
         properties.AddRange(
         [
-            new PropertyDefinition(nameof(DomainAttribute), Properties.Translations.Attribute, Properties.Translations.AttributeDescription, ViewModelImageId.AttributeIcon, Properties.Translations.Domain, 0, -100)
+            new PropertyDefinition(nameof(DomainAttribute), Translations.Attribute, Translations.AttributeDescription, ViewModelImageId.AttributeIcon, Translations.Domain, 0, -100)
             {
                 IsExclusive = true
             },
-            new PropertyDefinition(nameof(ChangedRoute), Properties.Translations.ChangedRoute, Properties.Translations.ChangedRouteDescription, ViewModelImageId.ActionIcon),
-            new PropertyDefinition(nameof(IsModelReadonly), Properties.Translations.IsReadonly, Properties.Translations.IsReadonlyDescription, ViewModelImageId.LockIcon),
-            new PropertyDefinition(nameof(ExcludeFromProject), Properties.Translations.ExcludeFromProject, Properties.Translations.ExcludeAttributeFromProjectDescription, ViewModelImageId.ExcludeIcon)
+            new PropertyDefinition(nameof(ChangedRoute), Translations.ChangedRoute, Translations.ChangedRouteDescription, ViewModelImageId.ActionIcon),
+            new PropertyDefinition(nameof(IsModelReadonly), Translations.IsReadonly, Translations.IsReadonlyDescription, ViewModelImageId.LockIcon),
+            new PropertyDefinition(nameof(ExcludeFromProject), Translations.ExcludeFromProject, Translations.ExcludeAttributeFromProjectDescription, ViewModelImageId.ExcludeIcon)
         ]);
 
         return properties;
@@ -119,8 +118,8 @@ public class MobileAttributeViewModel : SolutionItemViewModel
 
         menu.AddRange(
         [
-            new MenuDefinition("DomainExtensions.RemoveAttribute", Properties.Translations.RemoveAccessText, null, "Pit.Studio.Delete", ViewModelImageId.DeleteIcon, "7_CopyPaste", 300),
-            new MenuDefinition("SolutionExplorer.ShowProperties", Properties.Translations.ShowPropertiesAccessText, null, "Pit.Studio.ShowProperties", ViewModelImageId.PropertiesIcon, "9_Properties")
+            new MenuDefinition("DomainExtensions.RemoveAttribute", Translations.RemoveAccessText, null, "Pit.Studio.Delete", ViewModelImageId.DeleteIcon, "7_CopyPaste", 300),
+            new MenuDefinition("SolutionExplorer.ShowProperties", Translations.ShowPropertiesAccessText, null, "Pit.Studio.ShowProperties", ViewModelImageId.PropertiesIcon, "9_Properties")
         ]);
 
         return menu;

@@ -63,6 +63,7 @@ namespace solroFen.Studio.Mobile.Validation
             _analyzers.Add(kernel.Resolve<CapabilitiesMustPointToMenusAnalyzer>());
             _analyzers.Add(kernel.Resolve<CapabilityTilesMustPointToCorrectActionTypeAnalyzer>());
             _analyzers.Add(kernel.Resolve<TabsOrPagesMustConnectToValidViewAnalyzer>());
+            _analyzers.Add(kernel.Resolve<PagesMustConnectToValidViewAnalyzer>());
             _analyzers.Add(kernel.Resolve<CellsMustHaveConnectedViewAnalyzer>());
             _analyzers.Add(kernel.Resolve<BoundClassShouldOwnFieldAnalyzer>());
             _analyzers.Add(kernel.Resolve<BoundClassShouldOwnTabAttributeAnalyzer>());

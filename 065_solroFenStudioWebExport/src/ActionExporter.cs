@@ -5,6 +5,8 @@ using solroFen.Studio.Core.Entities.Workflow;
 using solroFen.Studio.Web.Contract;
 using solroFen.Studio.Web.Entities;
 using solroFen.Studio.Web.Json;
+using MenuItem = solroFen.Studio.Web.Entities.MenuItem;
+using Workflow = solroFen.Studio.Core.Entities.Workflow.Workflow;
 
 namespace solroFen.Studio.Web.Export;
 internal class ActionExporter

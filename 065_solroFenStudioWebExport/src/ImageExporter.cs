@@ -32,7 +32,7 @@ internal class ImageExporter
             if (Path.GetDirectoryName(destinationDirectory) is not null)
             {
                 // Existing files are not overwritten, because the last argument is false.
-                _fileWriter.CopyFile(sourceDirectory, destinationDirectory, false);
+                _fileWriter.CopyFile(sourceDirectory, destinationDirectory, true);
             }
         }
     }

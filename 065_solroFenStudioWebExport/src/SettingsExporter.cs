@@ -3,6 +3,8 @@ using solroFen.Studio.Core.Contract.Services;
 using solroFen.Studio.Web.Contract;
 using solroFen.Studio.Web.Entities;
 using solroFen.Studio.Web.Json.Settings;
+using NavbarLogo = solroFen.Studio.Web.Json.Settings.NavbarLogo;
+using SmartImage = solroFen.Studio.Web.Json.Settings.SmartImage;
 
 namespace solroFen.Studio.Web.Export;
 

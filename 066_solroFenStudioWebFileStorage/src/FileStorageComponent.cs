@@ -1,5 +1,4 @@
 using solroFen.Studio.Core.Contract;
-using solroFen.Studio.Core.Contract.Core;
 using solroFen.Studio.Core.Contract.ExtensionPoints;
 using solroFen.Studio.Web.Contract;
 

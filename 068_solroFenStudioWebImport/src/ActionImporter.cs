@@ -1,10 +1,7 @@
 using solroFen.Studio.Core.Contract.Issues.Import;
-using solroFen.Studio.Core.Contract.Internal.Helper;
 using solroFen.Studio.Core.Entities.SolutionItems;
 using solroFen.Studio.Web.Contract;
-using solroFen.Studio.Web.Contract.Issues.Import;
 using solroFen.Studio.Web.Entities;
-using solroFen.Studio.Web.Import.ImportHelper;
 using solroFen.Studio.Web.Import.Results;
 using solroFen.Studio.Web.Import.WorkflowItems;
 using solroFen.Studio.Web.Json;
@@ -12,6 +9,8 @@ using Action = System.Action;
 using CockpitAction = solroFen.Studio.Web.Json.CockpitAction;
 using WebAction = solroFen.Studio.Web.Json.WebAction;
 using DefaultValue = solroFen.Studio.Web.Entities.DefaultValue;
+using Menu = solroFen.Studio.Web.Entities.Menu;
+using MenuItem = solroFen.Studio.Web.Entities.MenuItem;
 
 namespace solroFen.Studio.Web.Import;
 
@@ -94,7 +93,7 @@ internal class ActionImporter
     /// Mirrors ImportMenuAction step for step; a change to the type or mode handling in one
     /// normally belongs in the other too.
     /// </summary>
-    internal ImportResult<Entities.CockpitAction> ImportCockpitAction(CockpitAction jsonCockpitAction, Cockpit cockpit)
+    internal ImportResult<Entities.CockpitAction> ImportCockpitAction(CockpitAction jsonCockpitAction, Entities.Cockpit cockpit)
     {
         var issues = new List<ImportIssue>();
 

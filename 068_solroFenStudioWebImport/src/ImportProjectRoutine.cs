@@ -14,6 +14,7 @@ using solroFen.Studio.Web.Import.Languages;
 using solroFen.Studio.Web.Import.Resources;
 using solroFen.Studio.Web.Import.Results;
 using solroFen.Studio.Web.Json;
+using IProjectRepository = solroFen.Studio.Web.Contract.IProjectRepository;
 
 namespace solroFen.Studio.Web.Import;
 

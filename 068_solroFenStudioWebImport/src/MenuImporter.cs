@@ -7,6 +7,8 @@ using solroFen.Studio.Web.Import.Results;
 using solroFen.Studio.Web.Import.Resources;
 using solroFen.Studio.Web.Import.WorkflowItems;
 using solroFen.Studio.Web.Json;
+using Menu = solroFen.Studio.Web.Json.Menu;
+using MenuItem = solroFen.Studio.Web.Json.MenuItem;
 
 namespace solroFen.Studio.Web.Import;
 

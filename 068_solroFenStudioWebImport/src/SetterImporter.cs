@@ -1,5 +1,6 @@
 using solroFen.Studio.Web.Entities;
 using solroFen.Studio.Web.Json;
+using DefaultValue = solroFen.Studio.Web.Json.DefaultValue;
 
 namespace solroFen.Studio.Web.Import
 {

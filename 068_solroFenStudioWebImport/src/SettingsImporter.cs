@@ -4,6 +4,7 @@ using solroFen.Studio.Web.Entities;
 using solroFen.Studio.Web.Import.WorkflowItems;
 using solroFen.Studio.Web.Json;
 using solroFen.Studio.Web.Json.Settings;
+using NavbarLogo = solroFen.Studio.Web.Entities.NavbarLogo;
 
 namespace solroFen.Studio.Web.Import;
 

@@ -9,6 +9,8 @@ using solroFen.Studio.Core.Contract.Repositories;
 using solroFen.Studio.Core.Entities.SolutionItems;
 using solroFen.Studio.Web.Contract;
 using solroFen.Studio.Web.FileStorage.DataClasses;
+using IProjectCreator = solroFen.Studio.Core.Contract.Internal.Services.IProjectCreator;
+using IProjectMigrator = solroFen.Studio.Web.Contract.IProjectMigrator;
 
 namespace solroFen.Studio.Web.Migration
 {

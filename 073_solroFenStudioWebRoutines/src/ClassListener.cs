@@ -3,7 +3,6 @@ using System.Linq;
 using solroFen.Studio.Core.Entities.Domain;
 using solroFen.Studio.Core.Entities.SolutionItems;
 using solroFen.Studio.Core.Entities.Workflow;
-using solroFen.Studio.Core.Utilities;
 using solroFen.Studio.Web.Entities;
 
 namespace solroFen.Studio.Web.Routines

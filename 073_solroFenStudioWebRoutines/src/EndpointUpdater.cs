@@ -2,7 +2,6 @@ using solroFen.Studio.Core.Contract.Messages;
 using solroFen.Studio.Core.Contract.Services;
 using solroFen.Studio.Core.Entities.SolutionItems;
 using solroFen.Studio.Core.Entities.Workflow;
-using solroFen.Studio.Core.Utilities.Extensions;
 using solroFen.Studio.Web.Contract;
 using solroFen.Studio.Web.Entities;
 using Cockpit = solroFen.Studio.Web.Entities.Cockpit;

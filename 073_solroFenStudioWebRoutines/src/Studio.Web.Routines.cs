@@ -12,7 +12,6 @@ using solroFen.Studio.Core.Entities.Workflow;
 using solroFen.Studio.Web.Contract;
 using solroFen.Studio.Web.Contract.Managers;
 using solroFen.Studio.Web.Entities;
-using solroFen.Studio.Web.Models;
 using solroFen.Studio.Web.Routines.Managers;
 
 namespace solroFen.Studio.Web.Routines
@@ -136,7 +135,6 @@ namespace solroFen.Studio.Web.Routines
             registry.RegisterService<IClassListener, ClassListener>();
             registry.RegisterService<IAttributeListener, AttributeListener>();
             registry.RegisterService<IFileCreator, CreateFileRoutine>();
-            registry.RegisterService<IProjectCreator, CreateProjectRoutine>();
             registry.RegisterService<ILandingPageManager, LandingPageManager>();
             registry.RegisterService<EndpointUpdater>();
             registry.RegisterService<IBindingChanger, ChangeBindingRoutine>();

@@ -129,10 +129,6 @@ public class ValidationComponent : IComponent, IAnalyzerContributor, IServiceCon
         AddAnalyzer<RouteShouldHaveValidLandingPageReferenceAnalyzer>();
         AddAnalyzer<RouteShouldHaveValidViewReferenceAnalyzer>();
         AddAnalyzer<RouteShouldHaveValidTabReferenceAnalyzer>();
-        // RouteModesShouldHaveValidModeAnalyzer is added again further down, and
-        // RouteEntityCreationOnlyWithWizardAnalyzer is added twice as well. A duplicate entry
-        // means RegisterAnalyzer and UnregisterAnalyzer are called with the same instance or Id
-        // more than once.
         AddAnalyzer<RouteModesShouldHaveValidModeAnalyzer>();
         AddAnalyzer<BoundClassShouldOwnSortFieldAnalyzer>();
         AddAnalyzer<BoundClassShouldOwnColumnAnalyzer>();
@@ -156,11 +152,9 @@ public class ValidationComponent : IComponent, IAnalyzerContributor, IServiceCon
         AddAnalyzer<ListFieldsNotSupportedAnalyzer>();
         AddAnalyzer<FormActionsShouldHaveValidCommandAnalyzer>();
         AddAnalyzer<ListActionsShouldHaveValidCommandAnalyzer>();
-        AddAnalyzer<RouteModesShouldHaveValidModeAnalyzer>();
         AddAnalyzer<TabOrPageMustHaveCorrectChildViewAnalyzer>();
         AddAnalyzer<CustomPropertyDefaultValuesObsoleteAnalyzer>();
         AddAnalyzer<TabsOrPagesMustNotPointToTabBarsAndWizardsAnalyzer>();
-        AddAnalyzer<RouteEntityCreationOnlyWithWizardAnalyzer>();
         AddAnalyzer<WizardShouldPointToTabBarAnalyzer>();
         AddAnalyzer<CustomPropertyWizardTargetSubmitViewObsoleteAnalyzer>();
         AddAnalyzer<CustomPropertyFieldHelpTextObsoleteAnalyzer>();

@@ -33,6 +33,12 @@ namespace solroFen.Studio.Core.Contract.Selection
 		bool CanBeRenamed => true;
 
 		/// <summary>
+		/// Gets a value indicating whether the element can be deleted; true unless an element says
+		/// otherwise.
+		/// </summary>
+		bool CanBeDeleted => true;
+
+		/// <summary>
 		/// Gets a value indicating whether the name is a translatable text; false unless an
 		/// element says otherwise.
 		/// </summary>

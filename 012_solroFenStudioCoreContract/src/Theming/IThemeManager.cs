@@ -1,4 +1,5 @@
 using solroFen.Studio.Core.Contract.ExtensionPoints;
+using System.Collections.Generic;
 
 namespace solroFen.Studio.Core.Contract.Theming
 {
@@ -16,5 +17,10 @@ namespace solroFen.Studio.Core.Contract.Theming
 		/// Applies the theme registered under the id.
 		/// </summary>
 		void LoadTheme(string id);
+
+		/// <summary>
+		/// Gets the registered themes in the order they were registered.
+		/// </summary>
+		IEnumerable<Theme> GetThemes();
 	}
 }

@@ -66,6 +66,15 @@ namespace solroFen.Studio.Core.FileStorage.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to The exported file &apos;{0}&apos; does not hold valid JSON: {1}.
+        /// </summary>
+        internal static string ExportedFileIsNoValidJsonMessage {
+            get {
+                return ResourceManager.GetString("ExportedFileIsNoValidJsonMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Cannot create project.
         /// </summary>
         internal static string ExportDirectoryMustNotContainSpecialCharactersTitle {

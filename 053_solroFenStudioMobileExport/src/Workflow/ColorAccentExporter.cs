@@ -3,6 +3,7 @@ using System.Linq;
 using solroFen.Studio.Core.Entities.External;
 using solroFen.Studio.Mobile.Entities;
 using solroFen.Studio.Mobile.Json;
+using List = solroFen.Studio.Mobile.Entities.List;
 
 namespace solroFen.Studio.Mobile.Export.Workflow;
 

@@ -3,6 +3,7 @@ using System.Linq;
 using solroFen.Studio.Core.Entities.Workflow;
 using solroFen.Studio.Mobile.Entities;
 using solroFen.Studio.Mobile.Json;
+using Field = solroFen.Studio.Mobile.Entities.Field;
 
 namespace solroFen.Studio.Mobile.Export.Workflow;
 

@@ -1,31 +1,40 @@
+using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
+using solroFen.Studio.Core.Entities.SolutionItems;
 using solroFen.Studio.Mobile.Entities;
-using solroFen.Studio.Mobile.Validation.Properties;
+using System.Linq.Expressions;
 
 namespace solroFen.Studio.Mobile.Validation.Domain;
 
 /// <summary>
-/// Errors when an attribute extension does not name the attribute it extends.
+/// Validates that an attribute extension has domain attribute assigned.
 /// </summary>
-internal class AttributeExtensionShouldHaveAttributeAnalyzer : Analyzer<AttributeExtension>
+internal class AttributeExtensionShouldHaveAttributeAnalyzer : Analyzer<MobileAttribute>
 {
-    public override string Id => "MWF0002";
+    /// <inheritdoc/>
+    public override string Id => "MD0002";
+
+    /// <inheritdoc/>
     public override Severity Severity => Severity.Error;
 
-    protected override async Task<ValidationResult> EvaluateAsync(AttributeExtension target, EntityCache context)
+    /// <summary>
+    /// Ties the error to the DomainAttribute property of the extension.
+    /// </summary>
+    public override string PropertyName => nameof(MobileAttribute.DomainAttribute);
+
+    protected override async Task<ValidationResult> EvaluateAsync(MobileAttribute target, EntityCache context)
     {
+        // Yields first so the check never finishes synchronously within the caller.
         await Task.Yield();
+        // A missing domain attribute is an error; the message names the extension, and
+        // PropertyMessage adds text for the DomainAttribute field.
+        if (target.DomainAttribute == null)
+            return new ValidationResult(Id)
+            {
+                Message = string.Format(Properties.Translations.AttributeExtensionShouldHaveAttributeMessage, target.Name),
+                PropertyMessage = Properties.Translations.AttributeExtensionShouldHaveAttributePropertyMessage,
+            };
 
-        // Any non-null extended attribute is accepted.
-        if (target.ExtendedAttribute != null)
-        {
-            return ValidationResult.ValidResult;
-        }
-
-        return new ValidationResult(Id)
-        {
-            Message = string.Format(Translations.AttributeExtensionHasEmptyAttributeMessage, target),
-            PropertyMessage = Translations.AttributeExtensionHasEmptyAttributePropertyMessage
-        };
+        return ValidationResult.ValidResult;
     }
 }

@@ -1,48 +1,59 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
+using solroFen.Studio.Core.Entities.SolutionItems;
 using solroFen.Studio.Mobile.Entities;
 using solroFen.Studio.Mobile.Validation.Properties;
 
-namespace solroFen.Studio.Mobile.Validation.Project
+namespace solroFen.Studio.Mobile.Validation.Project;
+
+/// <summary>
+/// Reports workflow files (".mwf", any letter case) that appear more than once by file name across
+/// all project items.
+/// </summary>
+public class FilesOfProjectShouldHaveUniqueNameAnalyzer : Analyzer<MobileProject>
 {
-    /// <summary>
-    /// Errors when another workflow or another menu in the project has the same local path as this
-    /// file.
-    /// </summary>
-    internal class FilesOfProjectShouldHaveUniqueNameAnalyzer : Analyzer<MobileFile>
+    public override string Id => "MP0002";
+
+    public override Severity Severity => Severity.Error;
+
+    public override string PropertyName => string.Empty;
+
+    protected override async Task<ValidationResult> EvaluateAsync(MobileProject target, EntityCache context)
     {
-        public override string Id => "MWF0016";
-        public override Severity Severity => Severity.Error;
-        
-        public override string PropertyName => nameof(MobileFile.Path);
+        await Task.Yield();
 
-        protected override async Task<ValidationResult> EvaluateAsync(MobileFile target, EntityCache context)
+        var duplicateNamedWorkflows = target.AllItems.OfType<FileAsset>().Where(f => f.Name.EndsWith(".mwf", StringComparison.OrdinalIgnoreCase));
+
+        if (!duplicateNamedWorkflows.Any())
         {
-            await Task.Yield();
-
-            var project = target.MobileProject;
-
-            // The count includes the file itself, so only a count above one means a duplicate.
-            if (project.MobileWorkflows.Count(w => w.URI.LocalPath == target.URI.LocalPath) > 1)
-            {
-                return new ValidationResult(Id)
-                {
-                    Message = string.Format(Translations.ProjectMustNotContainDuplicateFilesMessage, target),
-                    PropertyMessage = Translations.ProjectMustNotContainDuplicateFilesPropertyMessage
-                };
-            }
-
-            // Workflows and menus are counted separately, so a workflow and a menu with the same
-            // path do not count as duplicates of each other.
-            if (project.MobileMenus.Count(w => w.URI.LocalPath == target.URI.LocalPath) > 1)
-            {
-                return new ValidationResult(Id)
-                {
-                    Message = string.Format(Translations.ProjectMustNotContainDuplicateFilesMessage, target),
-                    PropertyMessage = Translations.ProjectMustNotContainDuplicateFilesPropertyMessage
-                };
-            }
-
             return ValidationResult.ValidResult;
         }
+
+        // Groups by the full name, extension included, with the default case-sensitive string
+        // comparison, so names differing only in case stay apart.
+        var workflowsPerPath = duplicateNamedWorkflows.GroupBy(f => f.Name);
+
+        var duplicateNames = new List<string>();
+
+        foreach (var workflowPerPath in workflowsPerPath)
+        {
+            if (workflowPerPath.Count() > 1)
+            {
+                duplicateNames.Add(workflowPerPath.Key);
+            }
+        }
+
+        // Example: "a.mwf", "a.mwf", "b.mwf" gives one finding listing just "a.mwf"; several
+        // duplicates are joined with ", ".
+        if (duplicateNames.Count > 0)
+        {
+            return new ValidationResult("") { Message = string.Format(Translations.FilesOfProjectShouldHaveUniqueNamesMessage, string.Join(", ", duplicateNames)) };
+        }
+
+        return ValidationResult.ValidResult;
     }
 }

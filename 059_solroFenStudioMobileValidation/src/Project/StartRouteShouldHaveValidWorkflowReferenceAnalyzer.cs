@@ -1,74 +1,70 @@
+using solroFen.Studio.Core.Contract.Internal.Services;
+using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
+using solroFen.Studio.Core.Entities.SolutionItems;
 using solroFen.Studio.Mobile.Entities;
-using solroFen.Studio.Mobile.Validation.Properties;
-using System.Linq;
 
-namespace solroFen.Studio.Mobile.Validation.Project
+namespace solroFen.Studio.Mobile.Validation.Project;
+
+/// <summary>
+/// Validates that the project's start route references a valid workflow.
+/// </summary>
+internal class StartRouteShouldHaveValidWorkflowReferenceAnalyzer : Analyzer<MobileProject>
 {
-    /// <summary>
-    /// Errors when the project start route's workflow host does not exist; it runs per addressable
-    /// item, but the outcome depends only on the project.
-    /// </summary>
-    internal class StartRouteShouldHaveValidWorkflowReferenceAnalyzer : Analyzer<AddressResolvable>
+    private readonly IProjectRegistryInternal _registry;
+
+    public StartRouteShouldHaveValidWorkflowReferenceAnalyzer(IProjectRegistryInternal registry)
     {
-        public override string Id => "MWF0017";
-        public override string PropertyName => nameof(AddressResolvable.MobileProject.StartRoute);
+        _registry = registry;
+    }
 
-        public override Severity Severity => Severity.Error;
+    /// <inheritdoc/>
+    public override string Id => "MP0003";
 
-            protected override async Task<ValidationResult> EvaluateAsync(AddressResolvable target, EntityCache context)
+    /// <inheritdoc/>
+    public override Severity Severity => Severity.Warning;
+
+    /// <summary>
+    /// Ties the warning to the StartRoute property in the settings view.
+    /// </summary>
+    public override string PropertyName => nameof(MobileProject.StartRoute);
+
+    /// <summary>
+    /// Offered to the user with the warning; when no presenter is found for the project, nothing
+    /// opens.
+    /// </summary>
+    public override Action<MobileProject> Action => target =>
+    {
+        _registry.GetProjectPresenterForProject(target.Id)?.ShowProjectSettingsWindow(target);
+    };
+
+    /// <inheritdoc/>
+    protected override async Task<ValidationResult> EvaluateAsync(MobileProject target, EntityCache context)
+    {
+        // Yields first so the check never finishes synchronously within the caller.
+        await Task.Yield();
+        // No start route, or one with no workflow name, is treated as valid rather than reported.
+        if (target.StartRoute == null)
+            return ValidationResult.ValidResult;
+
+        if (target.StartRoute.WorkflowName == null)
+            return ValidationResult.ValidResult;
+
+        // Only file assets ending in ".mwf" count as workflows, with the extension matched
+        // ignoring case; the name itself must match exactly, so "Main" does not match "main.mwf".
+        var referencedWorkflow = target.AllItems
+            .OfType<FileAsset>()
+            .Where(f => f.Name.EndsWith(".mwf", StringComparison.OrdinalIgnoreCase))
+            .FirstOrDefault(f => f.NameWithoutExtension == target.StartRoute.WorkflowName);
+
+        if (referencedWorkflow == null)
+        {
+            return new ValidationResult(Id)
             {
-            await Task.Yield();
-
-            var project = target.MobileProject;
-            // Each early exit returns a valid result that still carries the target.
-            if (project.StartRoute == null)
-            {
-                return ValidationResult.ValidResult with { Target = target};
-            }
-
-            if (project.StartRoute.Address == null)
-            {
-                return ValidationResult.ValidResult with { Target = target};
-            }
-
-            var addressStr = (project.StartRoute as AddressResolvable)?.Address;
-
-            if (!Uri.TryCreate(addressStr, UriKind.Absolute, out var address))
-            {
-                return ValidationResult.ValidResult with { Target = target };
-            }
-
-            if (address.Scheme != "mwf")
-            {
-                return ValidationResult.ValidResult with { Target = target };
-            }
-
-            // Segments includes a leading "/", so the first real path part is at index 1.
-            var segments = address.Segments;
-
-            if (segments.Any())
-            {
-                // Only a first path part of "Workflows" is checked; other routes pass.
-                if (segments[1].Split('/', StringSplitOptions.RemoveEmptyEntries)[0] != "Workflows")
-                {
-                    return ValidationResult.ValidResult with { Target = target };
-                }
-            }
-
-            var workflow = target.MobileProject.MobileWorkflows.FirstOrDefault(w => w.URI.Host == address.Host);
-
-            if (workflow == null)
-            {
-                return new ValidationResult(Id)
-                {
-                    Message = Translations.StartRouteReferenceWorkflowInvalidMessage,
-                    PropertyMessage = Translations.StartRouteReferenceWorkflowInvalidPropertyMessage,
-                    Target = target
-                };
-            }
-
-            return ValidationResult.ValidResult with { Target = target };
+                Message = string.Format(Properties.Translations.StartRouteWorkflowNameNotFoundMessage, target.StartRoute?.WorkflowName)
+            };
         }
+
+        return ValidationResult.ValidResult;
     }
 }

@@ -690,6 +690,15 @@ namespace solroFen.Studio.Mobile.Validation.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Workflow.
+        /// </summary>
+        internal static string Workflow {
+            get {
+                return ResourceManager.GetString("Workflow", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Entity &apos;&apos; {0} &apos;&apos; must not have more than one outgoing edges..
         /// </summary>
         internal static string WorkflowItemShouldHaveOnlyOneOutgoingEdgeMessage {

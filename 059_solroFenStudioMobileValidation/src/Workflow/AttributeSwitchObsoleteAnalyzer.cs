@@ -1,8 +1,7 @@
 using solroFen.Studio.Core.Contract;
+using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
-using solroFen.Studio.Core.Entities.Validation;
 using solroFen.Studio.Core.Entities.Workflow;
-using solroFen.Studio.Core.Utilities;
 using solroFen.Studio.Mobile.Contract;
 using solroFen.Studio.Mobile.Contract.Managers;
 using solroFen.Studio.Mobile.Entities;

@@ -1,55 +1,53 @@
-using solroFen.Studio.Core.Entities.Domain;
+using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Mobile.Entities;
 using solroFen.Studio.Mobile.Validation.Properties;
 
-namespace solroFen.Studio.Mobile.Validation.Workflow
+namespace solroFen.Studio.Mobile.Validation.Workflow;
+
+/// <summary>
+/// Warns when the attribute a switch reads is owned by a class other than the one the switch is
+/// bound to.
+/// </summary>
+internal class BoundClassShouldOwnSwitchAttributeAnalyzer : Analyzer<SwitchOnAttributeAction>
 {
-    /// <summary>
-    /// Warns when the owner of the second-to-last element of a switch's attribute path is not the
-    /// switch's class.
-    /// </summary>
-    internal class BoundClassShouldOwnSwitchAttributeAnalyzer : Analyzer<SwitchAction>
+    public override string Id => "MWF0015";
+
+    public override Severity Severity => Severity.Warning;
+
+    public override string PropertyName => nameof(SwitchOnAttributeAction.Attribute);
+
+    protected override async Task<ValidationResult> EvaluateAsync(SwitchOnAttributeAction target, EntityCache context)
     {
-        public override string Id => "MWF0012";
-        public override Severity Severity => Severity.Warning;
+        await Task.Yield();
 
-        public override string PropertyName => nameof(SwitchAction.AttributeOrSelfOrParameter);
-
-        protected override async Task<ValidationResult> EvaluateAsync(SwitchAction target, EntityCache context)
+        // An unset or empty attribute path passes, so only configured switches are checked.
+        if (target.Attribute == null || target.Attribute.Attributes.Length == 0)
         {
-            await Task.Yield();
-
-
-            var data = target.AttributeOrSelfOrParameter;
-
-            // An empty path returns early, so the index below never runs on an empty array.
-            if (data == null || data == (ComplexAttribute)null || data.Attributes.Length == 0)
-            {
-                return ValidationResult.ValidResult;
-            }
-
-
-            // [^2] takes the second-to-last element; a one-element path makes it throw.
-            var attribute = data is not ComplexAttribute complexAttribute
-                ? null
-                : complexAttribute.Attributes[^2];
-            var attributeClass = attribute?.OwningClass;
-
-            // If either class is unknown, nothing is reported.
-            if (target.Class != null &&
-                attributeClass != null &&
-                attributeClass != target.Class)
-            {
-                return new ValidationResult(Id)
-                {
-                    Message = string.Format(Translations.BoundClassShouldOwnSwitchAttributeMessage, data, target, target.Class, attributeClass),
-                    PropertyMessage = string.Format(Translations.BoundClassShouldOwnSwitchAttributePropertyMessage, target.Class, attributeClass)
-                };
-            }
-
-
             return ValidationResult.ValidResult;
         }
+
+        // Only the first attribute of the path decides the owning class, because the path starts
+        // at the bound class.
+        var attributeClass = target.Attribute.Attributes[0].OwningClass;
+
+        if (attributeClass != target.Class)
+        {
+            return new ValidationResult(nameof(Translations.Workflow))
+            {
+                Message = string.Format(
+                    Translations.BoundClassShouldOwnSwitchAttributeMessage,
+                    target.Attribute,
+                    target,
+                    target.Class,
+                    attributeClass),
+                PropertyMessage = string.Format(
+                    Translations.BoundClassShouldOwnSwitchAttributePropertyMessage,
+                    target.Class,
+                    attributeClass)
+            };
+        }
+
+        return ValidationResult.ValidResult;
     }
 }

@@ -1,78 +1,118 @@
 using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
+using solroFen.Studio.Mobile.Contract;
 using solroFen.Studio.Mobile.Entities;
 using solroFen.Studio.Mobile.Validation.Properties;
 using System.Linq;
 
-namespace solroFen.Studio.Mobile.Validation.Workflow
+namespace solroFen.Studio.Mobile.Validation.Workflow;
+
+/// <summary>
+/// For enabled capabilities that lead to a menu, checks that every tile of that menu leads to the
+/// kind of step the capability implies.
+/// </summary>
+internal class CapabilityTilesMustPointToCorrectActionTypeAnalyzer : Analyzer<Capability>
 {
-    /// <summary>
-    /// Errors when a capability tile navigates to a tile ID that does not exist in the menu the
-    /// capability's mwf address points to.
-    /// </summary>
-    internal class CapabilityTilesMustPointToCorrectActionTypeAnalyzer : Analyzer<MobileWorkflowItem>
+    private readonly IWorkflowItemLocator _locator;
+
+    public CapabilityTilesMustPointToCorrectActionTypeAnalyzer(IWorkflowItemLocator locator)
     {
-        public override string Id => "MWF0014";
-        public override Severity Severity => Severity.Error;
+        _locator = locator;
+    }
 
-        protected override async Task<ValidationResult> EvaluateAsync(MobileWorkflowItem target, EntityCache context)
+    public override string Id => "MWF0009";
+
+    public override Severity Severity => Severity.Error;
+
+    public override string PropertyName => nameof(Capability.OutgoingControlItem);
+
+    protected override async Task<ValidationResult> EvaluateAsync(Capability target, EntityCache context)
+    {
+        // Disabled capabilities are skipped entirely.
+        if (!target.IsEnabled)
         {
-            await Task.Yield();
-
-            if (target is not Capability capability)
-            {
-                return ValidationResult.ValidResult;
-            }
-
-            // Capabilities without any navigate tile are skipped before the address is parsed.
-            var isAnyUsed = capability.Tiles.Where(x => x.Action is NavigateAction);
-
-            if (!isAnyUsed.Any())
-            {
-                return ValidationResult.ValidResult;
-            }
-
-            // A missing, relative or non-mwf address is left to other rules and passes here.
-            if (!Uri.TryCreate(capability.Address, UriKind.Absolute, out var addressUri))
-            {
-                return ValidationResult.ValidResult;
-            }
-
-            if (addressUri.Scheme != "mwf")
-            {
-                return ValidationResult.ValidResult;
-            }
-
-            // The menu is matched by comparing its local path with the path of the address; an
-            // unknown menu passes.
-            var mMenu = target.Workflow.MobileProject.MobileMenus.FirstOrDefault(m => m.URI.LocalPath == addressUri.AbsolutePath);
-
-            if (mMenu == null)
-            {
-                return ValidationResult.ValidResult;
-            }
-
-            foreach (var tile in capability.Tiles)
-            {
-                if (tile.Action is NavigateAction navigateAction)
-                {
-                    // The first navigate tile with an unknown destination produces the result, and
-                    // any later ones are not reported.
-                    if (!mMenu.Tiles.Select(x => x.ID).Contains(navigateAction.Destination))
-                    {
-                        return new ValidationResult(Id)
-                        {
-                            Message =
-                               string.Format(Translations.CapabilityTilePointsToNonExistingMenuTileMessage,
-                                   navigateAction.GetType().Name),
-                            PropertyMessage = string.Format(Translations.CapabilityTilePointsToNonExistingMenuTilePropertyMessage,
-                                   navigateAction.GetType().Name)
-                        };
-                    }
-                }
-            }
-
             return ValidationResult.ValidResult;
         }
+
+        // this only applies to menu pointing capabilities
+        if ((await _locator
+            .FindSuccessorsAsync(target, new LocateOptions { Cache = context }))
+            .FirstOrDefault() is not Menu menu)
+        {
+            return ValidationResult.ValidResult;
+        }
+
+        var category = FormatCategory(target);
+        // Only List expects a view. Every other capability expects an action.
+        var expectedType = target.Name == "List" ? Translations.View : Translations.Action;
+
+        // get tiles
+        var options = new LocateOptions { Cache = context };
+
+        // The filter limits which successors the locator returns for each tile. Search and unknown
+        // names get no filter.
+        if (target.Name == "Scan")
+        {
+            // we need either a barcode, or a view if one is bound
+            options.Filter = i => i is ScanCode || i is MobileView;
+        }
+        else if (target.Name == "List")
+        {
+            // support storyboard case; we must go for at least a view
+            options.Filter = i => i is MobileView;
+        }
+        else if (target.Name == "Create")
+        {
+            options.Filter = i => i is CreateEntity || i is AddFile || i is MobileView;
+        }
+
+        foreach (var tile in menu.Tiles)
+        {
+            var result = await _locator.FindSuccessorsAsync(tile, options);
+
+            // A tile passes only if it has at least one successor and the successors match the
+            // capability. Scan needs ScanCode only, List needs List only, and Create needs
+            // CreateEntity or AddFile only. Because the filters still let views through, any view
+            // reached makes the tile fail.
+            if (result.Any()
+                && !(target.Name == "Scan" && result.Any(s => s is not ScanCode))
+                && !(target.Name == "List" && result.Any(s => s is not List))
+                && (target.Name != "Create" || result.All(s => s is CreateEntity || s is AddFile)))
+            {
+                // The first failing tile ends the check, so only one tile is reported per run.
+                continue;
+            }
+
+            // we have a capability a tile pointing to a wrong target
+            return new ValidationResult(nameof(Translations.Workflow))
+            {
+                Message = string.Format(
+                    Translations.MenuTileMustPointToCorrectTargetMessage,
+                    tile,
+                    category,
+                    target.Parent,
+                    expectedType),
+                PropertyMessage = string.Format(
+                    Translations.MenuTileMustPointToCorrectTargetMessage,
+                    tile,
+                    category,
+                    target.Parent,
+                    expectedType)
+            };
+        }
+
+        return ValidationResult.ValidResult;
+    }
+
+    private string FormatCategory(Capability target)
+    {
+        return target.Name switch
+        {
+            "Scan" => Translations.Scan,
+            "Search" => Translations.Search,
+            "List" => Translations.List,
+            "Create" => Translations.Create,
+            _ => target.Name
+        };
     }
 }

@@ -1,36 +1,51 @@
+using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
+using solroFen.Studio.Mobile.Contract;
 using solroFen.Studio.Mobile.Entities;
 using solroFen.Studio.Mobile.Validation.Properties;
+using System.Linq;
 
-namespace solroFen.Studio.Mobile.Validation.Workflow
+namespace solroFen.Studio.Mobile.Validation.Workflow;
+
+/// <summary>
+/// Reports an error when a cell leads to anything other than a mobile view.
+/// </summary>
+internal class CellsMustHaveConnectedViewAnalyzer : Analyzer<Cell>
 {
-    /// <summary>
-    /// Warns when the view of a cell's bound table cell has no outgoing control edge.
-    /// </summary>
-    internal class CellsMustHaveConnectedViewAnalyzer : Analyzer<CellContent>
+    private readonly IWorkflowItemLocator _locator;
+
+    public CellsMustHaveConnectedViewAnalyzer(IWorkflowItemLocator locator)
     {
-        public override string Id => "MWF0008";
-        public override Severity Severity => Severity.Warning;
+        _locator = locator;
+    }
 
-        public override string PropertyName => nameof(Cell.View);
-        
-        protected override async Task<ValidationResult> EvaluateAsync(CellContent target,
-                                                                      EntityCache context)
+    public override string Id => "MWF0012";
+
+    public override Severity Severity => Severity.Error;
+
+    public override string PropertyName => nameof(Cell.OutgoingControlItem);
+
+    protected override async Task<ValidationResult> EvaluateAsync(Cell target, EntityCache context)
+    {
+        var items = await _locator.FindSuccessorsAsync(target,
+            new LocateOptions
+            {
+                Cache = context
+            });
+
+        // All() is true for an empty sequence, so a cell with no successors also passes.
+        if (items.All(s => s is MobileView))
         {
-            await Task.Yield();
-
-            // Expects a bound table cell and its view to be set; a null in either would throw
-            // here.
-            if (target.BoundTableCell.View.OutgoingControlEdge != null)
-            {
-                return ValidationResult.ValidResult;
-            }
-
-            return new ValidationResult(Id)
-            {
-                Message = string.Format(Translations.CellHasNoViewConnectedMessage, target),
-                PropertyMessage = Translations.CellHasNoViewConnectedPropertyMessage
-            };
+            return ValidationResult.ValidResult;
         }
+
+        // Only Message is set here. PropertyMessage is left at its default.
+        return new ValidationResult(nameof(Translations.Workflow))
+        {
+            Message = string.Format(
+                Translations.CellNeedsConnectedViewMessage,
+                    target,
+                    target.Grid)
+        };
     }
 }

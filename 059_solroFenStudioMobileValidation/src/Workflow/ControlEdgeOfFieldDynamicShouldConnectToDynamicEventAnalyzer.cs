@@ -1,44 +1,46 @@
+using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
-using solroFen.Studio.Core.Entities.Workflow;
 using solroFen.Studio.Mobile.Entities;
 using solroFen.Studio.Mobile.Validation.Properties;
 
-namespace solroFen.Studio.Mobile.Validation.Workflow
+namespace solroFen.Studio.Mobile.Validation.Workflow;
+
+/// <summary>
+/// Warns when a control edge that ends in a FieldDynamic starts from something other than a
+/// DynamicEvent.
+/// </summary>
+internal class ControlEdgeOfFieldDynamicShouldConnectToDynamicEventAnalyzer : Analyzer<ControlEdge>
 {
+    public override string Id => "MWF0025";
+
+    public override Severity Severity => Severity.Warning;
+
     /// <summary>
-    /// Warns when a control edge starting at a field ends at a workflow item that is not dynamic.
+    /// The warning is not tied to one property, so an empty name is used.
     /// </summary>
-    internal class ControlEdgeOfFieldDynamicShouldConnectToDynamicEventAnalyzer : Analyzer<ControlEdge>
+    public override string PropertyName => string.Empty;
+
+    protected override async Task<ValidationResult> EvaluateAsync(ControlEdge target, EntityCache context)
     {
-        public override string Id => "MWF0019";
-        public override Severity Severity => Severity.Warning;
+        await Task.Yield();
 
-        protected override async Task<ValidationResult> EvaluateAsync(ControlEdge target, EntityCache context)
+        // we are only interested under FieldDynamic
+        if (target.EndItem is not FieldDynamic)
         {
-            await Task.Yield();
-
-            // Edges that do not start at a field are outside this rule.
-            if (target.StartItem is not Field)
-            {
-                return ValidationResult.ValidResult;
-            }
-
-            // End items that are not mobile workflow items pass.
-            if (target.EndItem is MobileWorkflowItem mwi)
-            {
-                if (mwi.IsDynamic)
-                {
-                    return ValidationResult.ValidResult;
-                }
-
-                return new ValidationResult(Id)
-                {
-                    Message = string.Format(Translations.ControlEdgeOfFieldShouldConnectToDynamicEventsOnlyMessage, target, target.StartItem, target.EndItem),
-                    PropertyMessage = Translations.ControlEdgeOfFieldShouldConnectToDynamicEventsOnlyPropertyMessage
-                };
-            }
-
             return ValidationResult.ValidResult;
         }
+
+        // An edge with no start item yet is not flagged. Only a start item of the wrong type
+        // counts.
+        if (target.StartItem is not null && target.StartItem is not DynamicEvent)
+        {
+            return new ValidationResult(nameof(Translations.Workflow))
+            {
+                Message = string.Format(Translations.ControlEdgeOfFieldDynamicMustConnectToDynamicEventMessage, target),
+                PropertyMessage = Translations.ControlEdgeOfFieldDynamicMustConnectToDynamicEventPropertyMessage
+            };
+        }
+
+        return ValidationResult.ValidResult;
     }
 }

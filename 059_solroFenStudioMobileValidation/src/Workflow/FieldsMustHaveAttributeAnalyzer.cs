@@ -1,45 +1,34 @@
-using solroFen.Studio.Core.Entities.Domain;
+using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Mobile.Entities;
-using solroFen.Studio.Mobile.Validation.Properties;
 
 namespace solroFen.Studio.Mobile.Validation.Workflow
 {
-    /// <summary>
-    /// Warns when the first attribute in a field's attribute path is not owned by the class bound
-    /// to the field's form.
-    /// </summary>
-    internal class FieldsMustHaveAttributeAnalyzer : Analyzer<Field>
-    {
-        public override string Id => "MWF0013";
-        public override Severity Severity => Severity.Warning;
+	/// <summary>
+	/// Analyzer flagging fields that are lacking an attribute.
+	/// </summary>
+	internal class FieldsMustHaveAttributeAnalyzer : Analyzer<Field>
+	{
+		/// <summary>
+		/// Reports fields with no attribute at Critical severity; the message names the field and
+		/// its form.
+		/// </summary>
+		public override string Id => "MWF0006";
+		public override Severity Severity => Severity.Critical;
 
-        public override string PropertyName => nameof(Field.Attribute);
+		public override string PropertyName => "Attribute";
 
-        protected override async Task<ValidationResult> EvaluateAsync(Field target, EntityCache context)
-        {
-            await Task.Yield();
-
-            // A missing attribute or an empty attribute path is not this rule's concern, so it
-            // passes.
-            if (target.Attribute == null || target.Attribute.Attributes.Length == 0)
-            {
-                return ValidationResult.ValidResult;
-            }
-
-            // Only the first element of the path is checked, because that is the step that must
-            // start from the form's bound class.
-            var attributeClass = target.Attribute.Attributes[0].OwningClass;
-            if (attributeClass != target.Form.Binding)
-            {
-                return new ValidationResult(Id)
-                {
-                    Message = string.Format(Translations.BoundClassShouldOwnFieldMessage, target.Attribute, target, target.Form, target.Form.Binding, attributeClass),
-                    PropertyMessage = string.Format(Translations.BoundClassShouldOwnFieldPropertyMessage, target.Form.Binding, attributeClass)
-                };
-            }
-
-            return ValidationResult.ValidResult;
-        }
-    }
+		protected override async Task<ValidationResult> EvaluateAsync(Field target, EntityCache context)
+		{
+			await Task.Yield();
+			// Only the attribute is checked; a field without a form still passes.
+			if (target.Attribute == null)
+				return new ValidationResult(string.Empty)
+				{
+					Message = string.Format(Properties.Translations.FieldMustHaveAttributeMessage, target, target.Form),
+					PropertyMessage = string.Format(Properties.Translations.FieldMustHaveAttributePropertyMessage)
+				};
+			return ValidationResult.ValidResult;
+		}
+	}
 }

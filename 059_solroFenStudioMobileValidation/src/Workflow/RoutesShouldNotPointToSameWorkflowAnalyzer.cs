@@ -1,55 +1,80 @@
+using System.Linq;
+using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
+using solroFen.Studio.Core.Entities.Workflow;
+using solroFen.Studio.Mobile.Contract;
+using solroFen.Studio.Mobile.Contract.Managers;
 using solroFen.Studio.Mobile.Entities;
 using solroFen.Studio.Mobile.Validation.Properties;
 
 namespace solroFen.Studio.Mobile.Validation.Workflow
 {
-    /// <summary>
-    /// Errors when an item's mwf address points to the host of the workflow that contains it.
-    /// </summary>
-    internal class RoutesShouldNotPointToSameWorkflowAnalyzer : Analyzer<MobileWorkflowItem>
-    {
-        public override string Id => "MWF0012";
-        public override Severity Severity => Severity.Error;
+	/// <summary>
+	/// A route to its own workflow can be replaced by direct edges, so this is only a warning and
+	/// offers a fix.
+	/// </summary>
+	public class RoutesShouldNotPointToSameWorkflowAnalyzer : Analyzer<Route>
+	{
+		private readonly IControlEdgeManager _edgeManager;
+		private readonly IDataEdgeManager _dataEdgeManager;
+		private readonly IMobileWorkflowItemRemover _remover;
+		private readonly IRouteManager _routeManager;
 
-        protected override async Task<ValidationResult> EvaluateAsync(MobileWorkflowItem target, EntityCache context)
-        {
-            await Task.Yield();
+		public RoutesShouldNotPointToSameWorkflowAnalyzer(IControlEdgeManager edgeManager, IDataEdgeManager dataEdgeManager, IMobileWorkflowItemRemover remover, IRouteManager routeManager)
+		{
+			_edgeManager = edgeManager;
+			_dataEdgeManager = dataEdgeManager;
+			_remover = remover;
+			_routeManager = routeManager;
+		}
 
-            if (target is not AddressResolvable ar)
-                return ValidationResult.ValidResult;
+		public override string Id => "MWF0003";
+		public override Severity Severity => Severity.Warning;
 
-            if (string.IsNullOrEmpty(ar.Address))
-                return ValidationResult.ValidResult;
+		public override string PropertyName => "Endpoint";
+		/// <summary>
+		/// Rewires every edge that leads into the route straight to the endpoint element, then
+		/// deletes the route.
+		/// </summary>
+		public override Action<Route> Fix => target =>
+		{
+			if (target.Endpoint == null)
+				return;
+			// Nothing happens when the element is not in this workflow, so the fix never leaves
+			// edges dangling.
+			var destination = target.Workflow.Items.OfType<MobileWorkflowItem>().FirstOrDefault(i => i.Name == target.Endpoint.ItemName);
+			if (destination == null)
+				return;
+			// All changes go into one undo group, so a single undo restores the route and its
+			// edges.
+			target.Workflow.UndoManager.StartGroup();
+			// The lists are copied before iterating because setting the end item changes the edge
+			// collections.
+			target.IncomingControlEdges.ToList().ForEach(e => _edgeManager.SetEndItem(e, destination));
+			foreach (var input in target.Inputs)
+			{
+				// Inputs are paired by name; data edges into inputs with no same-named destination
+				// input stay on the route and are removed along with it.
+				var destinationInput = destination.Inputs.FirstOrDefault(i => i.Name == input.Name);
+				if (destinationInput != null)
+					input.IncomingDataEdges.ToList().ForEach(e => _dataEdgeManager.SetEndPort(e, destinationInput));
+			}
+			_remover.Remove(target);
 
-            if (!Uri.TryCreate(ar.Address, UriKind.Absolute, out var addressUri))
-                return ValidationResult.ValidResult;
-
-            if (addressUri.Scheme != "mwf")
-                return ValidationResult.ValidResult;
-            
-            // The empty default means items that are neither root-workflowable nor widgets compare
-            // against an empty host.
-            var expectedHost = string.Empty;
-
-            if (target is RootWorkflowable rwf)
-                expectedHost = rwf.Root.RootWorkflow.URI.Host;
-
-            // A widget is checked after the root case, so when an item matches both, the widget's
-            // parent host is the one used.
-            if (target is Widget {Parent.RootWorkflow: { }} widget)
-                expectedHost = widget.Parent.RootWorkflow.URI.Host;
-
-            if (addressUri.Host == expectedHost)
-            {
-                return new ValidationResult(Id)
-                {
-                    Message = Translations.RoutesShouldNotPointToOwnWorkflowMessage,
-                    PropertyMessage = Translations.RoutesShouldNotPointToOwnWorkflowPropertyMessage
-                };
-            }
-
-            return ValidationResult.ValidResult;
-        }
-    }
+			target.Workflow.UndoManager.FinishGroup(Translations.ChangeRouteToEdge);
+		};
+		protected override async Task<ValidationResult> EvaluateAsync(Route target, EntityCache context)
+		{
+			await Task.Yield();
+			// Only the workflow name is compared, so an endpoint item that does not exist still
+			// triggers this warning.
+			if (target.Endpoint != null && target.Endpoint.WorkflowName == target.Workflow.Name)
+				return new ValidationResult(string.Empty)
+				{
+					Message = string.Format(Translations.RouteShouldNotPointToSameWorkflowMessage, target),
+					PropertyMessage = string.Format(Translations.RouteShouldNotPointToSameWorkflowPropertyMessage, target)
+				};
+			return ValidationResult.ValidResult;
+		}
+	}
 }

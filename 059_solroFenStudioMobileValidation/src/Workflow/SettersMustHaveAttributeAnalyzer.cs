@@ -1,62 +1,34 @@
-using solroFen.Studio.Core.Entities.Domain;
+using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Mobile.Entities;
-using solroFen.Studio.Mobile.Validation.Properties;
 
 namespace solroFen.Studio.Mobile.Validation.Workflow
 {
-    /// <summary>
-    /// Warns when a setter writes an attribute whose first path element is not owned by the class
-    /// of its input entity.
-    /// </summary>
-    internal class SettersMustHaveAttributeAnalyzer : Analyzer<Setter>
-    {
-        public override string Id => "MWF0017";
-        public override Severity Severity => Severity.Warning;
+	/// <summary>
+	/// Analyzer flagging setters that are lacking a target attribute.
+	/// </summary>
+	internal class SettersMustHaveAttributeAnalyzer : Analyzer<Setter>
+	{
+		/// <summary>
+		/// Reports setters with no target attribute at Critical severity; the message also shows
+		/// the setter's value action.
+		/// </summary>
+		public override string Id => "MWF0007";
+		public override Severity Severity => Severity.Critical;
 
-        public override string PropertyName => nameof(Setter.Setters);
+		public override string PropertyName => "Attribute";
 
-        protected override async Task<ValidationResult> EvaluateAsync(Setter target, EntityCache context)
-        {
-            await Task.Yield();
-
-            // The valid result carries the setter as its target.
-            var v = ValidationResult.ValidResult with { Target = target };
-
-            foreach (var setterDescriptor in target.Setters)
-            {
-
-                // Descriptors without an attribute, or with an empty path, are skipped.
-                if (setterDescriptor.Attribute == null || setterDescriptor.Attribute.Attributes.Length == 0)
-                {
-                    continue;
-                }
-
-                var attributeClass = setterDescriptor.Attribute.Attributes[0].OwningClass;
-
-                // Without an entity input there is no class to compare, so the descriptor is
-                // skipped.
-                if (target.ParameterIn == null)
-                {
-                    continue;
-                }
-                if ( target.ParameterIn is not Entity entity )
-                {
-                    continue;
-                }
-
-                if (attributeClass != entity.Class)
-                {
-                    // The first descriptor that does not match ends the check.
-                    return new ValidationResult(Id)
-                    {
-                        Message = string.Format(Translations.BoundClassShouldOwnSetterMessage, setterDescriptor.Attribute, target, entity,entity.Class, attributeClass),
-                        PropertyMessage = string.Format(Translations.BoundClassShouldOwnSetterPropertyMessage, entity.Class, attributeClass)
-                    };
-                }
-            }
-
-            return v;
-        }
-    }
+		protected override async Task<ValidationResult> EvaluateAsync(Setter target, EntityCache context)
+		{
+			await Task.Yield();
+			// The value action is not checked here, so only a missing attribute fails.
+			if (target.Attribute == null)
+				return new ValidationResult(string.Empty)
+				{
+					Message = string.Format(Properties.Translations.SetterMustHaveAttributeMessage, target, target.AttributeValueAction),
+					PropertyMessage = string.Format(Properties.Translations.SetterMustHaveAttributePropertyMessage)
+				};
+			return ValidationResult.ValidResult;
+		}
+	}
 }

@@ -1,42 +1,32 @@
-using solroFen.Studio.Core.Entities.Domain;
+using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Mobile.Entities;
-using solroFen.Studio.Mobile.Validation.Properties;
 
 namespace solroFen.Studio.Mobile.Validation.Workflow
 {
-    /// <summary>
-    /// Warns when a switch's subject is an attribute path of two or more elements, or anything
-    /// other than a parameter, self or a complex attribute.
-    /// </summary>
-    internal class SwitchActionShouldHaveAttributeAnalyzer : Analyzer<SwitchAction>
-    {
-        public override string Id => "MWF0007";
-        public override Severity Severity => Severity.Warning;
+	/// <summary>
+	/// A switch action needs an attribute to switch on, so a missing one is an error.
+	/// </summary>
+	internal class SwitchActionShouldHaveAttributeAnalyzer : Analyzer<SwitchOnAttributeAction>
+	{
+		public override string Id => "MWF0017";
+		public override Severity Severity => Severity.Error;
 
-        public override string PropertyName => nameof(SwitchAction.AttributeOrSelfOrParameter);
+		public override string PropertyName => nameof(SwitchOnAttributeAction.Attribute);
 
-        protected override async Task<ValidationResult> EvaluateAsync(SwitchAction target, EntityCache context)
-        {
-            await Task.Yield();
-
-            switch (target.AttributeOrSelfOrParameter)
-            {
-                // A null subject falls through to the warning.
-                case ComplexAttribute ca when ca.Attributes.Count() < 2:
-                    return ValidationResult.ValidResult;
-                // Parameters and self need no attribute path.
-                case Parameter:
-                case Self:
-                    return ValidationResult.ValidResult;
-
-            }
-
-            return new ValidationResult(Id)
-            {
-                Message = string.Format(Translations.SwitchActionShouldHaveAttributeMessage, target),
-                PropertyMessage = Translations.SwitchActionShouldHaveAttributePropertyMessage
-            };
-        }
-    }
+		protected override async Task<ValidationResult> EvaluateAsync(SwitchOnAttributeAction target, EntityCache context)
+		{
+			await Task.Yield();
+			// Only null fails; whether the attribute belongs to the chosen class is not checked.
+			if (target.Attribute == null)
+			{
+				return new ValidationResult(string.Empty)
+				{
+					Message = string.Format(Properties.Translations.SwitchActionShouldHaveAttributeMessage, target.Name),
+					PropertyMessage = string.Format(Properties.Translations.SwitchActionShouldHaveAttributePropertyMessage)
+				};
+			}
+			return ValidationResult.ValidResult;
+		}
+	}
 }

@@ -4,6 +4,10 @@ using solroFen.Studio.Web.Entities;
 using solroFen.Studio.Web.Json;
 using Route = solroFen.Studio.Web.Entities.Route;
 using Workflow = solroFen.Studio.Core.Entities.Workflow.Workflow;
+using Tab = solroFen.Studio.Web.Entities.Tab;
+using TabBar = solroFen.Studio.Web.Entities.TabBar;
+using Form = solroFen.Studio.Web.Entities.Form;
+using DataboundView = solroFen.Studio.Web.Entities.DataboundView;
 
 namespace solroFen.Studio.Web.Export.WorkflowItems;
 

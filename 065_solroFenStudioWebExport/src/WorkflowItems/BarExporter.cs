@@ -24,7 +24,7 @@ internal class BarExporter
         _buttonClassExporter = buttonClassExporter;
     }
 
-    internal Bar ExportBar(IEnumerable<Studio.Web.Entities.TitleElement> titleElements, IEnumerable<Button> buttons)
+    internal Bar ExportBar(IEnumerable<Studio.Web.Entities.TitleElement> titleElements, IEnumerable<Button>? buttons = null)
     {
         var bar = new Bar();
         // A null title element list or button list exports as an empty list.

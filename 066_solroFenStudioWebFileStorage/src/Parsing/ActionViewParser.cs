@@ -1,16 +1,8 @@
-using solroFen.Studio.Core.Entities.ClassLibrary;
-using solroFen.Studio.Core.Entities.Constraint;
-using solroFen.Studio.Core.Entities.Constraint.CB;
-using solroFen.Studio.Core.Entities.Constraint.CSP;
-using solroFen.Studio.Core.Entities.Constraint.Enum;
-using solroFen.Studio.Core.Entities.Reporting;
 using solroFen.Studio.Core.Entities.Workflow;
 using solroFen.Studio.Core.FileStorage;
 using solroFen.Studio.Core.FileStorage.DataClasses;
 using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Domain;
-using solroFen.Studio.Core.Entities.Catalog;
-using solroFen.Studio.Core.Entities.ModuleImport;
 using solroFen.Studio.Core.Entities.SolutionItems;
 using solroFen.Studio.Core.FileStorage.Parsing;
 using solroFen.Studio.Web.Entities;

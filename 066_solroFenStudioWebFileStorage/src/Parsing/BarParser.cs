@@ -1,12 +1,9 @@
-using solroFen.Studio.Core.Entities.Barcode;
 using solroFen.Studio.Core.Entities.SolutionItems;
 using solroFen.Studio.Core.FileStorage;
 using solroFen.Studio.Core.FileStorage.DataClasses;
 using solroFen.Studio.Core.Entities;
 using System;
 using solroFen.Studio.Core.Entities.Domain;
-using solroFen.Studio.Core.Entities.ModuleImport;
-using solroFen.Studio.Core.Entities.Reporting;
 using solroFen.Studio.Core.Entities.Workflow;
 using solroFen.Studio.Web.Entities;
 using solroFen.Studio.Web.FileStorage.DataClasses;

@@ -1,9 +1,8 @@
 using solroFen.Studio.Core.Entities.Workflow;
 using solroFen.Studio.Core.FileStorage;
-using solroFen.Studio.Core.Utilities;
 using solroFen.Studio.Web.Entities;
 using solroFen.Studio.Web.FileStorage.DataClasses;
-using EdgeData = solroFen.Studio.Web.FileStorage.DataClasses.EdgeData;
+using EdgeData = solroFen.Studio.Web.FileStorage.DataClasses.WebEdgeData;
 
 namespace solroFen.Studio.Web.FileStorage.Parsing;
 

@@ -4,6 +4,7 @@ using solroFen.Studio.Core.Contract.Workflow;
 using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Workflow;
 using solroFen.Studio.Web.Entities;
+using solroFen.Studio.Web.FileStorage.DataClasses;
 
 namespace solroFen.Studio.Web.FileStorage.Parsing;
 
@@ -42,6 +43,62 @@ internal class WorkflowItemParser
     
     private readonly Studio.Core.FileStorage.Parsing.NoteParser _noteParser = new Studio.Core.FileStorage.Parsing.NoteParser();
     
+    /// <summary>
+    /// Reads one stored item, legacy records (pre-2.5 views and routes) included. Items at the top
+    /// of the diagram are built in the context's workflow; nested ones (columns, sections, fields,
+    /// title elements, tabs, pages, buttons) need a matching container as context and name it as
+    /// Parent. Unknown records, and the null the type converter gives for an unknown type, yield
+    /// null.
+    /// </summary>
+#pragma warning disable CS0618 // The obsolete records are still read.
+    public LoadWorkflowItemResult? LoadWorkflowItem(WorkflowItemData? workflowItemData, EditorEntity context)
+    {
+        var workflow = context as Core.Entities.Workflow.Workflow ?? (context as WorkflowItem)?.Workflow;
+        if (workflow is null)
+            return null;
+
+        WorkflowItem? item = workflowItemData switch
+        {
+            WebEdgeData data => _edgeParser.LoadEdge(data, workflow),
+            RouteData data => _routeParser.LoadRoute(data, workflow),
+            RouteViewData data => _routeViewParser.LoadRoute(data, workflow),
+            ActionData data => _actionViewParser.LoadAction(data, workflow),
+            ContextMenuData data => _barParser.LoadContextMenu(data, workflow),
+            ListData data => _listParser.LoadList(data, workflow),
+            ListViewData data => _listViewParser.LoadList(data, workflow),
+            FormData data => _formParser.LoadForm(data, workflow),
+            DetailViewData data => _detailViewParser.LoadForm(data, workflow),
+            TabBarData data => _tabBarParser.LoadTabBar(data, workflow),
+            TabViewData data => _tabViewParser.LoadTabBar(data, workflow),
+            WizardData data => _wizardParser.LoadWizard(data, workflow),
+            WizardViewData data => _wizardViewParser.LoadWizard(data, workflow),
+            KanbanViewData data => _kanbanViewParser.LoadKanbanView(data, workflow),
+            GanttViewData data => _ganttViewParser.LoadGanttView(data, workflow),
+            MatrixViewData data => _matrixViewParser.LoadMatrixView(data, workflow),
+            TimelineViewData data => _timelineViewParser.LoadTimelineView(data, workflow),
+            SchedulerViewData data => _schedulerViewParser.LoadSchedulerView(data, workflow),
+            RecurrenceViewData data => _recurringViewParser.LoadRecurrenceView(data, workflow),
+            NoteData data => _noteParser.LoadNote(data, workflow),
+            _ => null
+        };
+
+        if (item != null)
+            return new LoadWorkflowItemResult { Item = item };
+
+        return workflowItemData switch
+        {
+            ColumnData data => LoadResolvingContext(p => p is Entities.List, data, context, (d, p) => _listParser.LoadColumn(d, (Entities.List)p)),
+            SectionData data => LoadResolvingContext(p => p is Form, data, context, (d, p) => _formParser.LoadSection(d, (Form)p)),
+            FieldData data => LoadResolvingContext(p => p is Entities.Section, data, context, (d, p) => _formParser.LoadField(d, (Entities.Section)p)),
+            TitleElementData data => LoadResolvingContext(p => p is Form, data, context, (d, p) => _formParser.LoadTitleElement(d, (Form)p)),
+            TabData data => LoadResolvingContext(p => p is TabBar, data, context, (d, p) => _tabBarParser.LoadTab(d, (TabBar)p)),
+            PageData data => LoadResolvingContext(p => p is Wizard, data, context, (d, p) => _wizardParser.LoadPage(d, (Wizard)p)),
+            ButtonData data => LoadResolvingContext(p => p is BarView or ContextMenu, data, context, (d, p) => _barParser.LoadButton(d, p)),
+            _ => null
+        };
+    }
+#pragma warning restore CS0618
+
     /// <summary>
     /// Tries the context itself, then its direct parent, and returns null if neither is a matching
     /// WebWorkflowItem.

@@ -2,6 +2,7 @@ using solroFen.Studio.Core.Entities.Workflow;
 using solroFen.Studio.Web.Entities;
 using solroFen.Studio.Web.Json;
 using Activator = solroFen.Studio.Web.Json.Activator;
+using BarView = solroFen.Studio.Web.Entities.BarView;
 
 namespace solroFen.Studio.Web.Import.WorkflowItems;
 

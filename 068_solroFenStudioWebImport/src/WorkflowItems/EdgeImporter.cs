@@ -8,6 +8,7 @@ using solroFen.Studio.Web.Import.Resources;
 using solroFen.Studio.Web.Json;
 using Activator = solroFen.Studio.Web.Json.Activator;
 using Config = solroFen.Studio.Web.Json.Config;
+using Workflow = solroFen.Studio.Core.Entities.Workflow.Workflow;
 
 namespace solroFen.Studio.Web.Import.WorkflowItems;
 

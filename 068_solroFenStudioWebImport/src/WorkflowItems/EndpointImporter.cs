@@ -7,6 +7,7 @@ using solroFen.Studio.Web.Contract;
 using solroFen.Studio.Web.Entities;
 using solroFen.Studio.Web.Json;
 using Config = solroFen.Studio.Web.Json.Config;
+using Workflow = solroFen.Studio.Core.Entities.Workflow.Workflow;
 
 namespace solroFen.Studio.Web.Import.WorkflowItems;
 

@@ -2,7 +2,6 @@ using solroFen.Studio.Core.Contract.Issues.Import;
 using solroFen.Studio.Core.Contract.Services;
 using solroFen.Studio.Core.Entities.Domain;
 using solroFen.Studio.Core.Entities.Workflow;
-using solroFen.Studio.Web.Contract.Services;
 using solroFen.Studio.Web.Entities;
 using solroFen.Studio.Web.Import.Results;
 

@@ -39,10 +39,10 @@ namespace solroFen.Studio.Web.Import.WorkflowItems
         {
             return font switch
             {
-                "fa-solid" => FontAwesomeFont.FontAwesomeSolid,
-                "fa-thin" => FontAwesomeFont.FontAwesomeThin,
-                "fa-light" => FontAwesomeFont.FontAwesomeLight,
-                _ => FontAwesomeFont.FontAwesomeRegular
+                "fa-solid" => FontAwesomeFont.Solid,
+                "fa-thin" => FontAwesomeFont.Thin,
+                "fa-light" => FontAwesomeFont.Light,
+                _ => FontAwesomeFont.Regular
             };
         }
     }

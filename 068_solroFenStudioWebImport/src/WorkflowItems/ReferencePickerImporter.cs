@@ -3,6 +3,7 @@ using solroFen.Studio.Core.Contract.Services;
 using solroFen.Studio.Web.Entities;
 using solroFen.Studio.Web.Entities.Interfaces;
 using solroFen.Studio.Web.Json;
+using List = solroFen.Studio.Web.Entities.List;
 
 namespace solroFen.Studio.Web.Import.WorkflowItems;
 

@@ -1,5 +1,4 @@
 using solroFen.Studio.Core.Contract.Services;
-using solroFen.Studio.Extensions;
 using solroFen.Studio.Web.Contract.Managers;
 using solroFen.Studio.Web.Entities;
 

@@ -4,7 +4,6 @@ using solroFen.Studio.Core.Contract.Services;
 using solroFen.Studio.Core.Contract.Workflow;
 using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Workflow;
-using solroFen.Studio.Core.Routines;
 using solroFen.Studio.Web.Contract.Managers;
 using solroFen.Studio.Web.Entities;
 

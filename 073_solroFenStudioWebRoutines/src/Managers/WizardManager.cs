@@ -5,7 +5,6 @@ using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Domain;
 using solroFen.Studio.Core.Entities.Undo;
 using solroFen.Studio.Core.Entities.Workflow;
-using solroFen.Studio.Core.Routines;
 using solroFen.Studio.Web.Contract.Managers;
 using solroFen.Studio.Web.Entities;
 using solroFen.Studio.Web.Routines.Properties;

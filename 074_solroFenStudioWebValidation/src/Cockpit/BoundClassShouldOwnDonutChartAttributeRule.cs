@@ -27,7 +27,7 @@ internal class BoundClassShouldOwnDonutChartAttributeRule : ValidationRule<Donut
         }
         // Only the first element of the attribute path is checked, since that is the one that must
         // sit on the bound class.
-        LocalClass attClass = target.Attribute.Attributes[0].OwningClass;
+        solroFen.Studio.Core.Entities.Domain.DomainClass attClass = target.Attribute.Attributes[0].OwningClass;
         // The classes are compared with reference equality unless LocalClass overloads the
         // operator.
         if (attClass != target.Binding)

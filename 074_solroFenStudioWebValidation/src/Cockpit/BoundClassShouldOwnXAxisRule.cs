@@ -26,7 +26,7 @@ internal class BoundClassShouldOwnXAxisRule : ValidationRule<NumericValueChart>
             return ValidationResult.ValidResult;
         }
         // Only the head of the path is compared, so later path steps may belong to other classes.
-        LocalClass attClass = target.XAxis.Attributes[0].OwningClass;
+        solroFen.Studio.Core.Entities.Domain.DomainClass attClass = target.XAxis.Attributes[0].OwningClass;
         if (attClass != target.Binding)
         {
             return new ValidationResult(Id)

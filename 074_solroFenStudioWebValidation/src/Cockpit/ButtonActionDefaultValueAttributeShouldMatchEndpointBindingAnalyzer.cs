@@ -28,7 +28,7 @@ internal class ButtonActionDefaultValueAttributeShouldMatchEndpointBindingAnalyz
     public override Severity Severity => Severity.Error;
 
     /// <inheritdoc/>
-    public override string PropertyName => nameof(Gauge.DefaultValues);
+    public override string PropertyName => nameof(CockpitAction.DefaultValues);
 
     /// <inheritdoc/>
     protected override async Task<ValidationResult> EvaluateAsync(ChartButton target, EntityCache context)

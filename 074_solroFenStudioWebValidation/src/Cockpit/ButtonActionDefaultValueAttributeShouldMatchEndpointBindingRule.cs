@@ -1,3 +1,4 @@
+using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Web.Contract;
 using solroFen.Studio.Web.Entities;
@@ -30,7 +31,7 @@ internal class ButtonActionDefaultValueAttributeShouldMatchEndpointBindingRule(I
         {
             return ValidationResult.ValidResult;
         }
-        var item = await _locator.LocateItemAsync(target.Action.Endpoint, context, target.Project);
+        var item = await _locator.LocateItemAsync(target.Action.Endpoint, new EntityCache(context.Entities), target.Project);
         // Only endpoints that resolve to a databound view are checked; unresolved or unbound
         // targets pass, and the reference rules report those.
         if (item?.Root is DataboundView buttonView)

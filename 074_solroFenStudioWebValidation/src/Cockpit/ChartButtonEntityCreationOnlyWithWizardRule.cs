@@ -38,7 +38,7 @@ internal class ChartButtonEntityCreationOnlyWithWizardRule(IValidationContextVie
         if (target.Endpoint is null)
             return ValidationResult.ValidResult;
 
-        var item = await _viewLocator.LocateItemAsync(target.Endpoint, context, target.Project);
+        var item = await _viewLocator.LocateItemAsync(target.Endpoint, new EntityCache(context.Entities), target.Project);
         if (item is null)
             return ValidationResult.ValidResult;
 

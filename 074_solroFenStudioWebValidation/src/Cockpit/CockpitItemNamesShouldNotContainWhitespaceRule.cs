@@ -80,7 +80,7 @@ internal class CockpitItemNamesShouldNotContainWhitespaceRule(ITranslationManage
         {
             // The stripped name may clash with an existing key, so a unique variant is generated
             // before any translation is changed.
-            newName = _nameGenerator.GenerateUniqueName(newName, existingNames: allTranslations.Select(t => t.Key));
+            newName = _nameGenerator.GenerateUniqueName(newName, takenNames: allTranslations.Select(t => t.Key));
             var translations = allTranslations.Where(t => t.Key == item.Name).ToList();
 
             // With no translation keyed by the old name, one is added per language whose value

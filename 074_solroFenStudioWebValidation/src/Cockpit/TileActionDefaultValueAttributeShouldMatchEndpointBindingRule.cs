@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Threading.Tasks;
+using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Web.Contract;
 using solroFen.Studio.Web.Entities;
@@ -37,7 +38,7 @@ internal class TileActionDefaultValueAttributeShouldMatchEndpointBindingRule : V
 
         // When the endpoint can't be located or its root is not a DataboundView, the rule passes
         // without checking any default value.
-        var endpoint = await _locator.LocateItemAsync(target.Action.Endpoint, context, target.Project);
+        var endpoint = await _locator.LocateItemAsync(target.Action.Endpoint, new EntityCache(context.Entities), target.Project);
         if (endpoint?.Root is DataboundView databoundView)
         {
             foreach (var defaultValue in target.Action.DefaultValues)

@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Web.Contract;
 using solroFen.Studio.Web.Entities;
@@ -45,7 +46,7 @@ internal class TileEntityCreationOnlyWithWizardRule : ValidationRule<Tile>
             return ValidationResult.ValidResult;
         }
 
-        var item = await _viewLocator.LocateItemAsync(target.Endpoint, context, target.Project);
+        var item = await _viewLocator.LocateItemAsync(target.Endpoint, new EntityCache(context.Entities), target.Project);
         // An endpoint that can't be located is not reported here; only a located item that is not
         // a Wizard fails.
         if (item != null)

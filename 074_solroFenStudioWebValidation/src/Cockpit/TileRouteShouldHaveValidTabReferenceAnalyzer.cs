@@ -22,7 +22,7 @@ namespace solroFen.Studio.Web.Validation.Cockpit
         public override string Id => "SCP0009";
         public override Severity Severity => Severity.Warning;
 
-        public override string PropertyName => nameof(Action.Endpoint);
+        public override string PropertyName => nameof(CockpitAction.Endpoint);
 
         protected override async System.Threading.Tasks.Task<ValidationResult> EvaluateAsync(Tile target, EntityCache context)
         {

@@ -77,7 +77,7 @@ namespace solroFen.Studio.Web.Validation.Menu
                     {
                         // Roles are appended without checking for ones already present, so running
                         // the fix where UserRoles already holds a role adds a duplicate.
-                        target.UserRoles.Add(new Core.Entities.LocalUserRole
+                        target.UserRoles.Add(new Core.Entities.UserRole
                         {
                             Name = role.ToString()
                         });

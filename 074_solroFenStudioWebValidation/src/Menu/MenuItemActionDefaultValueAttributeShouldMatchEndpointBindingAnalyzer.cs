@@ -17,7 +17,7 @@ namespace solroFen.Studio.Web.Validation.Menu
 
 		public override string Id => "SMN0011";
 
-		public override string PropertyName => nameof(MenuItemAction.DefaultValues);
+		public override string PropertyName => nameof(MenuAction.DefaultValues);
 
 		public override Severity Severity => Severity.Warning;
 

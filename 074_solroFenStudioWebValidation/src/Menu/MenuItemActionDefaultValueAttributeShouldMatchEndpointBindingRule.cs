@@ -1,3 +1,4 @@
+using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Web.Contract;
 using solroFen.Studio.Web.Entities;
@@ -38,7 +39,7 @@ namespace solroFen.Studio.Web.Validation.Menu
                 return ValidationResult.ValidResult;
             }
 
-            var view = await _locator.LocateItemAsync(target.Action.Endpoint, context, target.Project);
+            var view = await _locator.LocateItemAsync(target.Action.Endpoint, new EntityCache(context.Entities), target.Project);
 
             // A view that cannot be located, or whose root is not a DataboundView, passes rather
             // than being reported.

@@ -60,9 +60,9 @@ namespace solroFen.Studio.Web.Validation.Menu
             var items = new[] { target }.AsEnumerable();
             var result = _dialogPresenter.ShowContentDialog(Translations.ApplyToAllCockpitItems,
                 null,
-                yesText: Translations.Yes,
-                noText: Translations.No,
-                cancelText: Translations.Cancel);
+                primaryText: Translations.Yes,
+                secondaryText: Translations.No,
+                closeText: Translations.Cancel);
 
             if (result == ContentDialogResult.None)
             {

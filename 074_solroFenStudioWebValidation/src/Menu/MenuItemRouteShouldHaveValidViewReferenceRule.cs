@@ -38,7 +38,7 @@ internal class MenuItemRouteShouldHaveValidViewReferenceRule(IWebWorkflowReposit
         }
         // Searches workflows already in the context first, so a workflow loaded by an earlier
         // evaluation is not loaded a second time.
-        Workflow? workflow = context.Entities.OfType<Workflow>().FirstOrDefault(w => w.Project is WebProject &&  w.Name == target.Action.Endpoint.WorkflowName);
+        Core.Entities.Workflow.Workflow? workflow = context.Entities.OfType<Core.Entities.Workflow.Workflow>().FirstOrDefault(w => w.Project is WebProject &&  w.Name == target.Action.Endpoint.WorkflowName);
         if (workflow == null)
         {
             // A missing workflow asset passes here; the workflow reference rule reports that case,
@@ -48,7 +48,7 @@ internal class MenuItemRouteShouldHaveValidViewReferenceRule(IWebWorkflowReposit
             {
                 return ValidationResult.ValidResult;
             }
-            Workflow? loadedWorkflow = await repository.LoadWorkflowAsync(workflowAsset);
+            Core.Entities.Workflow.Workflow? loadedWorkflow = await repository.LoadWorkflowAsync(workflowAsset);
             if (loadedWorkflow != null)
             {
                 // Adds the loaded workflow to the shared context so later rules and menu items

@@ -3,7 +3,6 @@ using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Web.Entities;
 using solroFen.Studio.Core.Entities.SolutionItems;
 using XValidation = global::solroFen.Studio.Web.Validation.Properties.Translations;
-using solroFen.Studio.Core.Entities.FlaggedEntities;
 
 namespace solroFen.Studio.Web.Validation.Project;
 

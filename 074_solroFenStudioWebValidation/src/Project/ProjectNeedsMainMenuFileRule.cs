@@ -1,7 +1,6 @@
 using solroFen.Studio.Core.Contract.Internal.Services;
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Core.Entities.SolutionItems;
-using solroFen.Studio.Core.Utilities.Extensions;
 using solroFen.Studio.Web.Entities;
 using Newtonsoft.Json;
 using XValidation = global::solroFen.Studio.Web.Validation.Properties.Translations;

@@ -815,6 +815,12 @@ namespace solroFen.Studio.Web.Validation.Properties {
             }
         }
         
+        internal static string PageNeedsConnectedViewMessage {
+            get {
+                return ResourceManager.GetString("PageNeedsConnectedViewMessage", resourceCulture);
+            }
+        }
+        
         internal static string PagesMustNotPointToTabBarsAndWizardsMessage {
             get {
                 return ResourceManager.GetString("PagesMustNotPointToTabBarsAndWizardsMessage", resourceCulture);
@@ -989,9 +995,21 @@ namespace solroFen.Studio.Web.Validation.Properties {
             }
         }
         
+        internal static string TabNeedsConnectedViewMessage {
+            get {
+                return ResourceManager.GetString("TabNeedsConnectedViewMessage", resourceCulture);
+            }
+        }
+        
         internal static string TabOrPageChildListShouldOwnTargetReferencePropertyMessage {
             get {
                 return ResourceManager.GetString("TabOrPageChildListShouldOwnTargetReferencePropertyMessage", resourceCulture);
+            }
+        }
+        
+        internal static string TabPointsToTabBarOrWizardMessage {
+            get {
+                return ResourceManager.GetString("TabPointsToTabBarOrWizardMessage", resourceCulture);
             }
         }
         

@@ -26,7 +26,7 @@ internal class BoundClassShouldOwnColumnRule : ValidationRule<Column>
 
         // Only the first attribute in the path is compared, because it is the one that must belong
         // to the list's class; later attributes in the path may belong to other classes.
-        solroFen.Studio.Core.Entities.Classes.LocalClass attributeClass = target.Attribute.Attributes[0].OwningClass;
+        solroFen.Studio.Core.Entities.Domain.DomainClass attributeClass = target.Attribute.Attributes[0].OwningClass;
         // This is a reference comparison, so a subclass or an equal copy of the binding class
         // still counts as a mismatch.
         if (attributeClass != target.List.Binding)

@@ -25,7 +25,7 @@ internal class BoundClassShouldOwnFieldRule : ValidationRule<Field>
 
         // The first attribute of the path starts at the form's class; the rest of the path is not
         // checked.
-        solroFen.Studio.Core.Entities.Classes.LocalClass attributeClass = target.Attribute.Attributes[0].OwningClass;
+        solroFen.Studio.Core.Entities.Domain.DomainClass attributeClass = target.Attribute.Attributes[0].OwningClass;
         // The comparison is by reference, so a form with no binding flags every attributed field.
         if (attributeClass != target.Form.Binding)
         {

@@ -25,7 +25,7 @@ internal class BoundClassShouldOwnTitleRule : ValidationRule<TitleElement>
         }
 
         // The first path element is the one that must belong to the bar view's binding class.
-        solroFen.Studio.Core.Entities.Classes.LocalClass attributeClass = target.Attribute.Attributes[0].OwningClass;
+        solroFen.Studio.Core.Entities.Domain.DomainClass attributeClass = target.Attribute.Attributes[0].OwningClass;
         // A bar view with a null Binding reports every non-icon title that has an attribute.
         if (attributeClass != target.BarView.Binding)
         {

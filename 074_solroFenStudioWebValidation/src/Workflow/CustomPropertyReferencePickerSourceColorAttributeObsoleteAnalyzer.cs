@@ -141,12 +141,12 @@ internal class CustomPropertyReferencePickerSourceColorAttributeObsoleteAnalyzer
                 // Fields and columns are updated through different managers; any other picker
                 // source leaves the property untouched. Each branch groups the set and removal
                 // into one undo step.
-                if (target is Field field)
+                if (target is Field @field)
                 {
-                    field.Workflow.UndoManager.StartGroup();
-                    _formManager.SetColorAttribute(field, attribute);
-                    _customPropertyManager.RemoveCustomProperty(field, obsoleteCustomProperty);
-                    field.Workflow.UndoManager.FinishGroup(string.Format(Properties.Translations.ConvertProperty, PropertyName));
+                    @field.Workflow.UndoManager.StartGroup();
+                    _formManager.SetColorAttribute(@field, attribute);
+                    _customPropertyManager.RemoveCustomProperty(@field, obsoleteCustomProperty);
+                    @field.Workflow.UndoManager.FinishGroup(string.Format(Properties.Translations.ConvertProperty, PropertyName));
                     return;
                 }
 

@@ -102,9 +102,9 @@ internal class CustomPropertyReferencePickerSourceUseDisplayColorObsoleteAnalyze
                 // The flag is dropped rather than moved: no display color is set from the value,
                 // so true and false are both simply removed. No undo group is opened here, unlike
                 // the other fixes.
-                if (target is Field field)
+                if (target is Field @field)
                 {
-                    _customPropertyManager.RemoveCustomProperty(field, obsoleteCustomProperty);
+                    _customPropertyManager.RemoveCustomProperty(@field, obsoleteCustomProperty);
                     return;
                 }
 

@@ -130,7 +130,7 @@ namespace solroFen.Studio.Web.Validation.Workflow
             if (item is null)
             {
                 var message = string.Format(Translations.CouldNotFindItem, itemName, workflow.Name);
-                _dialogPresenter.ShowContentDialog(message, Translations.PropertyConversionFailed, closePrimaryButtonText: null, closeSecondaryButtonText: null, closeCloseButtonText: null);
+                _dialogPresenter.ShowContentDialog(message, Translations.PropertyConversionFailed, primaryText: null, secondaryText: null, closeText: null);
                 return;
             }
 
@@ -164,7 +164,7 @@ namespace solroFen.Studio.Web.Validation.Workflow
             if (workflowFile == null)
             {
                 var message = string.Format(Translations.CouldNotFindWorkflow, workflowName);
-                _dialogPresenter.ShowContentDialog(message, Translations.PropertyConversionFailed, closePrimaryButtonText: null, closeSecondaryButtonText: null, closeCloseButtonText: null);
+                _dialogPresenter.ShowContentDialog(message, Translations.PropertyConversionFailed, primaryText: null, secondaryText: null, closeText: null);
                 return;
             }
 
@@ -172,7 +172,7 @@ namespace solroFen.Studio.Web.Validation.Workflow
             if (workflow == null)
             {
                 var message = string.Format(Translations.CouldNotLoadWorkflow, workflowName);
-                _dialogPresenter.ShowContentDialog(message, Translations.PropertyConversionFailed, closePrimaryButtonText: null, closeSecondaryButtonText: null, closeCloseButtonText: null);
+                _dialogPresenter.ShowContentDialog(message, Translations.PropertyConversionFailed, primaryText: null, secondaryText: null, closeText: null);
                 return;
             }
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using solroFen.Studio.Core.Contract.Core;
 using System.Linq;
 using System.Threading.Tasks;
 using solroFen.Studio.Core.Entities.Issues;

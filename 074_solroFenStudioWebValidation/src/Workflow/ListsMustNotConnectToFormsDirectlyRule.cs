@@ -1,6 +1,6 @@
 namespace solroFen.Studio.Web.Validation.Workflow;
 
-using solroFen.Studio.Core.Contract.Core;
+using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
 using Web.Contract;
 using Web.Entities;
@@ -41,7 +41,7 @@ internal class ListsMustNotConnectToFormsDirectlyRule : ValidationRule<WebEdge>
             {
                 // An endpoint takes precedence over the outgoing item, so a route with both is
                 // judged by the located endpoint.
-                endItem = await _locator.LocateItemAsync(route.Endpoint, context, target.Project);
+                endItem = await _locator.LocateItemAsync(route.Endpoint, new EntityCache(context.Entities), target.Project);
             }
             else
             {

@@ -1,3 +1,4 @@
+using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
 
 namespace solroFen.Studio.Web.Validation.Workflow;
@@ -27,7 +28,7 @@ internal class PagesMustHaveConnectedViewRule : ValidationRule<Page>
     /// </summary>
     protected override async Task<ValidationResult> EvaluateAsync(Page target, ValidationContext context)
     {
-        var subsequentItem = await _viewLocator.FindSubsequentWorkflowItemAsync(target, context);
+        var subsequentItem = await _viewLocator.FindSubsequentWorkflowItemAsync(target, new EntityCache(context.Entities));
         if (subsequentItem is WebView)
         {
             return ValidationResult.ValidResult;

@@ -1,5 +1,6 @@
 namespace solroFen.Studio.Web.Validation.Workflow;
 
+using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
 using Entities;
 using Web.Contract;
@@ -26,7 +27,7 @@ internal class PagesMustNotPointToTabBarsAndWizardsRule : ValidationRule<Page>
     /// </summary>
     protected override async Task<ValidationResult> EvaluateAsync(Page target, ValidationContext context)
     {
-        var subsequentItem = await _locator.FindSubsequentWorkflowItemAsync(target, context);
+        var subsequentItem = await _locator.FindSubsequentWorkflowItemAsync(target, new EntityCache(context.Entities));
         if (subsequentItem is TabBar or Wizard)
         {
             // Tab bar is the default label; the pattern above guarantees the item is one of the

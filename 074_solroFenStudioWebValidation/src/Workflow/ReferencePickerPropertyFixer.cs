@@ -53,7 +53,7 @@ internal class ReferencePickerPropertyFixer(
         // Both properties will be deleted, so the user must confirm; any answer but the primary
         // button aborts before anything changes.
         if (catalogColumnsProperty != null && searchableColumnsProperty != null)
-            if (_dialogPresenter.ShowContentDialog(Translations.MultipleCustomPropertiesDeletionWarning, secondaryButtonText: Translations.Cancel) != ContentDialogResult.Primary)
+            if (_dialogPresenter.ShowContentDialog(Translations.MultipleCustomPropertiesDeletionWarning, secondaryText: Translations.Cancel) != ContentDialogResult.Primary)
                 return;
 
         sourceItem.Workflow.UndoManager.StartGroup();

@@ -1,6 +1,6 @@
 namespace solroFen.Studio.Web.Validation.Workflow;
 
-using solroFen.Studio.Core.Contract.Core;
+using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Core.Entities.Workflow;
 using Entities;
@@ -51,7 +51,7 @@ internal class RouteDefaultValueAttributeShouldMatchEndpointBindingRule : Valida
         {
             // The cast leaves null for located items that are not databound views, which then
             // pass.
-            endpointWorkflowItem = await _locator.LocateItemAsync(target.Endpoint, context, target.Project) as DataboundView;
+            endpointWorkflowItem = await _locator.LocateItemAsync(target.Endpoint, new EntityCache(context.Entities), target.Project) as DataboundView;
             endpointName = target.Endpoint.ToString() ?? string.Empty;
         }
 

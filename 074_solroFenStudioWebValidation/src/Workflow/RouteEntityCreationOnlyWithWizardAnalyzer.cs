@@ -1,4 +1,3 @@
-using solroFen.Studio.Core.Entities.Domain.Validation;
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Core.Entities.SolutionItems;
 using solroFen.Studio.Core.Entities.Workflow;

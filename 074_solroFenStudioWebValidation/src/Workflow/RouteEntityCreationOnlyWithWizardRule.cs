@@ -1,4 +1,5 @@
 using solroFen.Studio.Core.Entities.Classes;
+using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Core.Entities.Workflow;
 using solroFen.Studio.Web.Entities;
@@ -38,7 +39,7 @@ internal class RouteEntityCreationOnlyWithWizardRule : ValidationRule<Route>
             return ValidationResult.ValidResult;
         }
 
-        var subsequentItem = await _viewLocator.FindSubsequentWorkflowItemAsync(target, context);
+        var subsequentItem = await _viewLocator.FindSubsequentWorkflowItemAsync(target, new EntityCache(context.Entities));
 
         // A route leading nowhere, with no item and no endpoint, is not reported.
         if (subsequentItem is null && target.Endpoint is null)
@@ -61,7 +62,7 @@ internal class RouteEntityCreationOnlyWithWizardRule : ValidationRule<Route>
         // the item it locates.
         var routeTarget = target.Endpoint switch {
             null => null,
-            _ => await _viewLocator.LocateItemAsync(target.Endpoint, context, target.Project)
+            _ => await _viewLocator.LocateItemAsync(target.Endpoint, new EntityCache(context.Entities), target.Project)
         };
 
         return routeTarget switch

@@ -1,4 +1,3 @@
-using solroFen.Studio.Core.Contract.Core;
 using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Core.Entities.SolutionItems;

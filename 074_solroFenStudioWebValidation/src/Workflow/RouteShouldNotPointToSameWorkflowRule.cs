@@ -4,7 +4,6 @@ using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Core.Entities.SolutionItems;
 using solroFen.Studio.Core.Entities.Workflow;
-using solroFen.Studio.Utilities;
 using solroFen.Studio.Web.Contract.Managers;
 using solroFen.Studio.Web.Entities;
 using solroFen.Studio.Web.Validation.Properties;

@@ -1,3 +1,4 @@
+using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Core.Entities.Workflow;
 using solroFen.Studio.Web.Contract;
@@ -30,7 +31,7 @@ internal class TabsMustHaveConnectedViewRule(IValidationContextViewLocator viewL
     {
         // The locator follows the tab past intermediate items. Only a view counts as connected, so
         // a null result, an action, or any other item type produces the warning.
-        var subsequentItem = await _viewLocator.FindSubsequentWorkflowItemAsync(target, context);
+        var subsequentItem = await _viewLocator.FindSubsequentWorkflowItemAsync(target, new EntityCache(context.Entities));
         if (subsequentItem is WebView)
         {
             return ValidationResult.ValidResult;

@@ -1,6 +1,6 @@
+using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Core.Entities.Workflow;
-using solroFen.Studio.Utilities;
 using solroFen.Studio.Web.Contract;
 using solroFen.Studio.Web.Entities;
 using solroFen.Studio.Web.Validation.Properties;
@@ -27,7 +27,7 @@ internal class TabsMustNotPointToTabBarsAndWizardsRule(IValidationContextViewLoc
     {
         // The check is on the item the locator resolves, not on the tab's direct outgoing item. A
         // null result or a plain view passes.
-        WorkflowItem? subsequentItem = await locator.FindSubsequentWorkflowItemAsync(target, context);
+        WorkflowItem? subsequentItem = await locator.FindSubsequentWorkflowItemAsync(target, new EntityCache(context.Entities));
         if (subsequentItem is TabBar || subsequentItem is Wizard)
         {
             string type = Translations.TabBar;

@@ -1,5 +1,4 @@
 using solroFen.Studio.Core.Entities.Issues;
-using solroFen.Studio.Utilities;
 using solroFen.Studio.Web.Entities;
 using solroFen.Studio.Web.Validation.Properties;
 

@@ -1,3 +1,4 @@
+using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Core.Entities.Workflow;
 using solroFen.Studio.Web.Contract;
@@ -38,7 +39,7 @@ internal class WizardShouldPointToTabBarRule(IValidationContextViewLocator locat
         // to, which may lie in another workflow of the project. A route without an endpoint is
         // judged as the route itself and is flagged.
         if (subsequentItem is Route route && (route.Endpoint != null))
-            subsequentItem = await _locator.LocateItemAsync(route.Endpoint, context, target.Project);
+            subsequentItem = await _locator.LocateItemAsync(route.Endpoint, new EntityCache(context.Entities), target.Project);
         // A null target counts as the allowed end of the wizard. This covers both an edge with no
         // end item and an endpoint the locator cannot resolve.
         if (subsequentItem == null || subsequentItem is TabBar || subsequentItem is Tab)

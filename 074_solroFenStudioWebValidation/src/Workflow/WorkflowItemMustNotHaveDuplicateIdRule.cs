@@ -1,6 +1,5 @@
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Core.Entities.Workflow;
-using solroFen.Studio.Core.Entities.Workflow.Exceptions;
 using solroFen.Studio.Web.Entities;
 
 namespace solroFen.Studio.Web.Validation.Workflow

@@ -3,6 +3,7 @@ using solroFen.Studio.Mobile.Json;
 using System.Collections.Generic;
 using Activator = solroFen.Studio.Mobile.Json.Activator;
 using List = solroFen.Studio.Mobile.Entities.List;
+using TemplateCheckBox = solroFen.Studio.Mobile.Json.TemplateCheckBox;
 
 namespace solroFen.Studio.Mobile.Export.Workflow.Views;
 
