@@ -66,8 +66,10 @@ internal class JsonEditorManager(IDocumentCloser documentCloser, IFileRepository
             return;
         }
 
-        // The baseline is reset only after the file was written.
+        // The baseline is reset only after the file was written. Setting the unchanged text does
+        // not compare again, so the flag is cleared here.
         _repository.SaveFile(jsonEditor.Text, editor.File);
         jsonEditor.SetOriginalText(jsonEditor.Text);
+        jsonEditor.IsModified = false;
     }
 }

@@ -34,7 +34,7 @@ namespace solroFen.Studio.Core.Contract
 		/// Gets the node this one was added to; it is kept after a removal, so the former parent
 		/// stays reachable.
 		/// </summary>
-		public IHierarchyObject<T>? Parent { get; private set; }
+		public IHierarchyObject<T>? Parent { get; set; }
 
 		/// <summary>
 		/// Gets the topmost node of the tree.

@@ -78,7 +78,7 @@ namespace solroFen.Studio.Core.FileStorage
 
             // Moving a folder into itself or one of its descendants would recurse without end, so
             // it is refused.
-            if (_fileSystem.IsChildOf(destinationPath, folderPath))
+            if (destinationPath == folderPath || _fileSystem.IsChildOf(destinationPath, folderPath))
             {
                 return new InfiniteLoopResult(folderName);
             }
@@ -214,7 +214,7 @@ namespace solroFen.Studio.Core.FileStorage
         private bool MoveFolder(string folderPath, string destinationPath)
         {
             // Refuses to move a folder into its own subtree, which would copy it into itself.
-            if (_fileSystem.IsChildOf(destinationPath, folderPath))
+            if (destinationPath == folderPath || _fileSystem.IsChildOf(destinationPath, folderPath))
             {
                 return false;
             }

@@ -41,8 +41,9 @@ namespace solroFen.Studio.Core.SolutionExplorer
                 return false;
             }
 
+            // A folder dropped on itself is its own destination; the mover's check lets that pass.
             List<string> assetIds = GetAssetIds(filenames, destination.Project)
-                .Where(id => _solutionItemManager.CanMoveAsset(id, destination).CanMove)
+                .Where(id => id != destination.Id && _solutionItemManager.CanMoveAsset(id, destination).CanMove)
                 .ToList();
 
             if (assetIds.Count == 0)

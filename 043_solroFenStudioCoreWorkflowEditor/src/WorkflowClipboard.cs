@@ -1,24 +1,25 @@
 using solroFen.Studio.Core.Contract;
 using solroFen.Studio.Core.Contract.Workflow;
 using solroFen.Studio.Core.Entities.Workflow;
-using solroFen.Studio.Core.WorkflowEditor.Properties;
 
 namespace solroFen.Studio.Core.WorkflowEditor;
 
 /// <summary>
 /// Turns workflow items into the text the editor puts on the clipboard and pastes such text back
 /// into a workflow. Removing and adding go through the item manager, so a cut and a paste are
-/// each undone in one step.
+/// each undone in one step; the label given to the constructor names the undo step of a paste.
 /// </summary>
 public class WorkflowClipboard
 {
     private readonly IWorkflowItemBaseManager _itemManager;
     private readonly IWorkflowRepository _repository;
+    private readonly string _pasteLabel;
 
-    public WorkflowClipboard(IWorkflowItemBaseManager itemManager, IWorkflowRepository repository)
+    public WorkflowClipboard(IWorkflowItemBaseManager itemManager, IWorkflowRepository repository, string pasteLabel)
     {
         _itemManager = itemManager;
         _repository = repository;
+        _pasteLabel = pasteLabel;
     }
 
     public string Copy(IEnumerable<WorkflowItem> items)
@@ -64,7 +65,7 @@ public class WorkflowClipboard
             _itemManager.AddItem(item, result.Parent!, itemPosition);
         }
 
-        workflow.UndoManager.FinishGroup(Translations.PasteItems);
+        workflow.UndoManager.FinishGroup(_pasteLabel);
 
         var allItems = workflow.AllItems.ToHashSet();
         return results.Select(r => r.Item).Where(allItems.Contains).ToArray();

@@ -10,6 +10,7 @@ using solroFen.Studio.Core.Contract.Services;
 using solroFen.Studio.Core.Contract.Workflow;
 using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Workflow;
+using solroFen.Studio.Core.WorkflowEditor.Properties;
 using Point = System.Windows.Point;
 
 namespace solroFen.Studio.Core.WorkflowEditor;
@@ -45,7 +46,7 @@ public abstract class WorkflowEditorViewModel : EditorViewModel, ISelector
         _editor = editor;
         ItemManager = itemManager;
         _factory = new ViewModelFactory(this, kernel);
-        _clipboard = new WorkflowClipboard(itemManager, repository);
+        _clipboard = new WorkflowClipboard(itemManager, repository, Translations.PasteItems);
         _inspector = new WorkflowInspector(this);
 
         // The workflow is set once the file is loaded, after the editor was created.

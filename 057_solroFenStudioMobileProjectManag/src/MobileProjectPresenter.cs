@@ -1,6 +1,10 @@
+using solroFen.Studio.Core.Contract.Controls;
+using solroFen.Studio.Core.Contract.Internal.Presentation;
 using solroFen.Studio.Core.Contract.Presentation;
+using solroFen.Studio.Core.Contract.Services;
 using solroFen.Studio.Core.Entities.SolutionItems;
 using solroFen.Studio.Mobile.Contract;
+using solroFen.Studio.Mobile.Entities;
 using solroFen.Studio.Mobile.ProjectManagement.Properties;
 
 namespace solroFen.Studio.Mobile.ProjectManagement;
@@ -10,6 +14,13 @@ namespace solroFen.Studio.Mobile.ProjectManagement;
 /// </summary>
 public class MobileProjectPresenter : IProjectPresenter
 {
+    private readonly IApplicationKernel _kernel;
+
+    public MobileProjectPresenter(IApplicationKernel kernel)
+    {
+        _kernel = kernel;
+    }
+
     public string ShortName => Translations.MobileProjectShortName;
 
     public string Name => Translations.MobileProjectName;
@@ -27,16 +38,33 @@ public class MobileProjectPresenter : IProjectPresenter
     public string FileExtension => MobileConstants.ProjectFileExtension;
 
     /// <summary>
-    /// The mobile project settings window belongs to the mobile user interface and is not part of
-    /// this assembly yet; until it is, there is nothing to show.
+    /// Shows the settings of a mobile project in a modal dialog; only OK writes them to the
+    /// project. Other projects are not shown.
     /// </summary>
     public void ShowProjectSettingsWindow(Project project)
     {
+        if (project is not MobileProject mobileProject)
+        {
+            return;
+        }
+
+        var viewModel = _kernel.Resolve<ProjectSettingsViewModel>(mobileProject);
+        var dialog = new ContentDialog
+        {
+            Title = string.Format(Translations.ProjectSettingsTitle, mobileProject.Name),
+            Content = new ProjectSettingsForm { DataContext = viewModel },
+            PrimaryButtonText = Translations.OkAccessText,
+            CloseButtonText = Translations.CancelAccessText,
+        };
+
+        if (dialog.ShowDialog() == true && dialog.ContentDialogResult == ContentDialogResult.Primary)
+        {
+            viewModel.Apply();
+        }
     }
 
     /// <summary>
-    /// No mobile project node exists yet: the solution explorer then builds its standard project
-    /// node with this presenter's icon.
+    /// The solution explorer node of the mobile project, built by the kernel with its services.
     /// </summary>
-    public object GetProjectViewModelForProject(Project project) => null!;
+    public object GetProjectViewModelForProject(Project project) => _kernel.Resolve<MobileProjectViewModel>((MobileProject)project);
 }

@@ -11,12 +11,23 @@ namespace solroFen.Studio.Web.CockpitEditor;
 
 public class CockpitEditorComponent : IComponent, ICommandContributor, IMenuContributor, IDocumentContributor
 {
+    private IFileCreator? _fileCreator;
+
     /// <summary>
     /// Resolves to the namespace "solroFen.Studio.Web.CockpitEditor", which is the same string as
     /// the editor id in RegisterDocuments, so UnregisterDocuments removes that editor. Renaming the
     /// namespace would break the match.
     /// </summary>
     public string Name => typeof(CockpitEditorComponent).Namespace ?? string.Empty;
+
+    /// <summary>
+    /// The command that adds a cockpit file (the editor's document creation entry) does nothing
+    /// until this has supplied the creator.
+    /// </summary>
+    public void Initialize(IFileCreator fileCreator)
+    {
+        _fileCreator = fileCreator;
+    }
 
     /// <summary>
     /// Each command id here must match the id in UnregisterCommands and the command argument of a
@@ -36,6 +47,7 @@ public class CockpitEditorComponent : IComponent, ICommandContributor, IMenuCont
         registry.RegisterCommand("Pit.Studio.Web.CreateDonutChart", CockpitEditor.CreateDonutChartCommand, "Shift+Alt+R");
         registry.RegisterCommand("Pit.Studio.Web.CreateDonutSegment", CockpitEditor.CreateDonutSegmentCommand,"Shift+Alt+E");
         registry.RegisterCommand("Pit.Studio.Web.CreateNumericValueChart", CockpitEditor.CreateNumericValueChartCommand, "Shift+Alt+N");
+        registry.RegisterCommand(WebConstants.Commands.CreateCockpit, new Command(() => _fileCreator?.CreateCockpitFile()));
     }
 
     public void UnregisterCommands(ICommandRegistry registry)
@@ -49,6 +61,7 @@ public class CockpitEditorComponent : IComponent, ICommandContributor, IMenuCont
         registry.UnregisterCommand("Pit.Studio.Web.CreateDonutChart");
         registry.UnregisterCommand("Pit.Studio.Web.CreateDonutSegment");
         registry.UnregisterCommand("Pit.Studio.Web.CreateNumericValueChart");
+        registry.UnregisterCommand(WebConstants.Commands.CreateCockpit);
     }
 
     /// <summary>

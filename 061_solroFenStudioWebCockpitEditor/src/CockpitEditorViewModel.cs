@@ -12,7 +12,6 @@ using solroFen.Studio.Core.Contract.Extensions;
 using solroFen.Studio.Core.Contract.Selection;
 using solroFen.Studio.Core.Contract.Services;
 using solroFen.Studio.Core.Entities.SolutionItems;
-using solroFen.Studio.Core.Entities.SolutionItems.Interfaces;
 using solroFen.Studio.Core.Menus;
 using solroFen.Studio.Web.Contract.Managers;
 using solroFen.Studio.Web.CockpitEditor.CockpitItems;

@@ -24,7 +24,7 @@ internal class HtmlEditorManager(IDocumentCloser documentCloser, IFileRepository
     /// <summary>
     /// Id für den Editor für HTML-Dateien.
     /// </summary>
-    public string Id => "Pit.Studio.HtmlEditor";
+    public string Id => "solroFen.Studio.Web.HtmlEditor";
 
     /// <summary>
     /// Name des Editors.

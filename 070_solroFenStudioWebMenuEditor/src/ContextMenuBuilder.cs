@@ -18,8 +18,8 @@ internal class ContextMenuBuilder
     internal MenuManager Build(MenuManager contextMenu)
     {
         // Order 1 against 300 puts "add" ahead of "delete" within the context menu.
-        contextMenu.RegisterMenu("MenuEditor.CreateMenuItem", Resources.Translations.AddNewMenuItemAccessText, "Pit.Studio.Web.CreateMenuItem", null, "MenuItemIcon", "1_Add", order: 1);
-        contextMenu.RegisterMenu("MenuEditor.Delete", Resources.Translations.DeleteAccessText, "Pit.Studio.Delete", null, "DeleteIcon", "7_Delete", order: 300);
+        contextMenu.RegisterMenu("MenuEditor.CreateMenuItem", Resources.Translations.AddNewMenuItemAccessText, "Pit.Studio.Web.CreateMenuItem", null, "MenuItemIcon", "1_Add", priority: 1);
+        contextMenu.RegisterMenu("MenuEditor.Delete", Resources.Translations.DeleteAccessText, "Pit.Studio.Delete", null, "DeleteIcon", "7_Delete", priority: 300);
 
         // The same instance that was passed in is returned, so callers can chain the call.
         return contextMenu;

@@ -2,7 +2,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using solroFen.Studio.Web.Entities.DataClasses;
 using solroFen.Studio.Web.FileStorage.DataClasses;
 
 namespace solroFen.Studio.Web.MenuEditor;

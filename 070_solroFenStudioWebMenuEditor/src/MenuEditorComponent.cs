@@ -2,10 +2,10 @@ using System;
 using System.ComponentModel;
 using solroFen.Studio.Core.Contract.Context;
 using solroFen.Studio.Core.Contract.ExtensionPoints;
-using solroFen.Studio.Core.Contract.ProjectTypes;
 using solroFen.Studio.Core.Contract.Selection;
+using solroFen.Studio.Core.Contract.Commands;
+using solroFen.Studio.Web.Contract;
 using solroFen.Studio.Web.Contract.Managers;
-using solroFen.Studio.Web.Entities.Explorer;
 using solroFen.Studio.Web.Entities.Properties;
 
 namespace solroFen.Studio.Web.MenuEditor;
@@ -20,6 +20,12 @@ public class MenuEditorComponent : Core.Contract.IComponent,
                                    IPropertyTemplateContributor,
                                    IServiceContributor
 {
+    #region Fields
+
+    private IFileCreator? _fileCreator;
+
+    #endregion
+
     #region Properties
 
     /// <inheritdoc />
@@ -28,6 +34,15 @@ public class MenuEditorComponent : Core.Contract.IComponent,
     #endregion
 
     #region Methods
+
+    /// <summary>
+    /// The command that adds a menu file (the editor's document creation entry) does nothing until
+    /// this has supplied the creator.
+    /// </summary>
+    public void Initialize(IFileCreator fileCreator)
+    {
+        _fileCreator = fileCreator;
+    }
 
     /// <inheritdoc />
     public void RegisterDocuments(IDocumentRegistry registry)
@@ -52,6 +67,7 @@ public class MenuEditorComponent : Core.Contract.IComponent,
         // rename must change every place.
         registry.RegisterCommand("Pit.Studio.Web.CreateMenuItem", MenuEditor.CreateMenuItemCommand);
         registry.RegisterCommand("Pit.Studio.Web.CreateFilter", MenuEditor.CreateFilterCommand);
+        registry.RegisterCommand(WebConstants.Commands.CreateMenu, new Command(() => _fileCreator?.CreateMenuFile()));
     }
 
     /// <inheritdoc />
@@ -59,6 +75,7 @@ public class MenuEditorComponent : Core.Contract.IComponent,
     {
         registry.UnregisterCommand("Pit.Studio.Web.CreateMenuItem");
         registry.UnregisterCommand("Pit.Studio.Web.CreateFilter");
+        registry.UnregisterCommand(WebConstants.Commands.CreateMenu);
     }
 
     /// <inheritdoc />

@@ -1,9 +1,7 @@
 using solroFen.Studio.Core.Contract.Commands;
 using solroFen.Studio.Core.Contract.Context;
 using solroFen.Studio.Core.Contract.Documents;
-using solroFen.Studio.Core.Contract.Helper;
 using solroFen.Studio.Core.Contract.Internal.Services;
-using solroFen.Studio.Core.Contract.ProjectTypes;
 using solroFen.Studio.Core.Contract.Services;
 using solroFen.Studio.Core.Entities.SolutionItems;
 using solroFen.Studio.Core.Menus;

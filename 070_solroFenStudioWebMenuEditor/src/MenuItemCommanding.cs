@@ -8,6 +8,7 @@ using solroFen.Studio.Core.Contract.Selection;
 using solroFen.Studio.Web.Entities;
 using solroFen.Studio.Web.Entities.Properties;
 using solroFen.Studio.Web.MenuEditor.Resources;
+using Translations = solroFen.Studio.Web.MenuEditor.Resources.Translations;
 
 namespace solroFen.Studio.Web.MenuEditor
 {
@@ -95,7 +96,7 @@ namespace solroFen.Studio.Web.MenuEditor
         {
             switch (e.PropertyName)
             {
-                case nameof(TriggerActionComponent.ActionMode):
+                case nameof(MenuAction.ActionMode):
                     // When the model's mode changes, the selection is refreshed from it. The
                     // property list is rebuilt because it depends on the mode.
                     Mode.SelectedItem = Mode.Items.FirstOrDefault(i => i.Value == MenuItem.Action.ActionMode);
@@ -103,10 +104,10 @@ namespace solroFen.Studio.Web.MenuEditor
                     
                     MenuItemViewModel.BuildProperties();
                     break;
-                case nameof(TriggerActionComponent.Address):
+                case nameof(MenuAction.Address):
                     RaisePropertyChanged(nameof(Address));
                     break;
-                case nameof(TriggerActionComponent.ClassFormula):
+                case nameof(MenuAction.ClassFormula):
                     RaisePropertyChanged(nameof(ClassFormula));
                     break;
             }

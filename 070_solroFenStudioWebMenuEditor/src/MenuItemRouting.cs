@@ -12,6 +12,7 @@ using solroFen.Studio.Web.Entities;
 using solroFen.Studio.Web.Entities.Interfaces;
 using solroFen.Studio.Web.Entities.Properties;
 using solroFen.Studio.Web.MenuEditor.Resources;
+using Translations = solroFen.Studio.Web.MenuEditor.Resources.Translations;
 
 namespace solroFen.Studio.Web.MenuEditor;
 
@@ -231,15 +232,15 @@ public class MenuItemRouting : ObservableObject, IDefaultValuePropertyPresenter
     {
         switch (e.PropertyName)
         {
-            case nameof(Action.Endpoint):
+            case nameof(MenuAction.Endpoint):
                 Endpoint.ReferencedItem = MenuItem.Action.Endpoint;
                 break;
-            case nameof(Action.RouteMode):
+            case nameof(MenuAction.RouteMode):
                 Mode.SelectedItem = Mode.Items.FirstOrDefault(i => i.Value == MenuItem.Action.RouteMode);
                 RaisePropertyChanged(nameof(Mode));
                 MenuItemViewModel.BuildProperties();
                 break;
-            case nameof(Action.DisplayMode):
+            case nameof(MenuAction.DisplayMode):
                 DisplayMode.SelectedItem =
                     DisplayMode.Items.FirstOrDefault(i => i.Value == MenuItem.Action.DisplayMode);
                 RaisePropertyChanged(nameof(DisplayMode));

@@ -7,8 +7,6 @@ using solroFen.Studio.Core.Contract.Referencing;
 using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Workflow;
 using solroFen.Studio.Web.Contract;
-using solroFen.Studio.Web.FileStorage.Writing;
-using static solroFen.Studio.Core.PackageHelper;
 using solroFen.Studio.Web.WorkflowEditor.Properties;
 
 namespace solroFen.Studio.Web.WorkflowEditor;

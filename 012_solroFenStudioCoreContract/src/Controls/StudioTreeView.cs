@@ -23,6 +23,7 @@ namespace solroFen.Studio.Core.Contract.Controls
 
 		private readonly List<TreeViewItem> _selectedItems = new();
 		private TreeViewItem? _anchor;
+		private TreeViewItem? _pendingSingleSelection;
 		private bool _isHandlingClick;
 
 		public event EventHandler<SelectionChangedEventArgs>? SelectionChanged;
@@ -45,6 +46,7 @@ namespace solroFen.Studio.Core.Contract.Controls
 				return;
 			}
 
+			_pendingSingleSelection = null;
 			_isHandlingClick = true;
 			try
 			{
@@ -68,12 +70,17 @@ namespace solroFen.Studio.Core.Contract.Controls
 				}
 				else
 				{
-					// A click on an item of a multiple selection keeps the selection, so it can be
-					// dragged; anything else starts a new selection.
+					// A click on an item of a multiple selection keeps the selection until the button
+					// is released, so the selection can be dragged; anything else starts a new
+					// selection.
 					if (!_selectedItems.Contains(item) || _selectedItems.Count == 1)
 					{
 						ClearSelection();
 						Select(item);
+					}
+					else
+					{
+						_pendingSingleSelection = item;
 					}
 
 					_anchor = item;
@@ -85,6 +92,20 @@ namespace solroFen.Studio.Core.Contract.Controls
 			}
 
 			RaiseSelectionChanged();
+		}
+
+		protected override void OnPreviewMouseLeftButtonUp(MouseButtonEventArgs e)
+		{
+			base.OnPreviewMouseLeftButtonUp(e);
+
+			// Released without dragging: the click selects only the clicked item after all.
+			if (_pendingSingleSelection is { } item)
+			{
+				_pendingSingleSelection = null;
+				ClearSelection();
+				Select(item);
+				RaiseSelectionChanged();
+			}
 		}
 
 		protected override void OnSelectedItemChanged(RoutedPropertyChangedEventArgs<object> e)

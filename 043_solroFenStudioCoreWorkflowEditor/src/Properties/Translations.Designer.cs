@@ -103,5 +103,14 @@ namespace solroFen.Studio.Core.WorkflowEditor.Properties {
                 return ResourceManager.GetString("PropertiesAccessText", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Workflow Editor.
+        /// </summary>
+        internal static string WorkflowEditor {
+            get {
+                return ResourceManager.GetString("WorkflowEditor", resourceCulture);
+            }
+        }
     }
 }

@@ -211,5 +211,293 @@ namespace solroFen.Studio.Mobile.ProjectManagement.Properties {
                 return ResourceManager.GetString("ShowPropertiesAccessText", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Add Attribute.
+        /// </summary>
+        internal static string AddAttributeAccessText {
+            get {
+                return ResourceManager.GetString("AddAttributeAccessText", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Class Extension.
+        /// </summary>
+        internal static string ClassExtension {
+            get {
+                return ResourceManager.GetString("ClassExtension", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Class.
+        /// </summary>
+        internal static string Class {
+            get {
+                return ResourceManager.GetString("Class", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The domain class this extension extends..
+        /// </summary>
+        internal static string ClassDescription {
+            get {
+                return ResourceManager.GetString("ClassDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Title.
+        /// </summary>
+        internal static string Title {
+            get {
+                return ResourceManager.GetString("Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The title the app shows for an entity of the class..
+        /// </summary>
+        internal static string TitleDescription {
+            get {
+                return ResourceManager.GetString("TitleDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Subtitle.
+        /// </summary>
+        internal static string Subtitle {
+            get {
+                return ResourceManager.GetString("Subtitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The subtitle the app shows for an entity of the class..
+        /// </summary>
+        internal static string SubtitleDescription {
+            get {
+                return ResourceManager.GetString("SubtitleDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Thumbnail.
+        /// </summary>
+        internal static string Thumbnail {
+            get {
+                return ResourceManager.GetString("Thumbnail", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The file attribute whose image the app shows for an entity of the class..
+        /// </summary>
+        internal static string ThumbnailDescription {
+            get {
+                return ResourceManager.GetString("ThumbnailDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Leaves the class out of the project's export..
+        /// </summary>
+        internal static string ExcludeClassFromProjectDescription {
+            get {
+                return ResourceManager.GetString("ExcludeClassFromProjectDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Project Settings.
+        /// </summary>
+        internal static string ProjectSettingsAccessText {
+            get {
+                return ResourceManager.GetString("ProjectSettingsAccessText", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Settings of {0}.
+        /// </summary>
+        internal static string ProjectSettingsTitle {
+            get {
+                return ResourceManager.GetString("ProjectSettingsTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to OK.
+        /// </summary>
+        internal static string OkAccessText {
+            get {
+                return ResourceManager.GetString("OkAccessText", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Cancel.
+        /// </summary>
+        internal static string CancelAccessText {
+            get {
+                return ResourceManager.GetString("CancelAccessText", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Process.
+        /// </summary>
+        internal static string Process {
+            get {
+                return ResourceManager.GetString("Process", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Process name.
+        /// </summary>
+        internal static string ProcessName {
+            get {
+                return ResourceManager.GetString("ProcessName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Start route.
+        /// </summary>
+        internal static string StartRoute {
+            get {
+                return ResourceManager.GetString("StartRoute", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Versions.
+        /// </summary>
+        internal static string Versions {
+            get {
+                return ResourceManager.GetString("Versions", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Contract version.
+        /// </summary>
+        internal static string ContractVersion {
+            get {
+                return ResourceManager.GetString("ContractVersion", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Workflow version.
+        /// </summary>
+        internal static string WorkflowVersion {
+            get {
+                return ResourceManager.GetString("WorkflowVersion", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Resources version.
+        /// </summary>
+        internal static string ResourcesVersion {
+            get {
+                return ResourceManager.GetString("ResourcesVersion", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Increment on export.
+        /// </summary>
+        internal static string IncrementOnExport {
+            get {
+                return ResourceManager.GetString("IncrementOnExport", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Timeouts (seconds).
+        /// </summary>
+        internal static string Timeouts {
+            get {
+                return ResourceManager.GetString("Timeouts", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Load process.
+        /// </summary>
+        internal static string LoadProcessTimeout {
+            get {
+                return ResourceManager.GetString("LoadProcessTimeout", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Synchronize database.
+        /// </summary>
+        internal static string SyncDatabaseTimeout {
+            get {
+                return ResourceManager.GetString("SyncDatabaseTimeout", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Download document.
+        /// </summary>
+        internal static string DownloadDocumentTimeout {
+            get {
+                return ResourceManager.GetString("DownloadDocumentTimeout", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Upload document.
+        /// </summary>
+        internal static string UploadDocumentTimeout {
+            get {
+                return ResourceManager.GetString("UploadDocumentTimeout", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Logging.
+        /// </summary>
+        internal static string Logging {
+            get {
+                return ResourceManager.GetString("Logging", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Log requests.
+        /// </summary>
+        internal static string EnableRequestLogging {
+            get {
+                return ResourceManager.GetString("EnableRequestLogging", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Log answers.
+        /// </summary>
+        internal static string EnableAnswerLogging {
+            get {
+                return ResourceManager.GetString("EnableAnswerLogging", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Log times.
+        /// </summary>
+        internal static string EnableTimeLogging {
+            get {
+                return ResourceManager.GetString("EnableTimeLogging", resourceCulture);
+            }
+        }
     }
 }

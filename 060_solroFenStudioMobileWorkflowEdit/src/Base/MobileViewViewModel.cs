@@ -4,6 +4,7 @@ using solroFen.Studio.Core.WorkflowEditor;
 using solroFen.Studio.Mobile.Entities;
 using solroFen.Studio.Mobile.Contract.Managers;
 using solroFen.Studio.Mobile.WorkflowEditor.Capabilities;
+using solroFen.Studio.Mobile.WorkflowEditor.Properties;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
@@ -139,16 +140,16 @@ namespace solroFen.Studio.Mobile.WorkflowEditor.Base
       // orders 0, 10 and 20.
       properties.AddRange(new[]
       {
-        new PropertyDefinition(nameof(Title), Properties.Translations.Title, Properties.Translations.TitleDescription, "HeaderIcon", Properties.Translations.General, -100, 0),
+        new PropertyDefinition(nameof(Title), Translations.Title, Translations.TitleDescription, "HeaderIcon", Translations.General, -100, 0),
 
-        new PropertyDefinition(nameof(EnableScanning), Properties.Translations.EnableScanning, Properties.Translations.EnableScanningDescription, "ScanCodeIcon", Properties.Translations.Capabilities, 0, 50),
-        new PropertyDefinition(nameof(EnableEntryPoints), Properties.Translations.EnableEntryPoints, Properties.Translations.EnableEntryPointsDescription, "ListIcon", Properties.Translations.Capabilities, 10, 50),
-        new PropertyDefinition(nameof(EnableObjectCreation), Properties.Translations.EnableObjectCreation, Properties.Translations.EnableObjectCreationDescription, "AddIcon", Properties.Translations.Capabilities, 20, 50),
+        new PropertyDefinition(nameof(EnableScanning), Translations.EnableScanning, Translations.EnableScanningDescription, "ScanCodeIcon", Translations.Capabilities, 0, 50),
+        new PropertyDefinition(nameof(EnableEntryPoints), Translations.EnableEntryPoints, Translations.EnableEntryPointsDescription, "ListIcon", Translations.Capabilities, 10, 50),
+        new PropertyDefinition(nameof(EnableObjectCreation), Translations.EnableObjectCreation, Translations.EnableObjectCreationDescription, "AddIcon", Translations.Capabilities, 20, 50),
       });
 
       return properties;
     }
-    private CapabilityViewModel BuildScan() => new CapabilityViewModel(Editor, Model.Scanning, new Core.Entities.FontAwesomeIcon { Value = Core.Entities.FontAwesomeValue.ScanBarcode, Font = Core.Entities.FontAwesomeFont.Light }) { Parent = this };
+    private CapabilityViewModel BuildScan() => new CapabilityViewModel(Editor, Model.Scanning, new Core.Entities.FontAwesomeIcon { Value = Core.Entities.FontAwesomeValue.BarcodeScan, Font = Core.Entities.FontAwesomeFont.Light }) { Parent = this };
     private CapabilityViewModel BuildList() => new CapabilityViewModel(Editor, Model.EntryPoints, new Core.Entities.FontAwesomeIcon { Value = Core.Entities.FontAwesomeValue.List, Font = Core.Entities.FontAwesomeFont.Light }) { Parent = this };
     private CapabilityViewModel BuildCreate() => new CapabilityViewModel(Editor, Model.ObjectCreation, new Core.Entities.FontAwesomeIcon { Value = Core.Entities.FontAwesomeValue.Plus, Font = Core.Entities.FontAwesomeFont.Light }) { Parent = this };
 

@@ -8,7 +8,6 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using solroFen.Studio.Core.WorkflowEditor;
 using solroFen.Studio.Core.WorkflowEditor.Adorners;
-using solroFen.Studio.Mobile.Entities.Workflow.Controls;
 using solroFen.Studio.Mobile.WorkflowEditor.Ports;
 using solroFen.Studio.Mobile.WorkflowEditor.Properties;
 

@@ -109,7 +109,7 @@ public class FormViewModel : DataboundViewViewModel<Entities.Form>
         List<Core.Menus.MenuDefinition> result = base.BuildContextMenuInternal();
 
         result.AddRange([
-            new("WorkflowEditor.AddNewSection", Translations.AddSectionAccessText, command: "Pit.Studio.Mobile.CreateSection", icon: "SectionIcon")
+            new("WorkflowEditor.AddNewSection", Translations.AddSectionAccessText, commandId: "Pit.Studio.Mobile.CreateSection", icon: "SectionIcon")
         ]);
 
         return result;

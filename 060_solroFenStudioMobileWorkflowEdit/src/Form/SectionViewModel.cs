@@ -3,6 +3,7 @@ using solroFen.Studio.Core.Contract.Referencing.Attributes;
 using solroFen.Studio.Core.Contract.TranslatableText;
 using solroFen.Studio.Core.Entities.Domain;
 using solroFen.Studio.Core.Menus;
+using solroFen.Studio.Core.WorkflowEditor;
 using solroFen.Studio.Mobile.Contract.Managers;
 using solroFen.Studio.Mobile.Entities;
 using solroFen.Studio.Mobile.WorkflowEditor.Base;
@@ -87,7 +88,7 @@ public class SectionViewModel : MobileWorkflowItemViewModel<Section>
         List<MenuDefinition> result = base.BuildContextMenuInternal();
 
         result.AddRange([
-            new("WorkflowEditor.AddNewField", Translations.AddFieldAccessText, command: "Pit.Studio.Mobile.CreateField", icon: "FieldIcon")
+            new("WorkflowEditor.AddNewField", Translations.AddFieldAccessText, commandId: "Pit.Studio.Mobile.CreateField", icon: "FieldIcon")
         ]);
 
         return result;

@@ -61,7 +61,7 @@ namespace solroFen.Studio.Mobile.WorkflowEditor.FormatText
 
             menus.AddRange(new[]
             {
-                new MenuDefinition("WorkflowEditor.AddNewFormatString", Translations.AddStringAccessText, commandName: "Pit.Studio.Mobile.CreateFormatString", icon: "LabelIcon", groupName: "0_General")
+                new MenuDefinition("WorkflowEditor.AddNewFormatString", Translations.AddStringAccessText, commandId: "Pit.Studio.Mobile.CreateFormatString", icon: "LabelIcon", group: "0_General")
             });
 
             return menus;

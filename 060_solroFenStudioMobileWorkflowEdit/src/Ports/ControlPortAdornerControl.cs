@@ -115,7 +115,7 @@ namespace solroFen.Studio.Mobile.WorkflowEditor.Ports
             if (port == null)
                 return;
 
-            var editor = _adornedControl.FindAncestor<WorkflowEditor>();
+            var editor = _adornedControl.FindAncestor<Core.WorkflowEditor.WorkflowEditor>();
 
             if (editor == null)
                 return;
@@ -151,7 +151,7 @@ namespace solroFen.Studio.Mobile.WorkflowEditor.Ports
             // they are searched for. A lookup run synchronously would find nothing yet.
             Dispatcher.Invoke(() =>
             {
-                var editor = _adornedControl.FindAncestor<WorkflowEditor>();
+                var editor = _adornedControl.FindAncestor<Core.WorkflowEditor.WorkflowEditor>();
                 if (editor == null)
                     return;
 

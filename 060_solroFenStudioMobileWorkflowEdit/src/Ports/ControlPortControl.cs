@@ -48,7 +48,7 @@ namespace solroFen.Studio.Mobile.WorkflowEditor.Ports
             // Background priority lets layout create the edge control and its adorner first.
             Dispatcher.Invoke(() =>
             {
-                var editor = this.FindAncestor<WorkflowEditor>();
+                var editor = this.FindAncestor<Core.WorkflowEditor.WorkflowEditor>();
                 if (editor == null)
                     return;
 

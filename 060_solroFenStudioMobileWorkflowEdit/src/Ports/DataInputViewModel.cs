@@ -5,6 +5,7 @@ using solroFen.Studio.Mobile.WorkflowEditor.Edges;
 using System;
 using System.Linq;
 using System.Windows;
+using Point = System.Windows.Point;
 
 namespace solroFen.Studio.Mobile.WorkflowEditor.Ports
 {

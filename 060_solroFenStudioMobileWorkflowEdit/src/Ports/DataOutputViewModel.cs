@@ -3,6 +3,7 @@ using solroFen.Studio.Mobile.WorkflowEditor.Edges;
 using System.Linq;
 using System;
 using System.Windows;
+using Point = System.Windows.Point;
 using solroFen.Studio.Mobile.Entities;
 
 namespace solroFen.Studio.Mobile.WorkflowEditor.Ports

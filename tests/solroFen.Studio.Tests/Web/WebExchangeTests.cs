@@ -68,6 +68,7 @@ public class WebExchangeTests
         var routes = kernel.Resolve<IRouteManager>();
         var route = routes.CreateRoute(workflow, new Point(0, 400));
         routes.SetEndpoint(route, new Endpoint { WorkflowName = "Main", ViewName = form.Name });
+        routes.SetRouteMode(route, RouteMode.RouteToUserEntity);
         kernel.Resolve<IWebEdgeManager>().CreateEdge(list, route);
         workflows.SaveWorkflow(workflow, mainFile);
 
@@ -86,9 +87,13 @@ public class WebExchangeTests
         chart.Binding = customer;
         chart.Attribute = new ComplexAttribute { Attributes = [rating] };
         chart.FilterFile = "AllCustomers";
+        chart.Width = 6;
         var segment = items.CreateDonutSegment(chart);
         segment.Name = "Best";
         segment.Value = "A";
+        var classChart = items.CreateClassChart(cockpit);
+        classChart.Name = "Classes";
+        items.CreateClassSegment(classChart).Binding = customer;
         cockpits.SaveCockpit(cockpit, cockpitFile);
 
         var htmlFile = files.CreateHtmlFile();
@@ -169,15 +174,19 @@ public class WebExchangeTests
         var workflow = (await kernel.Resolve<IWebWorkflowRepository>().LoadWorkflowAsync(WebProjectTests.File(project, "Main.swf")))!;
         var list = workflow.Items.OfType<List>().Single();
         Assert.Equal(("ListView", customer), (list.Name, list.Binding));
-        Assert.Equal("Name", workflow.Items.OfType<Form>().Single().Fields.Single().Attribute!.ToString());
+        Assert.Contains(workflow.Items.OfType<Form>().Single().Fields, f => f.Attribute?.ToString() == "Name");
         Assert.Equal(2, workflow.Items.OfType<TabBar>().Single().Tabs.Count);
-        var route = workflow.Items.OfType<WebEdge>().Single(e => e.StartItem == list).EndItem;
-        Assert.Equal(workflow.Items.OfType<Form>().Single().Name, Assert.IsType<Route>(route).Endpoint.ViewName);
+        // A route within the workflow comes back with an edge to the view it leads to.
+        var route = Assert.IsType<Route>(workflow.Items.OfType<WebEdge>().Single(e => e.StartItem == list).EndItem);
+        Assert.Equal(RouteMode.RouteToUserEntity, route.RouteMode);
+        Assert.IsType<Form>(workflow.Items.OfType<WebEdge>().Single(e => e.StartItem == route).EndItem);
 
         var cockpit = await kernel.Resolve<ICockpitRepository>().LoadCockpitAsync(WebProjectTests.File(project, "Cockpit.scp"));
-        Assert.Equal(new Endpoint { WorkflowName = "Main", ViewName = "ListView" }, cockpit.Widgets.OfType<TileGroup>().Single().Tiles.Single().Action.Endpoint);
+        Assert.Equal(new Endpoint { WorkflowName = "Main", ViewName = "ListView" }, cockpit.Widgets.OfType<TileGroup>().Single().Tiles.Single(t => t.Name == "Customers").Action.Endpoint);
         var chart = cockpit.Widgets.OfType<DonutChart>().Single();
-        Assert.Equal(("Ratings", customer, "A"), (chart.Name, chart.Binding, chart.Segments.Single().Value));
+        Assert.Equal(("Ratings", 6, customer, "A"), (chart.Name, chart.Width, chart.Binding, chart.Segments.Single().Value));
+        var classChart = cockpit.Widgets.OfType<ClassChart>().Single();
+        Assert.Equal(("Classes", customer), (classChart.Name, classChart.Segments.Last().Binding));
         Assert.Equal("logo.png", cockpit.Teaser.Image?.Id);
         var menu = await kernel.Resolve<IMenuRepository>().LoadMenuAsync(project.MainMenuFile);
         Assert.Equal(new Endpoint { WorkflowName = "Main", ViewName = "ListView" }, menu.Items.Single().Action.Endpoint);

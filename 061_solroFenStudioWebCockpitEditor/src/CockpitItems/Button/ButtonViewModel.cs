@@ -112,7 +112,7 @@ namespace solroFen.Studio.Web.CockpitEditor.CockpitItems.Button
             // Delete and Copy are offered only when the action already uses them, so an existing
             // button keeps its mode but a designer cannot pick either one anew.
             return
-                !new[] { RouteMode.Delete, RouteMode.Copy }.Contains(mode)
+                !new[] { Entities.RouteMode.Delete, Entities.RouteMode.Copy }.Contains(mode)
                 || mode == Action.RouteMode;
         }
         private EnumViewModel<ActionMode> InitializeActionMode()
@@ -127,9 +127,9 @@ namespace solroFen.Studio.Web.CockpitEditor.CockpitItems.Button
             // Only these three commands can be newly chosen. Any other mode, such as
             // OpenFileExplorer, stays in the list only while it is the current value.
             return
-                mode == ActionMode.ConnectDatabase
-                || mode == ActionMode.CopyToClipboard
-                || mode == ActionMode.CallJavaScript
+                mode == Entities.ActionMode.ConnectDatabase
+                || mode == Entities.ActionMode.CopyToClipboard
+                || mode == Entities.ActionMode.CallJavaScript
                 || mode == Action.ActionMode;
         }
         /// <summary>
@@ -157,7 +157,7 @@ namespace solroFen.Studio.Web.CockpitEditor.CockpitItems.Button
         {
             // A null endpoint makes `?.PointsToForm` null, and `null == false` is false, so Plugin
             // stays selectable until a non-form endpoint is set.
-            if(displayMode == DisplayMode.Plugin && Action.Endpoint?.PointsToForm == false)
+            if(displayMode == Entities.DisplayMode.Plugin && Action.Endpoint?.PointsToForm == false)
                 return false;
 
             return true;
@@ -171,7 +171,7 @@ namespace solroFen.Studio.Web.CockpitEditor.CockpitItems.Button
             foreach (var defaultValue in Action.DefaultValues)
             {
                 DefaultValues.Add(
-                    new DefaultValueViewModel(defaultValue, propertyPresenter: this, Button.WebProject, _workflowRepository)
+                    new DefaultValueViewModel(defaultValue, this, Button.WebProject, _workflowRepository)
                 );
             }
         }
@@ -205,7 +205,7 @@ namespace solroFen.Studio.Web.CockpitEditor.CockpitItems.Button
                 }
                 // Default values apply only when a route creates or modifies data, so other route
                 // modes hide the list.
-                if (Action.RouteMode == RouteMode.Modification || Action.RouteMode == RouteMode.New)
+                if (Action.RouteMode == Entities.RouteMode.Modification || Action.RouteMode == Entities.RouteMode.New)
                 {
                     result.Add(new ListPropertyDefinition(nameof(DefaultValues), Resources.Translations.DefaultValues, Resources.Translations.DefaultValuesDescription, MoveDefaultValue, CreateDefaultValue, RemoveDefaultValue, "DefaultValueIcon", Resources.Translations.Action, 6));
                 }
@@ -217,11 +217,11 @@ namespace solroFen.Studio.Web.CockpitEditor.CockpitItems.Button
                 // Address is shown only for CallJavaScript. ClassFormula is shown for
                 // CopyToClipboard and OpenFileExplorer. Other commands such as ConnectDatabase add
                 // no further row.
-                if (Action.ActionMode == ActionMode.CallJavaScript)
+                if (Action.ActionMode == Entities.ActionMode.CallJavaScript)
                 {
                     result.Add(new PropertyDefinition(nameof(Address), Resources.Translations.Address, Resources.Translations.AddressDescription, "WebIcon", Resources.Translations.Action, 11));
                 }
-                else if (Action.ActionMode == ActionMode.CopyToClipboard || Action.ActionMode == ActionMode.OpenFileExplorer)
+                else if (Action.ActionMode == Entities.ActionMode.CopyToClipboard || Action.ActionMode == Entities.ActionMode.OpenFileExplorer)
                 {
                     result.Add(new PropertyDefinition(nameof(ClassFormula), Resources.Translations.ClassFormula, Resources.Translations.ClassFormulaDescription, "FunctionIcon", Resources.Translations.Action, 12));
                 }
@@ -352,7 +352,7 @@ namespace solroFen.Studio.Web.CockpitEditor.CockpitItems.Button
                     }
                     foreach (var item in e.NewItems?.OfType<DefaultValue>() ?? [])
                     {
-                        DefaultValues.Add(new DefaultValueViewModel(item, propertyPresenter: this, Button.WebProject, _workflowRepository));
+                        DefaultValues.Add(new DefaultValueViewModel(item, this, Button.WebProject, _workflowRepository));
                     }
                     break;
             }

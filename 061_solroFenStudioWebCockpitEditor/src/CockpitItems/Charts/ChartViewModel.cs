@@ -136,7 +136,7 @@ public abstract class ChartViewModel : WidgetViewModel
         // Buttons
         var buttonsProperty = new ListPropertyDefinition(nameof(Chart.Buttons), Translations.Buttons, Translations.ChartButtonsDescription, MoveButton, CreateAndSelectButton, RemoveButton, "ButtonIcon", Translations.Header)
         {
-            Items = [new(nameof(ChartButton.Title), Translations.Title, Translations.ButtonTitleDescription)],
+            Items = [new(nameof(ButtonViewModel.Title), Translations.Title, Translations.ButtonTitleDescription)],
             IsVertical = true
         };
         list.Add(buttonsProperty);

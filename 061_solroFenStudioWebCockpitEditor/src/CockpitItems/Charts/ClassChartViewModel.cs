@@ -122,7 +122,7 @@ namespace solroFen.Studio.Web.CockpitEditor.CockpitItems.Charts
                 nameof(Studio.Web.CockpitEditor.AppIcons.BarChartSegmentIcon),
                 Translations.General)
             {
-                Items = new()
+                Items = new List<PropertyDefinition>()
                 { 
                     new(nameof(ClassChartSegmentViewModel.Title), Translations.Title, Translations.SegmentTitleDescription),
                 },

@@ -5,7 +5,6 @@ using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.FontAwesome;
 using solroFen.Studio.Web.Contract;
 using solroFen.Studio.Web.Contract.Managers;
-using solroFen.Studio.Web.Controls.Definitions;
 using solroFen.Studio.Web.Controls.Routes;
 using solroFen.Studio.Web.Entities;
 using solroFen.Studio.Web.Entities.Interfaces;

@@ -5,7 +5,6 @@ using solroFen.Studio.Core.Contract.Selection;
 using solroFen.Studio.Core.Entities.Domain;
 using solroFen.Studio.Web.Entities;
 using solroFen.Studio.Web.WorkflowEditor.Properties;
-using solroFen.Studio.Core.Utilities;
 
 namespace solroFen.Studio.Web.WorkflowEditor.WorkflowItems.Base
 {
@@ -13,9 +12,9 @@ namespace solroFen.Studio.Web.WorkflowEditor.WorkflowItems.Base
     /// Base for views bound to a domain class. The Binding reference and the model's Binding are
     /// kept in step in both directions.
     /// </summary>
-    public abstract class DataboundViewViewModel : WebWorkflowItemViewModel
+    public abstract class DataboundViewViewModel<T> : WebWorkflowItemViewModel<T> where T : DataboundView
     {
-        public DataboundViewViewModel(WebWorkflowEditorViewModel editor, DataboundView databoundView)
+        public DataboundViewViewModel(WebWorkflowEditorViewModel editor, T databoundView)
             : base(editor, databoundView)
         {
             DataboundView = databoundView;

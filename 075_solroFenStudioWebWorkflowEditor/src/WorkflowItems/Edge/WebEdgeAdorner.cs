@@ -11,8 +11,9 @@ using solroFen.Studio.Core.Contract;
 using solroFen.Studio.Core.Contract.Extensions;
 using solroFen.Studio.Core.WorkflowEditor;
 using solroFen.Studio.Core.WorkflowEditor.Adorners;
-using solroFen.Studio.Web.Contract.Entities.Workflow;
 using solroFen.Studio.Web.WorkflowEditor.Properties;
+using Point = System.Windows.Point;
+using Size = System.Windows.Size;
 
 namespace solroFen.Studio.Web.WorkflowEditor.WorkflowItems.Edge;
 

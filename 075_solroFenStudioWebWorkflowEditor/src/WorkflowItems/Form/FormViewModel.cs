@@ -12,7 +12,6 @@ using solroFen.Studio.Core.Contract.Selection;
 using solroFen.Studio.Core.Contract.Services;
 using solroFen.Studio.Core.Entities.Domain;
 using solroFen.Studio.Core.Entities.External;
-using solroFen.Studio.Core.Entities.General;
 using solroFen.Studio.Core.Entities.Workflow;
 using solroFen.Studio.Core.Menus;
 using solroFen.Studio.Core.WorkflowEditor;

@@ -134,7 +134,7 @@ public class SectionViewModel : WebWorkflowItemViewModel<Section>
     public void CreateAndSelectFields()
     {
         // An unbound form offers no attributes.
-        IEnumerable<DomainAttribute> AttributeList() => Form.Binding.ReferencedItem?.Attributes
+        IEnumerable<DomainAttribute> AttributeList() => Form.Binding.ReferencedItem?.Attributes.ToArray()
                                                         ?? Array.Empty<DomainAttribute>();
 
         SelectResult<ComplexAttribute> attributeCollection = new AttributeSelector(AttributeList,

@@ -13,6 +13,7 @@ using solroFen.Studio.Web.Contract.Managers;
 using solroFen.Studio.Web.Entities;
 using solroFen.Studio.Web.Routines;
 using solroFen.Studio.Web.WorkflowEditor.WorkflowItems.Base;
+using solroFen.Studio.Web.WorkflowEditor.Properties;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
@@ -67,7 +68,7 @@ namespace solroFen.Studio.Web.WorkflowEditor.WorkflowItems.List
             BuildPreview();
         }
 
-        public override string TypeName => Properties.Translations.List;
+        public override string TypeName => Translations.List;
 
         public EnumViewModel<ListMode> Mode { get; }
 
@@ -108,7 +109,7 @@ namespace solroFen.Studio.Web.WorkflowEditor.WorkflowItems.List
 
         private EnumViewModel<ListMode> BuildMode(solroFen.Studio.Web.Entities.List list)
         {
-            EnumViewModel<ListMode> model = new(item => new EnumItem<ListMode>() { Value = item, Description = Properties.Translations.ResourceManager.GetString(item.ToString()) });
+            EnumViewModel<ListMode> model = new(item => new EnumItem<ListMode>() { Value = item, Description = Translations.ResourceManager.GetString(item.ToString()) });
             // The selection stays null if the model's mode is not among the items.
             model.SelectedItem = model.Items.FirstOrDefault(ct => ct.Value == list.Mode);
             System.ComponentModel.PropertyChangedEventManager.AddHandler(model, this.Mode_SelectedItemChanged, nameof(EnumViewModel<ListMode>.SelectedItem));
@@ -141,7 +142,7 @@ namespace solroFen.Studio.Web.WorkflowEditor.WorkflowItems.List
             return new EnumItem<SortDirection>()
             {
                 Value = direction,
-                Description = Properties.Translations.ResourceManager.GetString(direction.ToString())
+                Description = Translations.ResourceManager.GetString(direction.ToString())
             };
         }
 
@@ -151,7 +152,7 @@ namespace solroFen.Studio.Web.WorkflowEditor.WorkflowItems.List
 
             definitions.AddRange([
                 // List
-                new MenuDefinition("List.CreateColumn", Properties.Translations.CreateColumnAccessText, icon: "Pit.Studio.Web.CreateColumn", iconName: "ColumnIcon", group: "0_General"),
+                new MenuDefinition("List.CreateColumn", Translations.CreateColumnAccessText, commandId: "Pit.Studio.Web.CreateColumn", icon: "ColumnIcon", group: "0_General"),
             ]);
 
             return definitions;
@@ -162,23 +163,23 @@ namespace solroFen.Studio.Web.WorkflowEditor.WorkflowItems.List
             List<PropertyDefinition> properties = base.BuildPropertiesOverride();
 
             // List: specific properties
-            properties.Add(new ListPropertyDefinition(nameof(Model.Columns), Properties.Translations.Columns, Properties.Translations.ColumnsDescription, this.MoveColumn, this.CreateAndSelectColumns, this.RemoveColumn, "ColumnIcon", Properties.Translations.General, 100)
+            properties.Add(new ListPropertyDefinition(nameof(Model.Columns), Translations.Columns, Translations.ColumnsDescription, this.MoveColumn, this.CreateAndSelectColumns, this.RemoveColumn, "ColumnIcon", Translations.General, 100)
             {
                 Items =
                 [
-                    new PropertyDefinition(nameof(Column.Attribute), Properties.Translations.Attribute, Properties.Translations.ColumnAttributeDescription, "AttributeIcon")
+                    new PropertyDefinition(nameof(Column.Attribute), Translations.Attribute, Translations.ColumnAttributeDescription, "AttributeIcon")
                 ]
             });
 
-            properties.Add(new PropertyDefinition(nameof(Model.Mode), Properties.Translations.ListMode, Properties.Translations.ListModeDescription, "TypeIcon", Properties.Translations.Behavior, 0, 20));
-            properties.Add(new PropertyDefinition(nameof(Model.FilterFile), Properties.Translations.FilterFile, Properties.Translations.FilterFileDescription, "FilterIcon", Properties.Translations.Behavior, 200, 20));
+            properties.Add(new PropertyDefinition(nameof(Model.Mode), Translations.ListMode, Translations.ListModeDescription, "TypeIcon", Translations.Behavior, 0, 20));
+            properties.Add(new PropertyDefinition(nameof(Model.FilterFile), Translations.FilterFile, Translations.FilterFileDescription, "FilterIcon", Translations.Behavior, 200, 20));
             // IsReadOnly is evaluated only when the properties are built, so a change of binding
             // has to rebuild them.
-            properties.Add(new PropertyDefinition(nameof(Model.SortField), Properties.Translations.SortField, Properties.Translations.SortFieldDescription, "AttributeIcon", Properties.Translations.Behavior, 201, 20) { IsExclusive = true, IsReadOnly = Binding?.ReferencedItem == null });
-            properties.Add(new PropertyDefinition(nameof(Model.SortDirection), Properties.Translations.SortDirection, Properties.Translations.SortDirectionDescription, "SortIcon", Properties.Translations.Behavior, 202, 20) { IsReadOnly = Binding?.ReferencedItem == null });
+            properties.Add(new PropertyDefinition(nameof(Model.SortField), Translations.SortField, Translations.SortFieldDescription, "AttributeIcon", Translations.Behavior, 201, 20) { IsExclusive = true, IsReadOnly = Binding?.ReferencedItem == null });
+            properties.Add(new PropertyDefinition(nameof(Model.SortDirection), Translations.SortDirection, Translations.SortDirectionDescription, "SortIcon", Translations.Behavior, 202, 20) { IsReadOnly = Binding?.ReferencedItem == null });
 
             // Editing the heading
-            properties.Add(new PropertyDefinition(nameof(Heading), Properties.Translations.Title, Properties.Translations.SimpleTitleDescription, "HeaderIcon", Properties.Translations.Header, 1, 10));
+            properties.Add(new PropertyDefinition(nameof(Heading), Translations.Title, Translations.SimpleTitleDescription, "HeaderIcon", Translations.Header, 1, 10));
 
             return properties;
         }

@@ -225,7 +225,7 @@ namespace solroFen.Studio.Web.WorkflowEditor.WorkflowItems.Route
         {
             var list = base.BuildContextMenuInternal();
 
-            list.Add(new MenuDefinition("Route.ShowTargetItem", Translations.ShowTargetItem, iconResource: "RouteIcon", groupName: "5_Navigation") { CommandDefinition = new CommandDefinition("Route.ShowTargetItem", ShowTargetItemCommand, "Ctrl+T") });
+            list.Add(new MenuDefinition("Route.ShowTargetItem", Translations.ShowTargetItem, icon: "RouteIcon", group: "5_Navigation") { CommandDefinition = new CommandDefinition("Route.ShowTargetItem", ShowTargetItemCommand, "Ctrl+T") });
 
             return list;
         }

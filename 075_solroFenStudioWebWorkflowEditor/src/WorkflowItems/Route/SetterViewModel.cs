@@ -10,7 +10,6 @@ using solroFen.Studio.Web.Contract;
 using solroFen.Studio.Web.Contract.Managers;
 using solroFen.Studio.Web.Entities;
 using solroFen.Studio.Web.WorkflowEditor.Properties;
-using solroFen.Studio.Web.WorkflowEditor.WorkflowItems.Router;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
