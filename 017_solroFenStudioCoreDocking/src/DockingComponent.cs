@@ -5,6 +5,7 @@ using solroFen.Studio.Core.Contract.Docking;
 using solroFen.Studio.Core.Contract.ExtensionPoints;
 using solroFen.Studio.Core.Contract.Internal.Services;
 using solroFen.Studio.Core.Contract.Presentation;
+using solroFen.Studio.Core.Contract.Workflow;
 using solroFen.Studio.Core.Docking.Resources;
 using solroFen.Studio.Core.Docking.Views;
 
@@ -29,6 +30,7 @@ public class DockingComponent : IComponent, IServiceContributor, IMenuContributo
         registry.RegisterService<IDocumentPresenter, DocumentManager>();
         registry.RegisterService<IDocumentLayoutSerializer, DocumentManager>();
         registry.RegisterService<IDocumentRegistry, DocumentManager>();
+        registry.RegisterService<IWorkflowItemPresenter, WorkflowItemPresenter>();
         // Registered by concrete type so Initialize can take it as a parameter; its constructor
         // does the context wiring.
         registry.RegisterService<DockingContextManager>();

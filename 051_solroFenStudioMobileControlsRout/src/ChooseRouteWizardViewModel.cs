@@ -1,4 +1,4 @@
-using solroFen.Studio.Core.Contract.Resources;
+using solroFen.Studio.Mobile.Controls.Routes.Properties;
 using solroFen.Studio.Core.Contract.Wizard;
 using solroFen.Studio.Core.Entities.Workflow;
 using solroFen.Studio.Mobile.Contract;

@@ -1,4 +1,4 @@
-using solroFen.Studio.Core.Contract.Resources;
+using solroFen.Studio.Mobile.Controls.Routes.Properties;
 
 namespace solroFen.Studio.Mobile.Controls.Routes;
 

@@ -1,7 +1,8 @@
 using solroFen.Studio.Core.Contract.Documents;
+using solroFen.Studio.Core.Contract.Issues;
 using solroFen.Studio.Core.Contract.Services;
-using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.SolutionItems;
+using solroFen.Studio.Core.WorkflowEditor;
 using solroFen.Studio.Mobile.Contract;
 using solroFen.Studio.Mobile.Entities;
 using solroFen.Studio.Mobile.WorkflowEditor.Properties;
@@ -12,36 +13,34 @@ namespace solroFen.Studio.Mobile.WorkflowEditor
 {
     /// <summary>
     /// Creates, loads and saves the editors of mobile workflow files (.mwf), for files of mobile
-    /// projects only.
+    /// projects only; the base validates the workflow after loading and saving.
     /// </summary>
-    public class MobileWorkflowEditorManager : IEditorManager
+    public class MobileWorkflowEditorManager : WorkflowEditorManager
     {
         private readonly IMobileWorkflowRepository _repository;
         private readonly IApplicationKernel _kernel;
 
-        public MobileWorkflowEditorManager(IMobileWorkflowRepository repository, IApplicationKernel kernel)
+        public MobileWorkflowEditorManager(IMobileWorkflowRepository repository, IApplicationKernel kernel, IValidator validator) : base(validator)
         {
             _repository = repository;
             _kernel = kernel;
         }
 
-        public string Id => MobileConstants.Editors.Workflow;
+        public override string Id => MobileConstants.Editors.Workflow;
 
-        public string Name => Translations.WorkflowEditor;
+        public override string FileCreationCommandId => MobileConstants.Commands.AddNewWorkflow;
 
-        public string Icon => "WorkflowFileIcon";
-
-        public Type? ProjectType => typeof(MobileProject);
+        public override Type ProjectType => typeof(MobileProject);
 
         /// <summary>
         /// The Add menu of mobile projects and their folders creates a new workflow file.
         /// </summary>
-        public DocumentCreationMenuEntry? DocumentCreationMenuEntry { get; } = new(MobileConstants.Commands.AddNewWorkflow, Translations.CreateWorkflowFileAccessText);
+        public override DocumentCreationMenuEntry DocumentCreationMenuEntry => new(FileCreationCommandId, Translations.CreateWorkflowFileAccessText);
 
         /// <summary>
         /// Null when the file does not belong to a mobile project, so another manager opens it.
         /// </summary>
-        public EditorCreationResult? CreateEditor(FileAsset file)
+        public override EditorCreationResult? CreateEditor(FileAsset file)
         {
             if (file.Project is not MobileProject)
             {
@@ -58,35 +57,30 @@ namespace solroFen.Studio.Mobile.WorkflowEditor
         /// <summary>
         /// A file that cannot be read leaves the editor without a workflow.
         /// </summary>
-        public async Task LoadAsync(Editor editor)
+        protected override async Task LoadInternalAsync(Core.Entities.Workflow.WorkflowEditor editor)
         {
-            if (editor is not Core.Entities.Workflow.WorkflowEditor workflowEditor)
-            {
-                return;
-            }
-
-            var workflow = await _repository.LoadWorkflowAsync(workflowEditor.File);
+            var workflow = await _repository.LoadWorkflowAsync(editor.File);
             if (workflow is null)
             {
                 return;
             }
 
-            workflowEditor.Workflow = workflow;
+            editor.Workflow = workflow;
         }
 
         /// <summary>
         /// The modified flag is cleared only after the file was written, so a failed save keeps the
         /// editor marked as modified.
         /// </summary>
-        public void Save(Editor editor)
+        protected override void SaveInternal(Core.Entities.Workflow.WorkflowEditor editor)
         {
-            if (editor is not Core.Entities.Workflow.WorkflowEditor { Workflow: { } workflow } workflowEditor)
+            if (editor.Workflow is null)
             {
                 return;
             }
 
-            _repository.SaveWorkflow(workflow, workflowEditor.File);
-            workflowEditor.IsModified = false;
+            _repository.SaveWorkflow(editor.Workflow, editor.File);
+            editor.IsModified = false;
         }
     }
 }

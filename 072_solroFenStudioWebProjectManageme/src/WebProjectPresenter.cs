@@ -1,3 +1,5 @@
+using solroFen.Studio.Core.Contract.Controls;
+using solroFen.Studio.Core.Contract.Internal.Presentation;
 using solroFen.Studio.Core.Contract.Presentation;
 using solroFen.Studio.Core.Contract.Services;
 using solroFen.Studio.Core.Entities.SolutionItems;
@@ -44,11 +46,29 @@ namespace solroFen.Studio.Web.ProjectManagement
 		//Methods
 		#region Methods
 		/// <summary>
-		/// The settings window of the web project (SurfaceSettingsForm) belongs to the web user
-		/// interface; until it is joined there, there is nothing to show.
+		/// Shows the surface settings of a web project (SurfaceSettingsForm) in a modal dialog; only
+		/// OK writes them to the project. Other projects are not shown.
 		/// </summary>
 		public void ShowProjectSettingsWindow(Project project)
 		{
+			if (project is not WebProject webProject)
+			{
+				return;
+			}
+
+			var viewModel = _kernel.Resolve<SurfaceSettingsViewModel>(webProject);
+			var dialog = new ContentDialog
+			{
+				Title = string.Format(Translations.ProjectSettingsTitle, webProject.Name),
+				Content = new SurfaceSettingsForm { DataContext = viewModel },
+				PrimaryButtonText = Translations.OkAccessText,
+				CloseButtonText = Translations.CancelAccessText,
+			};
+
+			if (dialog.ShowDialog() == true && dialog.ContentDialogResult == ContentDialogResult.Primary)
+			{
+				viewModel.Apply();
+			}
 		}
 
 		/// <summary>

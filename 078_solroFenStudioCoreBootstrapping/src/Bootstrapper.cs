@@ -1,8 +1,10 @@
+using System.IO;
 using System.Reflection;
 using solroFen.Studio.Core.Components;
 using solroFen.Studio.Core.Contract;
 using solroFen.Studio.Core.Contract.ExtensionPoints;
 using solroFen.Studio.Core.Contract.Internal.Components;
+using solroFen.Studio.Core.Contract.Internal.Presentation;
 using solroFen.Studio.Core.Contract.Internal.Services;
 using solroFen.Studio.Core.Contract.Issues;
 using solroFen.Studio.Core.Contract.Services;
@@ -103,6 +105,7 @@ public class Bootstrapper
         new Mobile.ProjectManagement.ProjectManagementComponent(),
         new Mobile.Routines.RoutinesComponent(),
         new Mobile.Validation.ValidationComponent(),
+        new Mobile.WorkflowEditor.WorkflowEditorComponent(),
         new Web.CockpitEditor.CockpitEditorComponent(),
         new Web.Export.ExportComponent(),
         new Web.FileStorage.FileStorageComponent(),

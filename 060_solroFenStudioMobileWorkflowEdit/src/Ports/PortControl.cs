@@ -82,10 +82,14 @@ namespace solroFen.Studio.Mobile.WorkflowEditor.Ports
       var left = TranslatePoint(new Point(0, middle), root);
       var right = TranslatePoint(new Point(ActualWidth, middle), root);
 
-      if (port.Left != left)
-        port.Left = left;
-      if (port.Right != right)
-        port.Right = right;
+      if (port.Left == left && port.Right == right)
+        return;
+
+      port.Left = left;
+      port.Right = right;
+
+      // Edges attached to the port follow it to its laid-out place.
+      (port.Item.Editor as MobileWorkflowEditorViewModel)?.UpdateEdges();
     }
   }
 }

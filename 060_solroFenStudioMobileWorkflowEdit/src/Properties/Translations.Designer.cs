@@ -3457,14 +3457,5 @@ namespace solroFen.Studio.Mobile.WorkflowEditor.Properties {
                 return ResourceManager.GetString("WizardDescription", resourceCulture);
             }
         }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Mobile Workflow Editor.
-        /// </summary>
-        public static string WorkflowEditor {
-            get {
-                return ResourceManager.GetString("WorkflowEditor", resourceCulture);
-            }
-        }
     }
 }

@@ -60,6 +60,96 @@ namespace solroFen.Studio.Web.ProjectManagement.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Cancel.
+        /// </summary>
+        internal static string CancelAccessText {
+            get {
+                return ResourceManager.GetString("CancelAccessText", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Height.
+        /// </summary>
+        internal static string LogoHeight {
+            get {
+                return ResourceManager.GetString("LogoHeight", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Image.
+        /// </summary>
+        internal static string LogoImageFile {
+            get {
+                return ResourceManager.GetString("LogoImageFile", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Width.
+        /// </summary>
+        internal static string LogoWidth {
+            get {
+                return ResourceManager.GetString("LogoWidth", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Navigation bar logo.
+        /// </summary>
+        internal static string NavbarLogo {
+            get {
+                return ResourceManager.GetString("NavbarLogo", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Notification type.
+        /// </summary>
+        internal static string NotificationType {
+            get {
+                return ResourceManager.GetString("NotificationType", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Notifications.
+        /// </summary>
+        internal static string Notifications {
+            get {
+                return ResourceManager.GetString("Notifications", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to OK.
+        /// </summary>
+        internal static string OkAccessText {
+            get {
+                return ResourceManager.GetString("OkAccessText", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Settings of {0}.
+        /// </summary>
+        internal static string ProjectSettingsTitle {
+            get {
+                return ResourceManager.GetString("ProjectSettingsTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Toast timeout (seconds).
+        /// </summary>
+        internal static string ToastTimeout {
+            get {
+                return ResourceManager.GetString("ToastTimeout", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to A web client: workflows of views, cockpits, menus and landing pages bound to the domain classes, exported as JSON..
         /// </summary>
         internal static string WebProjectDescription {
@@ -85,5 +175,6 @@ namespace solroFen.Studio.Web.ProjectManagement.Properties {
                 return ResourceManager.GetString("WebProjectShortName", resourceCulture);
             }
         }
+        
     }
 }

@@ -5,6 +5,7 @@ using solroFen.Studio.Core.Contract;
 using solroFen.Studio.Core.Contract.Internal;
 using solroFen.Studio.Core.Contract.Internal.Presentation;
 using solroFen.Studio.Core.Contract.Internal.Services;
+using solroFen.Studio.Core.Contract.ExtensionPoints;
 using solroFen.Studio.Core.Contract.Issues;
 using solroFen.Studio.Core.Contract.Presentation;
 using solroFen.Studio.Core.Contract.Services;
@@ -41,7 +42,9 @@ namespace solroFen.Studio.Tests.Mobile;
 /// </summary>
 internal sealed class MobileServicesKernel
 {
-    public MobileServicesKernel()
+    /// <param name="serviceComponents">Components whose services are added as well; their other
+    /// contributions (commands, menus, documents) are left to the test.</param>
+    public MobileServicesKernel(params IServiceContributor[] serviceComponents)
     {
         var registry = new MicrosoftServiceRegistry();
         var manager = new ComponentManager(registry);
@@ -59,9 +62,15 @@ internal sealed class MobileServicesKernel
             manager.RegisterServices(component);
         }
 
+        foreach (var component in serviceComponents)
+        {
+            component.RegisterServices(registry);
+        }
+
         // What no component registers: the bootstrapper does.
         registry.RegisterService<IAnalyzerRegistry, AnalyzerRegistry>();
         registry.RegisterService<ISolutionValidator, SolutionValidator>();
+        registry.RegisterService<IValidator, SolutionValidator>();
         registry.RegisterService<IWindowPresenter>(WindowPresenter);
         registry.RegisterService<IPlatform>(Platform);
         registry.RegisterService<ISolutionItemPresenter>(Shell);

@@ -65,6 +65,7 @@ internal sealed class WebServicesKernel
         // What no component registers: the bootstrapper does.
         registry.RegisterService<IAnalyzerRegistry, AnalyzerRegistry>();
         registry.RegisterService<ISolutionValidator, SolutionValidator>();
+        registry.RegisterService<IValidator, SolutionValidator>();
 
         registry.RegisterService<IPlatform>(Platform);
         registry.RegisterService<ILicenseManager>(new RefusingLicenseManager());
