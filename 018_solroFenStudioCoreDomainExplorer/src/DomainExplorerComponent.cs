@@ -38,6 +38,7 @@ public class DomainExplorerComponent : IComponent, IWindowContributor, IMenuCont
     registry.RegisterTransient<DomainExplorerViewModel>();
     registry.RegisterTransient<DataSourceSettingsForm>();
     registry.RegisterTransient<DataSourceSettingsViewModel>();
+    registry.RegisterService<IDomainPresenter, DomainPresenter>();
   }
 
   public void RegisterCommands(ICommandRegistry registry)

@@ -415,6 +415,7 @@ public class ShellComponent : IComponent,
         registry.RegisterService<ISolutionHistory, SolutionHistory>();
         registry.RegisterTransient<ExportSettingsProvider>();
         registry.RegisterTransient<ExportSettingsProviderViewModel>();
+        registry.RegisterTransient<WhatsNewViewModel>();
     }
 
     // ─── IOptionsContributor ──────────────────────────────────────────────

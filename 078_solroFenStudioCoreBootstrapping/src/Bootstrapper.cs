@@ -49,10 +49,7 @@ public class Bootstrapper
         WPFHelper.Kernel = kernel;
 
         // Before the contribution points: some components fill their analyzer lists here.
-        foreach (var component in componentManager.GetComponents())
-        {
-            await InitializeAsync(component, kernel);
-        }
+        await kernel.Resolve<IComponentActivator>().InitializeAllComponentsAsync();
 
         componentManager.RegisterContributionPoints(kernel);
 
@@ -138,6 +135,7 @@ public class Bootstrapper
     private static void RegisterHostServices(IServiceRegistry registry, ComponentManager componentManager)
     {
         registry.RegisterService<IComponentManager>(componentManager);
+        registry.RegisterService<IComponentActivator, ComponentActivator>();
         registry.RegisterService<IExtensionManager, ExtensionManager>();
         registry.RegisterService<IAnalyzerRegistry, AnalyzerRegistry>();
         registry.RegisterService<ISolutionValidator, SolutionValidator>();
@@ -146,24 +144,5 @@ public class Bootstrapper
         registry.RegisterService<ISettingsPresenter, OptionsManager>();
         registry.RegisterService<IApplicationLocker, ApplicationLocker>();
         registry.RegisterService<IWhatsNew, WhatsNewOpener>();
-    }
-
-    /// <summary>
-    /// Calls the component's Initialize method, if it has one, with its parameters resolved from
-    /// the kernel, and waits for it when it returns a task.
-    /// </summary>
-    private static async Task InitializeAsync(IComponent component, IApplicationKernel kernel)
-    {
-        var initialize = component.GetType().GetMethod("Initialize", BindingFlags.Public | BindingFlags.Instance);
-        if (initialize is null)
-        {
-            return;
-        }
-
-        var arguments = initialize.GetParameters().Select(parameter => kernel.Resolve(parameter.ParameterType)).ToArray();
-        if (initialize.Invoke(component, arguments) is Task task)
-        {
-            await task;
-        }
     }
 }

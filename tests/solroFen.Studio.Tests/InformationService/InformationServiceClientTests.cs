@@ -6,7 +6,7 @@ namespace solroFen.Studio.Tests.InformationService;
 public class InformationServiceClientTests
 {
     [Fact]
-    public async Task Client_reads_class_names_and_descriptors_in_a_session()
+    public async Task ClientReadsClassNamesAndDescriptorsInASession()
     {
         using var server = StubServer.Start();
         var client = new WSWebClient(new BasicHttpBinding(), new EndpointAddress(server.Url));
@@ -25,7 +25,7 @@ public class InformationServiceClientTests
     }
 
     [Fact]
-    public async Task Closed_session_answers_with_the_session_fault()
+    public async Task ClosedSessionAnswersWithTheSessionFault()
     {
         using var server = StubServer.Start();
         var client = new WSWebClient(new BasicHttpBinding(), new EndpointAddress(server.Url));

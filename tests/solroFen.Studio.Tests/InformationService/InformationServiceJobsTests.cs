@@ -63,7 +63,7 @@ public sealed class InformationServiceJobsTests : IDisposable
     }
 
     [Fact]
-    public async Task Class_descriptors_are_fetched_into_the_cache_and_read_from_it_on_the_next_open()
+    public async Task ClassDescriptorsAreFetchedIntoTheCacheAndReadFromItOnTheNextOpen()
     {
         string url;
         using (var server = StubServer.Start())
@@ -105,7 +105,7 @@ public sealed class InformationServiceJobsTests : IDisposable
     }
 
     [Fact]
-    public async Task Languages_are_fetched_for_the_solution()
+    public async Task LanguagesAreFetchedForTheSolution()
     {
         using var server = StubServer.Start();
         var solution = OpenSolution(server.Url);
@@ -119,7 +119,7 @@ public sealed class InformationServiceJobsTests : IDisposable
     }
 
     [Fact]
-    public async Task Preview_entities_of_a_class_carry_the_requested_attribute_values()
+    public async Task PreviewEntitiesOfAClassCarryTheRequestedAttributeValues()
     {
         using var server = StubServer.Start();
         OpenSolution(server.Url);
@@ -137,7 +137,7 @@ public sealed class InformationServiceJobsTests : IDisposable
     }
 
     [Fact]
-    public async Task A_stopped_server_or_a_wrong_url_gives_failed_results()
+    public async Task AStoppedServerOrAWrongUrlGivesFailedResults()
     {
         var server = StubServer.Start();
         var solution = OpenSolution(server.Url);
