@@ -3,18 +3,17 @@ using System.Linq;
 using solroFen.Studio.Core.Contract.Commands;
 using solroFen.Studio.Core.Contract.Context;
 using solroFen.Studio.Core.Menus;
-using solroFen.Studio.Core.WorkflowEditor;
 
-namespace solroFen.Studio.Web.WorkflowEditor;
+namespace solroFen.Studio.Core.WorkflowEditor;
 
 /// <summary>
 /// Builds the context menu of the editor's selection: the entries every selected item offers.
 /// </summary>
 public class ContextMenuBuilder : IContextMenuBuilder
 {
-    private readonly WebWorkflowEditorViewModel _editor;
+    private readonly WorkflowEditorViewModel _editor;
 
-    public ContextMenuBuilder(WebWorkflowEditorViewModel editor, ICommandManager commandManager, StudioContext context)
+    public ContextMenuBuilder(WorkflowEditorViewModel editor, ICommandManager commandManager, StudioContext context)
     {
         _editor = editor;
         ContextMenu = new MenuManager(commandManager, context);
