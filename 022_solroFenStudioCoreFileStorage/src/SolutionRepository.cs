@@ -179,11 +179,7 @@ namespace solroFen.Studio.Core.FileStorage
                     {
                         referenceClass = LegacyParser.GetClassById(solution, attributeData.ReferenceClass);
                     }
-                    var backReference = referenceClass?.Attributes.FirstOrDefault(a => a.Name == attributeData.BackReference);
-                    if (backReference == null)
-                    {
-                        backReference = LegacyParser.GetAttributeById(referenceClass, attributeData.BackReference);
-                    }
+                    var backReference = FindBackReference(referenceClass, attributeData.BackReference);
 
                     var result = new DomainAttribute(domainClass)
                     {
@@ -214,9 +210,18 @@ namespace solroFen.Studio.Core.FileStorage
                     continue;
                 }
 
-                attribute.BackReference = attribute.ReferenceClass?.Attributes.FirstOrDefault(a => a.Name == attributeData.BackReference)
-                    ?? LegacyParser.GetAttributeById(attribute.ReferenceClass, attributeData.BackReference);
+                attribute.BackReference = FindBackReference(attribute.ReferenceClass, attributeData.BackReference);
             }
+        }
+
+        /// <summary>
+        /// Back references are saved by name; when the name does not match, the value is tried as an
+        /// Id through LegacyParser.
+        /// </summary>
+        private static DomainAttribute? FindBackReference(DomainClass? referenceClass, string? backReference)
+        {
+            return referenceClass?.Attributes.FirstOrDefault(a => a.Name == backReference)
+                ?? LegacyParser.GetAttributeById(referenceClass, backReference);
         }
 
         public bool SaveSolution(Solution solution)
