@@ -2,15 +2,14 @@ using solroFen.Studio.Core.Commanding;
 using solroFen.Studio.Core.Components;
 using solroFen.Studio.Core.Contract;
 using solroFen.Studio.Core.Contract.Internal;
+using solroFen.Studio.Core.Contract.Internal.Components;
 using solroFen.Studio.Core.Contract.Internal.Services;
 using solroFen.Studio.Core.Contract.Issues;
 using solroFen.Studio.Core.Contract.Presentation;
 using solroFen.Studio.Core.Contract.Services;
 using solroFen.Studio.Core.DependencyInjection.Microsoft;
-using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.ExcelHandling;
 using solroFen.Studio.Core.FileStorage;
-using solroFen.Studio.Core.FileStorage.Observer;
 using solroFen.Studio.Core.Messaging;
 using solroFen.Studio.Core.ProjectManagement;
 using solroFen.Studio.Core.Settings;
@@ -34,7 +33,7 @@ internal sealed class CoreServicesKernel
         IgnoringRegistries.RegisterAll(registry);
 
         IComponent[] components = [new InternalContractComponent(), new CommandingComponent(), new SettingsComponent(),
-            new MessagingComponent(), FileStorage, ProjectManagement, new ExcelHandlingComponent(), .. testComponents];
+            new MessagingComponent(), new FileStorageComponent(), new ProjectManagementComponent(), new ExcelHandlingComponent(), .. testComponents];
         foreach (var component in components)
         {
             manager.AddComponent(component);
@@ -44,21 +43,18 @@ internal sealed class CoreServicesKernel
         // What no component registers: the bootstrapper does.
         registry.RegisterService<IAnalyzerRegistry, AnalyzerRegistry>();
         registry.RegisterService<ISolutionValidator, SolutionValidator>();
+        registry.RegisterService<IComponentManager>(manager);
+        registry.RegisterService<IComponentActivator, ComponentActivator>();
 
         registry.RegisterService<IPlatform>(new InlinePlatform());
         registry.RegisterService<IWindowPresenter>(WindowPresenter);
 
         Kernel = registry.BuildDependencyGraph();
 
-        FileStorage.Initialize(Kernel.Resolve<SolutionObserver>());
-        ProjectManagement.Initialize(Kernel.Resolve<IWindowPresenter>(), Kernel.Resolve<ISolutionValidator>(), Kernel.Resolve<Workspace>());
+        Kernel.Resolve<IComponentActivator>().InitializeAllComponentsAsync().GetAwaiter().GetResult();
 
         manager.RegisterContributionPoints(Kernel);
     }
-
-    public FileStorageComponent FileStorage { get; } = new();
-
-    public ProjectManagementComponent ProjectManagement { get; } = new();
 
     public RecordingWindowPresenter WindowPresenter { get; } = new();
 
