@@ -201,10 +201,10 @@ namespace solroFen.Studio.Core.FileStorage
         /// </summary>
         private void LoadBackReferences(SolutionData solutionData, Solution solution)
         {
-            var attributes = solution.Classes.SelectMany(c => c.Attributes).ToList();
+            var attributes = solution.Classes.SelectMany(c => c.Attributes).ToLookup(a => a.Id);
             foreach (var attributeData in solutionData.Classes.SelectMany(c => c.Attributes))
             {
-                var attribute = attributes.FirstOrDefault(a => a.Id == attributeData.Id);
+                var attribute = attributes[attributeData.Id].FirstOrDefault();
                 if (attribute is null || attribute.BackReference is not null || attributeData.BackReference == null)
                 {
                     continue;
