@@ -112,7 +112,15 @@ public class LicenseChecker : ILicenseManager
 
     private bool Initialize()
     {
-        var success = PIT_LOCKInitialize(false);
+        bool success;
+        try
+        {
+            success = PIT_LOCKInitialize(false);
+        }
+        catch (Exception e) when (IsUnusableLibrary(e))
+        {
+            success = false;
+        }
 
         if (!success)
         {
@@ -143,11 +151,19 @@ public class LicenseChecker : ILicenseManager
             ReleaseLicense();
         }
 
-        _isPitLockOpen = PIT_LOCKOpen() > 0;
-
-        if (_isPitLockOpen)
+        try
         {
-            HasLicense = PIT_LOCKStartLicenceById("Studio", 12, 2, 0) > 0;
+            _isPitLockOpen = PIT_LOCKOpen() > 0;
+
+            if (_isPitLockOpen)
+            {
+                HasLicense = PIT_LOCKStartLicenceById("Studio", 12, 2, 0) > 0;
+            }
+        }
+        catch (Exception e) when (IsUnusableLibrary(e))
+        {
+            // A missing or unusable library grants no licence.
+            _logger.Log("The PitLock.dll could not be used.");
         }
 
         // A session that opened but granted no licence is closed, so no session stays open without
@@ -170,6 +186,9 @@ public class LicenseChecker : ILicenseManager
 
         return HasLicense;
     }
+
+    private static bool IsUnusableLibrary(Exception e) =>
+        e is DllNotFoundException or EntryPointNotFoundException or BadImageFormatException;
 
     public bool ReleaseLicense()
     {

@@ -159,10 +159,10 @@ namespace solroFen.Studio.Core.Start
 
         private ResultBase GetMostRecentSolutionResult()
         {
-            // The first stored history entry is taken as the most recent one; empty or missing
-            // history continues without a solution.
+            // The entry opened last is the most recent one; empty or missing history continues
+            // without a solution.
             var mostRecentItem =
-                History.Default.SolutionHistory?.FirstOrDefault();
+                History.Default.SolutionHistory?.MaxBy(i => i.LastOpened);
             if (mostRecentItem is not null)
             {
                 return new OpenResult(mostRecentItem.Id);

@@ -3,6 +3,7 @@ using solroFen.Studio.Core.Components;
 using solroFen.Studio.Core.Contract;
 using solroFen.Studio.Core.Contract.ExtensionPoints;
 using solroFen.Studio.Core.Contract.Internal.Presentation;
+using solroFen.Studio.Core.Contract.Internal.Repositories;
 using solroFen.Studio.Core.Contract.Internal.Services;
 using solroFen.Studio.Core.Contract.Issues.Import;
 using solroFen.Studio.Core.Contract.Presentation;
@@ -11,11 +12,16 @@ using solroFen.Studio.Core.DependencyInjection.Microsoft;
 using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Core.Entities.SolutionItems;
+using solroFen.Studio.Core.Licensing;
 using solroFen.Studio.Core.Settings;
 using solroFen.Studio.Core.Shell;
 using solroFen.Studio.Core.Shell.Options;
+using solroFen.Studio.Core.Shell.Properties;
 using solroFen.Studio.Core.Shell.WhatsNew;
 using solroFen.Studio.Core.Shell.Wizards;
+using solroFen.Studio.Core.Start;
+using solroFen.Studio.Core.Start.Results;
+using System.Reflection;
 
 namespace solroFen.Studio.Tests.Core;
 
@@ -54,6 +60,46 @@ public class ShellTests
 
         Assert.Equal(1, dialogs.Shown);
         Assert.Equal(1, exit.Exits);
+    }
+
+    [Fact]
+    public void WithoutTheLicenceLibraryTheStudioStartsLockedBehindTheDialog()
+    {
+        var dialogs = new ScriptedDialogPresenter(ContentDialogResult.None);
+        var exit = new CountingExitRoutine();
+        var registry = new MicrosoftServiceRegistry();
+        new LicensingComponent().RegisterServices(registry);
+        registry.RegisterService<IPlatform>(new InlinePlatform());
+        registry.RegisterService<ILogger>(new ListLogger());
+        registry.RegisterService<IDialogPresenter>(dialogs);
+        registry.RegisterService<IExitRoutine>(exit);
+        registry.RegisterService<IApplicationLocker, ApplicationLocker>();
+        var kernel = registry.BuildDependencyGraph();
+
+        // There is no pitlock.dll here: the checker is still made, and its check is refused.
+        Assert.False(kernel.Resolve<ILicenseManager>().UpdateLicense());
+
+        Assert.Equal(1, dialogs.Shown);
+        Assert.Equal(1, exit.Exits);
+    }
+
+    [Fact]
+    public void OnStartTheMostRecentSolutionIsTheOneOpenedLast()
+    {
+        var history = History.Default.SolutionHistory;
+        try
+        {
+            History.Default.SolutionHistory = [new HistoryItem("Old.wfs", DateTime.Now.AddDays(-2), false), new HistoryItem("Last.wfs", DateTime.Now, false), new HistoryItem("Other.wfs", DateTime.Now.AddDays(-1), false)];
+            var routine = new StartRoutine(null!, null!, null!, null!, new ListLogger(), null!, null!);
+
+            var result = typeof(StartRoutine).GetMethod("GetMostRecentSolutionResult", BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(routine, null);
+
+            Assert.Equal("Last.wfs", Assert.IsType<OpenResult>(result).SolutionId);
+        }
+        finally
+        {
+            History.Default.SolutionHistory = history;
+        }
     }
 
     [Fact]

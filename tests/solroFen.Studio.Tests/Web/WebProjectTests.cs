@@ -9,6 +9,7 @@ using solroFen.Studio.Tests.Core;
 using solroFen.Studio.Web.Contract;
 using solroFen.Studio.Web.Contract.Managers;
 using solroFen.Studio.Web.Entities;
+using IProjectCreator = solroFen.Studio.Core.Contract.Internal.Services.IProjectCreator;
 using IProjectMigrator = solroFen.Studio.Core.Contract.Internal.Services.IProjectMigrator;
 
 namespace solroFen.Studio.Tests.Web;
@@ -65,6 +66,22 @@ public class WebProjectTests
         Assert.Contains(File(loaded, "Main.swf"), entities);
         Assert.Contains(entities, e => e is List { Name: "ListView" });
         Assert.Contains(entities, e => e is MenuItem { Name: "MenuItem" });
+    }
+
+    [Fact]
+    public async Task AProjectTheCreateProjectRoutineMakesReopensInANewKernelAsAWebProject()
+    {
+        using var home = new TemporaryHome();
+        var kernel = new WebServicesKernel();
+        var manager = kernel.Resolve<IProjectRegistryInternal>().GetProjectManagerForProject("Shop.psproj")!;
+
+        var created = await kernel.Resolve<IProjectCreator>().CreateAndOpenProjectAsync(
+            new ProjectCreationResult { Name = "Shop", Location = home.Path, ProjectManager = manager });
+
+        // Stamped with the studio's version, the project is no older project that needs an upgrade.
+        var solution = new WebServicesKernel().Resolve<ISolutionRepository>().LoadSolution(created!.Solution.Id)!;
+        var project = Assert.IsType<WebProject>(Assert.Single(solution.Projects));
+        Assert.Equal("Main.swf", File(project, "Main.swf").Name);
     }
 
     [Fact]
