@@ -8,8 +8,8 @@ namespace solroFen.Studio.Core.Entities.SolutionItems;
 
 /// <summary>
 /// The solution: its projects, domain classes, languages and settings. Its id is the absolute
-/// path of the solution file. It observes its projects, classes and languages and becomes
-/// modified when one of them changes, unless it is being loaded.
+/// path of the solution file. It observes its projects, classes, languages and settings and
+/// becomes modified when one of them changes, unless it is being loaded.
 /// </summary>
 public class Solution : SolutionItem, IChangeObserver
 {
@@ -24,6 +24,7 @@ public class Solution : SolutionItem, IChangeObserver
         Projects.CollectionChanged += Children_CollectionChanged;
         Classes.CollectionChanged += Children_CollectionChanged;
         Languages.CollectionChanged += Children_CollectionChanged;
+        Settings.ChangeObserver = this;
     }
 
     public override string Icon => "SolutionIcon";

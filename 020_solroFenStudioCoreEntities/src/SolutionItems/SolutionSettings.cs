@@ -1,13 +1,32 @@
+using solroFen.Studio.Core.Contract;
+
 namespace solroFen.Studio.Core.Entities.SolutionItems;
 
 /// <summary>
-/// The connection of a solution to its information service.
+/// The connection of a solution to its information service; changes are reported to the change
+/// observer (the solution).
 /// </summary>
-public class SolutionSettings
+public class SolutionSettings : PersistentObject
 {
-    public string WebServiceUrl { get; set; } = string.Empty;
+    private string _webServiceUrl = string.Empty;
+    private string _username = string.Empty;
+    private string _password = string.Empty;
 
-    public string Username { get; set; } = string.Empty;
+    public string WebServiceUrl
+    {
+        get => _webServiceUrl;
+        set => SetPersistentProperty(ref _webServiceUrl, value);
+    }
 
-    public string Password { get; set; } = string.Empty;
+    public string Username
+    {
+        get => _username;
+        set => SetPersistentProperty(ref _username, value);
+    }
+
+    public string Password
+    {
+        get => _password;
+        set => SetPersistentProperty(ref _password, value);
+    }
 }
