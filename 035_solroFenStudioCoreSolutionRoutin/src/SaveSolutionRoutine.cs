@@ -50,7 +50,8 @@ public class SaveSolutionRoutine : ISolutionSaver
 
 	private void SaveProjectCore(Project project)
 	{
-		// Projects with no registered manager are skipped.
+		// A faulty project stays as it is on disk; projects with no registered manager are skipped.
+		if (project is FaultyProject) return;
 		_projectRegistry.GetProjectManagerForProject(project.Id)?.SaveProject(project);
 	}
 }
