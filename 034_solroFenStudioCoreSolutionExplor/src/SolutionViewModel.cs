@@ -169,7 +169,7 @@ namespace solroFen.Studio.Core.SolutionExplorer
 
                 new MenuDefinition("SolutionExplorer.Edit", Translations.MenuEdit, null, "Pit.Studio.BeginEdit", "EditIcon", "7_CopyPaste", 400, null, null),
 
-                new MenuDefinition("SolutionExplorer.ExportSolution", Translations.ExportSolutionAccessText, null, "Pit.Studio.ExportSolution", "ExportIcon", "8_Export", 0, null, null),
+                new MenuDefinition("SolutionExplorer.ExportSolution", Translations.ExportSolutionAccessText, null, "Pit.Studio.ExportAll", "ExportIcon", "8_Export", 0, null, null),
 
                 new MenuDefinition("SolutionExplorer.OpenFolderInFileSystem", Translations.MenuOpenFolderInFileExplorer, null, "Pit.Studio.SolutionExplorer.OpenInFileSystem", "OpenIcon", "8_FileSystem", 0, null, null),
 
