@@ -6,6 +6,7 @@ using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Domain;
 using solroFen.Studio.Core.Entities.SolutionItems;
 using solroFen.Studio.Tests.Core;
+using solroFen.Studio.Tests.InformationService;
 using solroFen.Studio.Web.Contract;
 using solroFen.Studio.Web.Contract.Managers;
 using solroFen.Studio.Web.Entities;
@@ -189,5 +190,38 @@ public class WebProjectTests
         Assert.Equal((Path.Combine("Old", "Old.psproj"), "out"), (migrated.Id, migrated.ExportDirectory));
         var reloaded = Assert.IsType<WebProject>(Assert.Single(solutions.LoadSolution(solution.Id)!.Projects));
         Assert.Equal(migrated.Id, reloaded.Id);
+    }
+
+    [Fact]
+    public async Task ANewDataSourceIsSavedWithTheSolution()
+    {
+        using var home = new TemporaryHome();
+        using var server = StubServer.Start();
+        var kernel = new WebServicesKernel();
+        var solution = (await CreateProjectAsync(kernel, home.Path)).Solution;
+
+        await kernel.Resolve<IWebserviceChanger>().ChangeWebserviceAsync(server.Url, "studio", "secret");
+        kernel.Resolve<ISolutionSaver>().SaveSolution(solution);
+
+        var loaded = kernel.Resolve<ISolutionRepository>().LoadSolution(solution.Id)!;
+        Assert.Equal((server.Url, "studio", "secret"), (loaded.Settings.WebServiceUrl, loaded.Settings.Username, loaded.Settings.Password));
+    }
+
+    [Fact]
+    public async Task SaveAllLeavesAProjectWhoseFolderIsGoneAsItIs()
+    {
+        using var home = new TemporaryHome();
+        var kernel = new WebServicesKernel();
+        var project = await CreateProjectAsync(kernel, home.Path);
+        var projectFolder = Path.Combine(home.Path, "Shop", "Shop");
+        Directory.Delete(projectFolder, true);
+        var solution = kernel.Resolve<ISolutionRepository>().LoadSolution(project.Solution.Id)!;
+        Assert.IsType<FaultyProject>(Assert.Single(solution.Projects));
+        solution.IsModified = true;
+
+        kernel.Resolve<ISolutionSaver>().SaveSolution(solution);
+
+        Assert.False(Directory.Exists(projectFolder));
+        Assert.IsType<FaultyProject>(Assert.Single(kernel.Resolve<ISolutionRepository>().LoadSolution(solution.Id)!.Projects));
     }
 }
