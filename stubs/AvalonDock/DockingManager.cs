@@ -37,6 +37,9 @@ public class DockingManager : Control
         nameof(ActiveContent), typeof(object), typeof(DockingManager),
         new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnActiveContentChanged));
 
+    public static readonly DependencyProperty LayoutItemContainerStyleSelectorProperty = DependencyProperty.Register(
+        nameof(LayoutItemContainerStyleSelector), typeof(StyleSelector), typeof(DockingManager));
+
     public DockingManager()
     {
         var documentPaneGroup = new LayoutDocumentPaneGroup();
@@ -86,6 +89,16 @@ public class DockingManager : Control
     {
         get => GetValue(ActiveContentProperty);
         set => SetValue(ActiveContentProperty, value);
+    }
+
+    /// <summary>
+    /// Chooses the style of the <see cref="LayoutItem"/> of each tool window and document added from
+    /// the sources, by its content.
+    /// </summary>
+    public StyleSelector LayoutItemContainerStyleSelector
+    {
+        get => (StyleSelector)GetValue(LayoutItemContainerStyleSelectorProperty);
+        set => SetValue(LayoutItemContainerStyleSelectorProperty, value);
     }
 
     /// <summary>
@@ -265,6 +278,7 @@ public class DockingManager : Control
             }
 
             strategy?.AfterInsertDocument(layout, document);
+            ApplyItemStyle(document);
         }
         else
         {
@@ -276,7 +290,14 @@ public class DockingManager : Control
             }
 
             strategy?.AfterInsertAnchorable(layout, anchorable);
+            ApplyItemStyle(anchorable);
         }
+    }
+
+    private void ApplyItemStyle(LayoutContent content)
+    {
+        var item = new LayoutItem(content);
+        item.Style = LayoutItemContainerStyleSelector?.SelectStyle(content.Content, item);
     }
 
     private static IEnumerable<LayoutContent> ContentsOf(LayoutRoot layout, bool documents)
