@@ -90,7 +90,7 @@ namespace solroFen.Studio.Core.Localization
                     PrimaryButtonText = Resources.Ok
                 };
 
-                // Not awaited, so the method returns while the warning is still open.
+                // The warning is modal; the method returns once it is closed.
                 dialog.ShowAsync().FireAndForget();
             }
         }

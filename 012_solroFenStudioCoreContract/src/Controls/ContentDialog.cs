@@ -75,16 +75,13 @@ namespace solroFen.Studio.Core.Contract.Controls
 		public ContentDialogResult ContentDialogResult { get; private set; } = ContentDialogResult.None;
 
 		/// <summary>
-		/// Shows the dialog modally once the caller has returned to the dispatcher; the task ends
-		/// when the dialog is closed.
+		/// Shows the dialog modally at once and returns when it is closed, so a caller that must
+		/// answer before it returns (a Closing handler) gets the result.
 		/// </summary>
 		public Task<ContentDialogResult> ShowAsync()
 		{
-			return Dispatcher.InvokeAsync(() =>
-			{
-				ShowDialog();
-				return ContentDialogResult;
-			}).Task;
+			ShowDialog();
+			return Task.FromResult(ContentDialogResult);
 		}
 
 		public override void OnApplyTemplate()
