@@ -29,11 +29,11 @@ internal class AttributeExtensionShouldHaveAttributeRule : ValidationRule<Mobile
     /// <summary>
     /// Ruft den Name der Property ab, der die Validierungsregel angewendet werden soll.
     /// </summary>
-    public override string PropertyName => "LocalAttribute";
+    public override string PropertyName => "DomainAttribute";
 
     /// <summary>
-    /// Diese Methode prüft, ob für ein <see cref="MobileAttribute"/> das LocalAttribute gesetzt ist.
-    /// Wenn LocalAttribut nicht gesetzt ist, wird ein Fehler gemeldet. Ansonsten wird das Objekt
+    /// Diese Methode prüft, ob für ein <see cref="MobileAttribute"/> das DomainAttribute gesetzt ist.
+    /// Wenn DomainAttribute nicht gesetzt ist, wird ein Fehler gemeldet. Ansonsten wird das Objekt
     /// als gültig bestätigt.
     /// </summary>
     /// <param name="target">Das <see cref="MobileAttribute"/>-Objekt, der erweitert wird.</param>
@@ -43,9 +43,9 @@ internal class AttributeExtensionShouldHaveAttributeRule : ValidationRule<Mobile
     {
         // Yields once so the evaluation stays asynchronous even though the check is synchronous.
         await Task.Yield();
-        // Reported at the lowest priority, so a missing LocalAttribute is only a hint. Any
+        // Reported at the lowest priority, so a missing DomainAttribute is only a hint. Any
         // non-null reference passes.
-        if (target.LocalAttribute is null)
+        if (target.DomainAttribute is null)
             return new ValidationResult
             {
                 Message = string.Format(Translations.AttributeExtensionShouldHaveAttributeMessage, target.Name),

@@ -14,10 +14,10 @@ namespace solroFen.Studio.Mobile.Validation.Domain
         public override Severity Severity => Severity.Warning;
 
         /// <summary>
-        /// The property message is attached to LocalClass, the property whose absence triggers the
+        /// The property message is attached to DomainClass, the property whose absence triggers the
         /// warning.
         /// </summary>
-        public override string PropertyName => nameof(MobileClass.LocalClass);
+        public override string PropertyName => nameof(MobileClass.DomainClass);
 
         protected override async Task<ValidationResult> EvaluateAsync(MobileClass target, ValidationContext context)
         {
@@ -25,7 +25,7 @@ namespace solroFen.Studio.Mobile.Validation.Domain
             // synchronous.
             await Task.Yield();
 
-            if (target.LocalClass is null)
+            if (target.DomainClass is null)
             {
                 // The message arguments are set through the initializer; the class name fills the
                 // format placeholder in the translated message.

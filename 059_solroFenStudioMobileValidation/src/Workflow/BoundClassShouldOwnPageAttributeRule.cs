@@ -15,26 +15,26 @@ internal class BoundClassShouldOwnPageAttributeRule : ValidationRule<Page>
 
     public override Severity Severity => Severity.Warning;
 
-    public override string PropertyName => "Attribute";
+    public override string PropertyName => "ChildList";
 
     protected override async Task<ValidationResult> EvaluateAsync(Page target, ValidationContext context)
     {
         await Task.Yield();
 
         // An empty attribute path is skipped, which also keeps the index 0 read below safe.
-        if (target.Attribute is null || target.Attribute.Attributes.Length == 0)
+        if (target.ChildList is null || target.ChildList.Attributes.Length == 0)
         {
             return ValidationResult.ValidResult;
         }
 
         // Only the first attribute in the path has to be owned by the wizard's binding class.
-        var @class = target.Attribute.Attributes[0].OwningClass;
+        var @class = target.ChildList.Attributes[0].OwningClass;
 
         if (@class != target.Wizard.Binding)
         {
             return new ValidationResult
             {
-                Message = string.Format(Translations.BoundClassShouldOwnPageMessage, target.Attribute, target, target.Wizard, target.Wizard.Binding, @class),
+                Message = string.Format(Translations.BoundClassShouldOwnPageMessage, target.ChildList, target, target.Wizard, target.Wizard.Binding, @class),
                 PropertyMessage = string.Format(Translations.BoundClassShouldOwnPagePropertyMessage, target.Wizard.Binding, @class)
             };
         }

@@ -15,26 +15,26 @@ internal class BoundClassShouldOwnTabAttributeRule : ValidationRule<Tab>
 
     public override Severity Severity => Severity.Warning;
 
-    public override string PropertyName => "Attribute";
+    public override string PropertyName => "ChildList";
 
     protected override async Task<ValidationResult> EvaluateAsync(Tab target, ValidationContext context)
     {
         await Task.Yield();
 
         // An empty attribute path is skipped, which also keeps the index 0 read below safe.
-        if (target.Attribute is null || target.Attribute.Attributes.Length == 0)
+        if (target.ChildList is null || target.ChildList.Attributes.Length == 0)
         {
             return ValidationResult.ValidResult;
         }
 
         // Only the first step of the path has to be owned by the tab bar's binding.
-        var @class = target.Attribute.Attributes[0].OwningClass;
+        var @class = target.ChildList.Attributes[0].OwningClass;
 
         if (@class != target.TabBar.Binding)
         {
             return new ValidationResult
             {
-                Message = string.Format(Translations.BoundClassShouldOwnTabMessage, target.Attribute, target, target.TabBar, target.TabBar.Binding, @class),
+                Message = string.Format(Translations.BoundClassShouldOwnTabMessage, target.ChildList, target, target.TabBar, target.TabBar.Binding, @class),
                 PropertyMessage = string.Format(Translations.BoundClassShouldOwnTabPropertyMessage, target.TabBar.Binding, @class)
             };
         }

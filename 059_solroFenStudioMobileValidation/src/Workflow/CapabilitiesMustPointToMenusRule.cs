@@ -2,6 +2,7 @@ using System.Linq;
 using System.Threading.Tasks;
 
 using solroFen.Studio.Core.Contract.Services;
+using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Mobile.Contract;
 using solroFen.Studio.Mobile.Entities;
@@ -36,7 +37,7 @@ internal class CapabilitiesMustPointToMenusRule : ValidationRule<Capability>
 
         var successors = await _locator.FindSuccessorsAsync(target, new LocateOptions
         {
-            Cache = context
+            Cache = new EntityCache(context.Entities)
         });
 
         // ## Assert

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 
+using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Mobile.Contract;
 using solroFen.Studio.Mobile.Entities;
@@ -40,7 +41,7 @@ internal class CapabilityTilesMustPointToCorrectActionTypeRule : ValidationRule<
         // this rule passes.
         var menu = (await _locator.FindSuccessorsAsync(target, new LocateOptions
         {
-            Cache = context
+            Cache = new EntityCache(context.Entities)
         })).FirstOrDefault() as Menu;
 
         if (menu is null)
@@ -53,7 +54,7 @@ internal class CapabilityTilesMustPointToCorrectActionTypeRule : ValidationRule<
         var expectedType = target.Name is "List" ? Translations.View : Translations.Action;
         var options = new LocateOptions
         {
-            Cache = context
+            Cache = new EntityCache(context.Entities)
         };
 
         // Names other than Scan, List and Create get no filter, so their tiles only need to have

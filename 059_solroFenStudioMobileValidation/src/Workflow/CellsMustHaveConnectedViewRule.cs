@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Threading.Tasks;
 
+using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Mobile.Contract;
 using solroFen.Studio.Mobile.Entities;
@@ -32,7 +33,7 @@ namespace solroFen.Studio.Mobile.Validation.Workflow
 
             var successors = await _locator.FindSuccessorsAsync(target, new LocateOptions
             {
-                Cache = context
+                Cache = new EntityCache(context.Entities)
             });
 
             // ## Assert

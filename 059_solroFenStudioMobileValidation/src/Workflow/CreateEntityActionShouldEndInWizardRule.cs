@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Threading.Tasks;
+using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Mobile.Contract;
 using solroFen.Studio.Mobile.Entities;
@@ -24,10 +25,10 @@ namespace solroFen.Studio.Mobile.Validation.Workflow
 
         protected override async Task<ValidationResult> EvaluateAsync(CreateEntity target, ValidationContext context)
         {
-            // Only views count as stopping points in the successor search, and the context doubles
-            // as the lookup cache. The rule passes when every view reached is a Wizard or a Grid,
+            // Only views count as stopping points in the successor search, which looks
+            // among the context's entities. The rule passes when every view reached is a Wizard or a Grid,
             // which also holds when no view is reached at all.
-            var successors = await _locator.FindSuccessorsAsync(target, new LocateOptions { Cache = context, Filter = i => i is MobileView });
+            var successors = await _locator.FindSuccessorsAsync(target, new LocateOptions { Cache = new EntityCache(context.Entities), Filter = i => i is MobileView });
             if (successors.All(s => s is Wizard or Grid))
             {
                 return ValidationResult.ValidResult;

@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Threading.Tasks;
+using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Mobile.Contract;
 using solroFen.Studio.Mobile.Entities;
@@ -23,7 +24,7 @@ namespace solroFen.Studio.Mobile.Validation.Workflow
         public override string PropertyName => "OutgoingItem";
         protected override async Task<ValidationResult> EvaluateAsync(Page target, ValidationContext context)
         {
-            var successors = await _locator.FindSuccessorsAsync(target, new LocateOptions { Cache = context });
+            var successors = await _locator.FindSuccessorsAsync(target, new LocateOptions { Cache = new EntityCache(context.Entities) });
             // Pointing at a TabBar or Wizard is checked first and wins over the view check, and
             // the message reports the first such successor found.
             if (successors.Any(s => s is TabBar || s is Wizard))

@@ -3,6 +3,7 @@ namespace solroFen.Studio.Mobile.Validation.Workflow;
 using System.Linq;
 using System.Threading.Tasks;
 using Contract;
+using Core.Entities;
 using Core.Entities.Issues;
 using Mobile.Entities;
 using Properties;
@@ -55,9 +56,8 @@ internal class TabsMustConnectToValidViewRule : ValidationRule<Tab>
     #pragma warning disable RCS1046
     protected override async Task<ValidationResult?> EvaluateAsync(Tab target, ValidationContext context)
     {
-        // Passing the validation context as the cache lets repeated successor lookups across rules
-        // in one run reuse earlier results.
-        var successors = await _locator.FindSuccessorsAsync(target, new LocateOptions { Cache = context });
+        // The successors are looked up among the validation context's entities.
+        var successors = await _locator.FindSuccessorsAsync(target, new LocateOptions { Cache = new EntityCache(context.Entities) });
 
         // Pointing at a tab bar or wizard is checked first and reported with its own message, so
         // such a tab never reaches the generic view check below.

@@ -14,7 +14,7 @@ namespace solroFen.Studio.Web.Validation.Menu
 
         public override Severity Severity => Severity.Warning;
 
-        public override string PropertyName => nameof(MenuItem.ActionMode);
+        public override string PropertyName => nameof(MenuAction.ActionMode);
 
         protected override async Task<ValidationResult> EvaluateAsync(MenuItem target, ValidationContext context)
         {

@@ -11,27 +11,27 @@ internal class BoundClassShouldOwnPageAttributeRule : ValidationRule<Page>
 {
     public override string Id => "SWF0016";
     public override Severity Severity => Severity.Information;
-    public override string PropertyName => "Attribute";
+    public override string PropertyName => "ChildList";
 
     protected override async Task<ValidationResult> EvaluateAsync(Page target, ValidationContext context)
     {
         await Task.Yield();
 
         // Pages without an attribute, or with an empty path, are not checked.
-        if (target.Attribute == null || target.Attribute.Attributes.Length == 0)
+        if (target.ChildList == null || target.ChildList.Attributes.Length == 0)
         {
             return ValidationResult.ValidResult;
         }
 
         // Only the first path element has to be owned by the wizard's binding class.
-        solroFen.Studio.Core.Entities.Classes.LocalClass attributeClass = target.Attribute.Attributes[0].OwningClass;
+        var attributeClass = target.ChildList.Attributes[0].OwningClass;
         // A wizard with a null Binding makes every attributed page fail this comparison.
         if (attributeClass != target.Wizard.Binding)
         {
             return new ValidationResult("")
             {
                 Message = string.Format(Properties.Translations.BoundClassShouldOwnPageMessage,
-                    target.Attribute,
+                    target.ChildList,
                     target,
                     target.Wizard,
                     target.Wizard.Binding,

@@ -11,27 +11,27 @@ internal class BoundClassShouldOwnTabAttributeRule : ValidationRule<Tab>
 {
     public override string Id => "SWF0017";
     public override Severity Severity => Severity.Information;
-    public override string PropertyName => "Attribute";
+    public override string PropertyName => "ChildList";
 
     protected override async Task<ValidationResult> EvaluateAsync(Tab target, ValidationContext context)
     {
         await Task.Yield();
 
         // Tabs without an attribute or with an empty path are skipped.
-        if (target.Attribute == null || target.Attribute.Attributes.Length == 0)
+        if (target.ChildList == null || target.ChildList.Attributes.Length == 0)
         {
             return ValidationResult.ValidResult;
         }
 
         // The first path element is the one that must come from the tab bar's class.
-        solroFen.Studio.Core.Entities.Classes.LocalClass attributeClass = target.Attribute.Attributes[0].OwningClass;
+        var attributeClass = target.ChildList.Attributes[0].OwningClass;
         // Reference comparison; a tab bar with no Binding reports every attributed tab.
         if (attributeClass != target.TabBar.Binding)
         {
             return new ValidationResult("")
             {
                 Message = string.Format(Properties.Translations.BoundClassShouldOwnTabMessage,
-                    target.Attribute,
+                    target.ChildList,
                     target,
                     target.TabBar,
                     target.TabBar.Binding,

@@ -1,6 +1,6 @@
 namespace solroFen.Studio.Web.Validation.Workflow;
 
-using solroFen.Studio.Core.Entities.Classes;
+using solroFen.Studio.Core.Entities.External;
 using solroFen.Studio.Core.Entities.Issues;
 using Properties;
 
@@ -23,7 +23,7 @@ internal class ListFieldsNotSupportedRule : ValidationRule<Web.Entities.Field>
         // array.
         if(target.Attribute is not null &&
            target.Attribute.Attributes.Length > 0 &&
-           target.Attribute.Attributes[0].RemoteAttributeType == RemoteAttributeType.List)
+           target.Attribute.Attributes[0].ExternalAttributeType == ExternalAttributeType.EntityList)
         {
             return new ValidationResult(string.Empty)
             {
