@@ -10,6 +10,8 @@ namespace solroFen.Studio.Mobile.Entities
    {
       #region Fields
       private bool _isEnabled;
+      private int _resultLimit = 5;
+      private bool _useFindInResults;
       #endregion
 
       /// <summary>
@@ -41,6 +43,18 @@ namespace solroFen.Studio.Mobile.Entities
             if (!SetPersistentProperty(ref _isEnabled, value))
                return;
          }
+      }
+
+      public int ResultLimit
+      {
+         get => _resultLimit;
+         set => SetPersistentProperty(ref _resultLimit, value);
+      }
+
+      public bool UseFindInResults
+      {
+         get => _useFindInResults;
+         set => SetPersistentProperty(ref _useFindInResults, value);
       }
 
    }
