@@ -1,0 +1,45 @@
+using solroFen.Studio.Core.Entities.Domain;
+using solroFen.Studio.Core.Entities.Issues;
+using solroFen.Studio.Mobile.Entities;
+using solroFen.Studio.Mobile.Validation.Properties;
+
+namespace solroFen.Studio.Mobile.Validation.Workflow
+{
+    /// <summary>
+    /// Warns when the first attribute in a field's attribute path is not owned by the class bound
+    /// to the field's form.
+    /// </summary>
+    internal class FieldsMustHaveAttributeAnalyzer : Analyzer<Field>
+    {
+        public override string Id => "MWF0013";
+        public override Severity Severity => Severity.Warning;
+
+        public override string PropertyName => nameof(Field.Attribute);
+
+        protected override async Task<ValidationResult> EvaluateAsync(Field target, EntityCache context)
+        {
+            await Task.Yield();
+
+            // A missing attribute or an empty attribute path is not this rule's concern, so it
+            // passes.
+            if (target.Attribute == null || target.Attribute.Attributes.Length == 0)
+            {
+                return ValidationResult.ValidResult;
+            }
+
+            // Only the first element of the path is checked, because that is the step that must
+            // start from the form's bound class.
+            var attributeClass = target.Attribute.Attributes[0].OwningClass;
+            if (attributeClass != target.Form.Binding)
+            {
+                return new ValidationResult(Id)
+                {
+                    Message = string.Format(Translations.BoundClassShouldOwnFieldMessage, target.Attribute, target, target.Form, target.Form.Binding, attributeClass),
+                    PropertyMessage = string.Format(Translations.BoundClassShouldOwnFieldPropertyMessage, target.Form.Binding, attributeClass)
+                };
+            }
+
+            return ValidationResult.ValidResult;
+        }
+    }
+}
