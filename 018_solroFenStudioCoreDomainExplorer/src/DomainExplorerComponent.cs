@@ -1,5 +1,6 @@
 using System.Windows;
 using GongSolutions.Wpf.DragDrop;
+using solroFen.Studio.Core.ClassExplorer;
 using solroFen.Studio.Core.Contract;
 using solroFen.Studio.Core.Contract.Commands;
 using solroFen.Studio.Core.Contract.ExtensionPoints;
@@ -36,8 +37,8 @@ public class DomainExplorerComponent : IComponent, IWindowContributor, IMenuCont
   {
     registry.RegisterTransient<DomainExplorer>();
     registry.RegisterTransient<DomainExplorerViewModel>();
-    registry.RegisterTransient<DataSourceSettingsForm>();
-    registry.RegisterTransient<DataSourceSettingsViewModel>();
+    registry.RegisterTransient<WebServiceSettingsForm>();
+    registry.RegisterTransient<WebServiceSettingsViewModel>();
     registry.RegisterService<IDomainPresenter, DomainPresenter>();
   }
 
@@ -89,7 +90,7 @@ public class DomainExplorerComponent : IComponent, IWindowContributor, IMenuCont
   public void RegisterOptions(IOptionsRegistry registry)
   {
     // This id is the same one DomainExplorerViewModel.OpenSettings passes to ShowSettings.
-    registry.RegisterOptionsForm<DataSourceSettingsForm>("Pit.Studio.WebService", Translations.DataSource, 3000);
+    registry.RegisterOptionsForm<WebServiceSettingsForm>("Pit.Studio.WebService", Translations.DataSource, 3000);
   }
 
   public void UnregisterOptions(IOptionsRegistry registry)

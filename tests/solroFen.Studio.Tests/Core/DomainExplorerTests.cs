@@ -1,3 +1,4 @@
+using solroFen.Studio.Core.ClassExplorer;
 using solroFen.Studio.Core.ClassRoutines;
 using solroFen.Studio.Core.Components;
 using solroFen.Studio.Core.Contract;
@@ -7,7 +8,6 @@ using solroFen.Studio.Core.Contract.Internal.Presentation;
 using solroFen.Studio.Core.Contract.Internal.Services;
 using solroFen.Studio.Core.Contract.Services;
 using solroFen.Studio.Core.DependencyInjection.Microsoft;
-using solroFen.Studio.Core.DomainExplorer;
 using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.SolutionItems;
 using solroFen.Studio.Core.Messaging;
@@ -61,17 +61,21 @@ public sealed class DomainExplorerTests : IDisposable
         workspace.ActiveSolution = solution;
 
         // Tools > Options > Data Source: saving the page stores the logon and connects.
-        var page = new DataSourceSettingsViewModel(workspace, kernel.Resolve<IWebserviceChanger>())
+        var page = new WebServiceSettingsViewModel(workspace, kernel.Resolve<IWebserviceChanger>())
         {
             Url = server.Url,
             Username = "studio",
             Password = "secret",
         };
-        await page.SaveAsync();
+        page.Save();
 
         Assert.Equal((server.Url, "studio", "secret"),
             (solution.Settings.WebServiceUrl, solution.Settings.Username, solution.Settings.Password));
-        var customer = kernel.Resolve<IExternalClassManager>().GetExternalClasses().Single(c => c.Name == "Customer");
+        // Save is the options window's call and does not wait for the classes to load.
+        var classes = kernel.Resolve<IExternalClassManager>();
+        for (var i = 0; i < 100 && !classes.GetExternalClasses().Any(c => c.Name == "Customer"); i++)
+            await Task.Delay(50);
+        var customer = classes.GetExternalClasses().Single(c => c.Name == "Customer");
 
         // Add Class, then Add Attribute on the new class extension.
         var domainManager = kernel.Resolve<IDomainManager>();
