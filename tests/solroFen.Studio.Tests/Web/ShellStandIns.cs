@@ -23,7 +23,7 @@ internal class ShellStandIn : IShell, ISolutionHistory, IDocumentLayoutSerialize
 
 /// <summary>
 /// Test stand-in for the licence checker, which needs the native licence library: it always
-/// refuses (no licence), as the plan asks of any stand-in for it.
+/// refuses (no licence), so no test run passes the licence check.
 /// </summary>
 internal class RefusingLicenseManager : ILicenseManager
 {
