@@ -1,4 +1,4 @@
-using solroFen.Studio.Core.Entities;
+using solroFen.Studio.Core.Entities.Domain;
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Mobile.Entities;
 using solroFen.Studio.Mobile.Validation.Properties;
@@ -6,39 +6,29 @@ using solroFen.Studio.Mobile.Validation.Properties;
 namespace solroFen.Studio.Mobile.Validation.Workflow;
 
 /// <summary>
-/// Reports an error when a create-entity action targets an external class that cannot be
-/// instantiated.
+/// Errors when a create-entity action uses an abstract class.
 /// </summary>
-internal class CreateEntityClassMustBeInstantiableAnalyzer : Analyzer<CreateEntity>
+internal class CreateEntityClassMustBeInstantiableAnalyzer : Analyzer<CreateEntityAction>
 {
     public override string Id => "MWF0024";
-
     public override Severity Severity => Severity.Error;
 
-    public override string PropertyName => nameof(CreateEntity.Class);
-
-    protected override async Task<ValidationResult> EvaluateAsync(CreateEntity target, EntityCache context)
+    protected override async Task<ValidationResult> EvaluateAsync(CreateEntityAction target, EntityCache context)
     {
         await Task.Yield();
 
-        // Passes when no class is set, and also when the class has no external class to ask about.
-        if (target.Class?.ExternalClass == null)
-        {
+        // An action with no class is left to other rules.
+        if (target.Class == null)
             return ValidationResult.ValidResult;
-        }
 
-        if (!target.Class.ExternalClass.IsInstantiable)
+        if (target.Class.IsAbstract)
         {
-            return new ValidationResult(nameof(Translations.Workflow))
+            return new ValidationResult(Id)
             {
-                Message = string.Format(
-                    Translations.CreateEntityClassMustBeInstantiableMessage,
-                        target.Class.Name,
-                        target),
-                PropertyMessage = Translations.CreateEntityClassMustBeInstantiablePropertyMessage
+                Message =  string.Format(Translations.ClassNotInstantiableMessage, ((DomainClass)target.Class).Name),
+                PropertyMessage = Translations.ClassNotInstantiablePropertyMessage
             };
         }
-
         return ValidationResult.ValidResult;
     }
 }
