@@ -1,5 +1,6 @@
 using System;
 using solroFen.Studio.Core.Contract;
+using solroFen.Studio.Core.Contract.Commands;
 using solroFen.Studio.Core.Contract.ExtensionPoints;
 using System.Windows;
 using solroFen.Studio.Core.Contract.Context;
@@ -22,12 +23,23 @@ public class WorkflowEditorComponent : IComponent,
     IServiceContributor,
     IMenuContributor
 {
+    private IFileCreator? _fileCreator;
+
     /// <summary>
     /// This evaluates to "solroFen.Studio.Web.WorkflowEditor", the same text as the editor id
     /// registered below. UnregisterDocuments relies on that match, so renaming the namespace or the
     /// id alone breaks unregistration.
     /// </summary>
     public string Name => typeof(WorkflowEditorComponent).Namespace ?? string.Empty;
+
+    /// <summary>
+    /// The command that adds a workflow file (the editor's document creation entry) does nothing
+    /// until this has supplied the creator.
+    /// </summary>
+    public void Initialize(IFileCreator fileCreator)
+    {
+        _fileCreator = fileCreator;
+    }
 
     public void RegisterDocuments(IDocumentRegistry registry)
     {
@@ -107,6 +119,7 @@ public class WorkflowEditorComponent : IComponent,
         registry.RegisterCommand("Pit.Studio.Web.CreateSchedulerView", WorkflowEditor.CreateSchedulerViewCommand, "Shift+Alt+P");
         registry.RegisterCommand("Pit.Studio.Web.CreateRecurrenceView", WorkflowEditor.CreateRecurrenceViewCommand, "Shift+Alt+I");
         registry.RegisterCommand("Pit.Studio.Web.CreateNote", WorkflowEditor.CreateNoteCommand, "Shift+Alt+N");
+        registry.RegisterCommand(WebConstants.Commands.CreateWorkflow, new Command(() => _fileCreator?.CreateWorkflowFile()));
     }
 
     /// <summary>
@@ -141,6 +154,7 @@ public class WorkflowEditorComponent : IComponent,
         registry.UnregisterCommand("Pit.Studio.Web.CreateSchedulerView");
         registry.UnregisterCommand("Pit.Studio.Web.CreateRecurrenceView");
         registry.UnregisterCommand("Pit.Studio.Web.CreateNote");
+        registry.UnregisterCommand(WebConstants.Commands.CreateWorkflow);
     }
 
     /// <summary>
