@@ -26,8 +26,9 @@ namespace solroFen.Studio.Mobile.WorkflowEditor
 {
     /// <summary>
     /// View model of the editor of a mobile workflow (.mwf). Items are found by the item view model
-    /// types of this assembly; new items are created through the mobile item manager, so every
-    /// change can be undone. The editor offers the toolbox items of mobile workflows.
+    /// types of this assembly; items are created and removed through the mobile item manager, so
+    /// every change can be undone and a removed item takes its ports and their edges along. The
+    /// editor offers the toolbox items of mobile workflows.
     /// </summary>
     public class MobileWorkflowEditorViewModel : WorkflowEditorViewModel, IToolboxItemProvider
     {
@@ -38,13 +39,12 @@ namespace solroFen.Studio.Mobile.WorkflowEditor
             Core.Entities.Workflow.WorkflowEditor editor,
             IEditorManager manager,
             IDocumentCloser documentCloser,
-            IWorkflowItemBaseManager itemManager,
             IMobileWorkflowRepository repository,
             IApplicationKernel kernel,
             IMobileWorkflowItemManager mobileItemManager,
             ICommandManager commandManager,
             StudioContext context)
-            : base(editor, manager, documentCloser, itemManager, repository, kernel)
+            : base(editor, manager, documentCloser, mobileItemManager, repository, kernel)
         {
             _repository = repository;
             _factory = new ViewModelFactory(kernel);

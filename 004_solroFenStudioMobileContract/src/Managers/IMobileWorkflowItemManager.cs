@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using solroFen.Studio.Core.Contract;
+using solroFen.Studio.Core.Contract.Workflow;
 using solroFen.Studio.Core.Entities.Workflow;
 using solroFen.Studio.Mobile.Entities;
 
@@ -7,9 +8,10 @@ namespace solroFen.Studio.Mobile.Contract.Managers;
 
 /// <summary>
 /// Creates every kind of mobile workflow item at a canvas position in one place, instead of going
-/// through each item's own manager.
+/// through each item's own manager. As the item manager of the mobile workflow editor it also
+/// makes the edits common to all workflow items.
 /// </summary>
-public interface IMobileWorkflowItemManager
+public interface IMobileWorkflowItemManager : IWorkflowItemBaseManager
 {
     // Mobile
     ControlEdge CreateControlEdge(Workflow workflow, Point position);
@@ -57,7 +59,7 @@ public interface IMobileWorkflowItemManager
     /// <summary>
     /// Takes a whole set of items so a multi-selection can be removed in one call.
     /// </summary>
-    void RemoveRange(IEnumerable<WorkflowItem> items);
+    new void RemoveRange(IEnumerable<WorkflowItem> items);
 
     /// <summary>
     /// Notes are created here too, although they sit apart from the mobile steps above.

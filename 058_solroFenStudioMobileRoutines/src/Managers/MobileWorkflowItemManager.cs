@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using solroFen.Studio.Core.Contract;
 using solroFen.Studio.Core.Contract.Managers;
+using solroFen.Studio.Core.Contract.Services;
+using solroFen.Studio.Core.Contract.Workflow;
 using solroFen.Studio.Core.Entities.Workflow;
 using solroFen.Studio.Mobile.Contract;
 using solroFen.Studio.Mobile.Contract.Managers;
@@ -11,7 +13,8 @@ namespace solroFen.Studio.Mobile.Routines.Managers;
 
 /// <summary>
 /// Single entry point that hands each create or remove request for a mobile workflow item to the
-/// manager for that item type. It keeps no state of its own.
+/// manager for that item type; adding, renaming, moving, resizing and setting values go to the
+/// core item manager. It keeps no state of its own.
 /// </summary>
 internal class MobileWorkflowItemManager : IMobileWorkflowItemManager
 {
@@ -55,6 +58,7 @@ internal class MobileWorkflowItemManager : IMobileWorkflowItemManager
 	private readonly ISchedulerViewManager _schedulerViewManager;
 	private readonly IMobileWorkflowItemRemover _remover;
 	private readonly INoteManager _noteManager;
+	private readonly IWorkflowItemBaseManager _baseManager;
 
 	/// <summary>
 	///     Creates a new instance of <see cref="MobileWorkflowItemManager" />.
@@ -99,6 +103,7 @@ internal class MobileWorkflowItemManager : IMobileWorkflowItemManager
 	/// <param name="schedulerViewManager">Implementation of <see cref="ISchedulerViewManager" /> to use.</param>
 	/// <param name="remover">Implementation of <see cref="IMobileWorkflowItemRemover" /> to use.</param>
 	/// <param name="noteManager">Implementation of <see cref="INoteManager" /> to use.</param>
+	/// <param name="baseManager">Implementation of <see cref="IWorkflowItemBaseManager" /> to use.</param>
 	public MobileWorkflowItemManager(IControlEdgeManager controlEdgeManager, IDataEdgeManager dataEdgeManager,
 		IRouteManager routeManager, IIfManager ifManager, ISwitchManager switchOnValueActionManager,
 		ISwitchOnAttributeActionManager switchOnAttributeActionManager, ICreateEntityManager createEntityManager,
@@ -114,7 +119,8 @@ internal class MobileWorkflowItemManager : IMobileWorkflowItemManager
 		IDonutChartManager donutChartManager, IImageManager imageManager, ITextViewManager textViewManager,
 		ITreeViewManager treeViewManager, ISchedulerViewManager schedulerViewManager,
 		IMobileWorkflowItemRemover remover,
-		INoteManager noteManager)
+		INoteManager noteManager,
+		IWorkflowItemBaseManager baseManager)
 	{
 		// Some constructor parameters are named differently from the fields they fill, for example
 		// setAttributeActionManager fills _editEntityManager and layoutViewManager fills
@@ -159,6 +165,7 @@ internal class MobileWorkflowItemManager : IMobileWorkflowItemManager
 		_schedulerViewManager = schedulerViewManager;
 		_remover = remover;
 		_noteManager = noteManager;
+		_baseManager = baseManager;
 	}
 
 	/// <inheritdoc />
@@ -526,5 +533,35 @@ internal class MobileWorkflowItemManager : IMobileWorkflowItemManager
 	public Note CreateNote(Core.Entities.Workflow.Workflow workflow, Point position)
 	{
 		return _noteManager.CreateNote(workflow, position);
+	}
+
+	/// <inheritdoc />
+	public void AddItem(WorkflowItem item, WorkflowItem parent, Point position)
+	{
+		_baseManager.AddItem(item, parent, position);
+	}
+
+	/// <inheritdoc />
+	public void Rename(WorkflowItem workflowItem, string newName)
+	{
+		_baseManager.Rename(workflowItem, newName);
+	}
+
+	/// <inheritdoc />
+	public void MoveRange(IEnumerable<(WorkflowItem Item, Point Position)> moves)
+	{
+		_baseManager.MoveRange(moves);
+	}
+
+	/// <inheritdoc />
+	public void Resize(WorkflowItem item, Point position, Size size)
+	{
+		_baseManager.Resize(item, position, size);
+	}
+
+	/// <inheritdoc />
+	public void SetValues(IEnumerable<PropertyValueMetaData> values)
+	{
+		_baseManager.SetValues(values);
 	}
 }

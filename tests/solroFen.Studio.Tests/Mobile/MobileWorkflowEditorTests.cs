@@ -17,6 +17,7 @@ using solroFen.Studio.Mobile.ProjectManagement;
 using solroFen.Studio.Mobile.WorkflowEditor;
 using solroFen.Studio.Tests.Core;
 using Equals = solroFen.Studio.Mobile.Entities.Equals;
+using WorkflowClipboard = solroFen.Studio.Core.WorkflowEditor.WorkflowClipboard;
 using IProjectRepository = solroFen.Studio.Mobile.Contract.IProjectRepository;
 
 namespace solroFen.Studio.Tests.Mobile;
@@ -202,6 +203,41 @@ public class MobileWorkflowEditorTests
 
         workflow.UndoManager.Undo();
         Assert.Equal([name], field.Attribute.Attributes);
+    }
+
+    /// <summary>
+    /// Delete and Cut of the editor remove through the item manager the mobile editor hands to its
+    /// base (WPF), as the clipboard does here: a removed field takes its output on the form along
+    /// and lets go of the data edge drawn from it; one undo brings both back.
+    /// </summary>
+    [Fact]
+    public async Task CuttingAFieldRemovesItsOutputFromTheFormAndDetachesItsDataEdge()
+    {
+        using var home = new TemporaryHome();
+        var (kernel, project) = await CreateProjectAsync(home.Path);
+        var external = new ExternalClass { Name = "Customer" };
+        var customer = new DomainClass(project.Solution) { ExternalClass = external };
+        var name = new DomainAttribute(customer) { ExternalAttribute = new ExternalAttribute(external) { Name = "Name", AttributeType = ExternalAttributeType.String } };
+        customer.Attributes.Add(name);
+        var workflow = (await OpenAsync(kernel, MainFile(project))).Workflow!;
+        var items = kernel.Resolve<IMobileWorkflowItemManager>();
+        var form = items.CreateForm(workflow, new Point(300, 0));
+        kernel.Resolve<IFormManager>().SetClass(form, customer);
+        var fields = kernel.Resolve<IFieldManager>();
+        var field = fields.CreateFields(form.Sections.Single(), [new ComplexAttribute { Attributes = [name] }]).Single()!;
+        fields.SetHandleChange(field, true);
+        var output = form.Outputs.Single(o => o.WorkflowItem == field);
+        var edge = items.CreateDataEdge(workflow, new Point(600, 0));
+        kernel.Resolve<IDataEdgeManager>().SetStartPort(edge, output);
+
+        new WorkflowClipboard(items, kernel.Resolve<IMobileWorkflowRepository>(), "Paste Items").Cut([field]);
+
+        Assert.DoesNotContain(field, form.Sections.Single().Fields);
+        Assert.DoesNotContain(output, form.Outputs);
+        Assert.Null(edge.StartPort);
+        workflow.UndoManager.Undo();
+        Assert.Contains(output, form.Outputs);
+        Assert.Same(output, edge.StartPort);
     }
 
     [Fact]
