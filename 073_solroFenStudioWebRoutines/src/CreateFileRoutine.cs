@@ -6,13 +6,16 @@ using solroFen.Studio.Core.Contract.Repositories;
 using solroFen.Studio.Core.Contract.Services;
 using solroFen.Studio.Core.Entities.SolutionItems;
 using solroFen.Studio.Web.Contract;
+using solroFen.Studio.Web.Contract.Managers;
+using solroFen.Studio.Web.Entities;
 using solroFen.Studio.Web.Routines.Properties;
 
 namespace solroFen.Studio.Web.Routines
 {
     /// <summary>
     /// Each Create method adds a new file to the current add target, selects it for editing, opens
-    /// it and logs it; all four follow the same steps.
+    /// it and logs it; all four follow the same steps, and a new HTML file also becomes a landing
+    /// page of its project.
     /// </summary>
     internal class CreateFileRoutine : IFileCreator
     {
@@ -30,6 +33,8 @@ namespace solroFen.Studio.Web.Routines
 
         private readonly IFileOpener _fileOpener;
 
+        private readonly ILandingPageManager _landingPageManager;
+
         private readonly ILogger _logger;
 
         #endregion
@@ -43,6 +48,7 @@ namespace solroFen.Studio.Web.Routines
             IWebWorkflowRepository workflowRepository,
             IFileRepository fileRepository,
             IFileOpener fileOpener,
+            ILandingPageManager landingPageManager,
             ILogger logger)
         {
             _presenter = presenter;
@@ -51,6 +57,7 @@ namespace solroFen.Studio.Web.Routines
             _workflowRepository = workflowRepository;
             _fileRepository = fileRepository;
             _fileOpener = fileOpener;
+            _landingPageManager = landingPageManager;
             _logger = logger;
         }
 
@@ -146,6 +153,10 @@ namespace solroFen.Studio.Web.Routines
             {
                 folder.Add(file);
             }
+
+            // The file becomes a landing page of its web project, so routes can target it and the
+            // export writes it.
+            _landingPageManager.AddLandingPage((WebProject)file.Project, new LandingPage { Name = file.NameWithoutExtension, HtmlFile = file });
 
             _presenter.DisplaySolutionItem(file);
             _presenter.EditSelectedAsset();

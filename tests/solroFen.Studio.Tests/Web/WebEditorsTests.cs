@@ -136,6 +136,14 @@ public class WebEditorsTests
         kernel.Resolve<ICommandManager>().GetCommand("Pit.Studio.Project.AddNewHtmlFile")!.Command.Execute(null);
 
         var file = project.AllItems.OfType<FileAsset>().Single(f => f.Name.EndsWith(".html"));
+        // The file is a landing page of the project (routes target it, the export writes it), kept
+        // in the project file.
+        var page = Assert.Single(project.LandingPages);
+        Assert.Equal(("Landing Page", file), (page.Name, page.HtmlFile));
+        kernel.Resolve<ISolutionSaver>().SaveProject(project);
+        var loaded = Assert.IsType<WebProject>(Assert.Single(kernel.Resolve<ISolutionRepository>().LoadSolution(project.Solution.Id)!.Projects));
+        Assert.Equal(("Landing Page", file.Id), (loaded.LandingPages.Single().Name, loaded.LandingPages.Single().HtmlFile?.Id));
+
         var editors = Register(kernel, component);
         var manager = editors.GetDefaultEditorManagerForFile(file);
         // The layout of open documents finds the editor again by the manager's id.

@@ -98,7 +98,7 @@ public class WebExchangeTests
 
         var htmlFile = files.CreateHtmlFile();
         await System.IO.File.WriteAllTextAsync(Path.Combine(projectFolder, htmlFile.Id), "<h1>Welcome</h1>");
-        kernel.Resolve<ILandingPageManager>().AddLandingPage(project, new LandingPage { Name = "Welcome", HtmlFile = htmlFile });
+        await kernel.Resolve<ILandingPageManager>().RenameAsync(project, project.LandingPages.Single(p => p.HtmlFile == htmlFile), "Welcome");
         kernel.Resolve<ISolutionSaver>().SaveProject(project);
         return project;
     }
