@@ -5,6 +5,7 @@ using System.Linq;
 using solroFen.Studio.Core.Contract;
 using solroFen.Studio.Core.Contract.Enums;
 using solroFen.Studio.Core.Contract.Selection;
+using solroFen.Studio.Core.Contract.Extensions;
 using solroFen.Studio.Web.Entities;
 using solroFen.Studio.Web.Entities.Properties;
 using solroFen.Studio.Web.MenuEditor.Resources;
@@ -60,7 +61,7 @@ namespace solroFen.Studio.Web.MenuEditor
         private EnumItem<ActionMode> CreateActionMode(ActionMode item) => new()
         {
             Value = item,
-            Description = EnumValueDisplayNames.ResourceManager.GetString(item.ToString())
+            Description = EnumValueDisplayNames.ResourceManager.GetString(item.GetDeclaredName())
         };
 
         /// <summary>

@@ -5,6 +5,7 @@ using solroFen.Studio.Core.Contract;
 using solroFen.Studio.Core.Contract.Enums;
 using solroFen.Studio.Core.Contract.Referencing;
 using solroFen.Studio.Core.Contract.Selection;
+using solroFen.Studio.Core.Contract.Extensions;
 using solroFen.Studio.Web.Contract;
 using solroFen.Studio.Web.Contract.Managers;
 using solroFen.Studio.Web.Controls.Routes;
@@ -90,7 +91,7 @@ public class MenuItemRouting : ObservableObject, IDefaultValuePropertyPresenter
         return new EnumItem<RouteMode>
         {
             Value = item,
-            Description = EnumValueDisplayNames.ResourceManager.GetString(item.ToString())!
+            Description = EnumValueDisplayNames.ResourceManager.GetString(item.GetDeclaredName())!
         };
     }
 
@@ -106,7 +107,7 @@ public class MenuItemRouting : ObservableObject, IDefaultValuePropertyPresenter
 
     private EnumItem<DisplayMode> CreateDisplayMode(DisplayMode displayMode)
     {
-            return new EnumItem<DisplayMode> { Value = displayMode, Description = EnumValueDisplayNames.ResourceManager.GetString(displayMode.ToString())! };
+            return new EnumItem<DisplayMode> { Value = displayMode, Description = EnumValueDisplayNames.ResourceManager.GetString(displayMode.GetDeclaredName())! };
         }
 
     private bool DisplayModeSelectable(DisplayMode displayMode)

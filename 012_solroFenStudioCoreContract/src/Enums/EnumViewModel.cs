@@ -6,9 +6,9 @@ using System.Windows.Controls;
 namespace solroFen.Studio.Core.Contract.Enums
 {
 	/// <summary>
-	/// The values of an enum to choose from, with the chosen one. The factory describes each value
-	/// (by default with its name), the filter leaves values out, and the template selector, if
-	/// any, shows the items.
+	/// The values of an enum to choose from, one item per value however many names the enum gives
+	/// it, with the chosen one. The factory describes each value (by default with its name), the
+	/// filter leaves values out, and the template selector, if any, shows the items.
 	/// </summary>
 	public class EnumViewModel<T> : ObservableObject where T : struct, Enum
 	{
@@ -19,6 +19,7 @@ namespace solroFen.Studio.Core.Contract.Enums
 			factory ??= value => new EnumItem<T> { Value = value, Description = value.ToString() };
 
 			Items = Enum.GetValues<T>()
+				.Distinct()
 				.Where(value => filter?.Invoke(value) ?? true)
 				.Select(factory)
 				.ToList();

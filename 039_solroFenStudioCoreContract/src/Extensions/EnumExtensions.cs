@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 
 namespace solroFen.Studio.Core.Contract.Extensions;
 
@@ -17,5 +18,14 @@ public static class EnumExtensions
             return null;
 
         return (T)attributes[0];
+    }
+
+    /// <summary>
+    /// The first name the enum declares for the value. Where an enum gives one value several names
+    /// (the later ones aliases of the first), ToString returns any one of them.
+    /// </summary>
+    public static string GetDeclaredName(this Enum enumValue)
+    {
+        return enumValue.GetType().GetFields(BindingFlags.Public | BindingFlags.Static).First(f => enumValue.Equals(f.GetValue(null))).Name;
     }
 }

@@ -1,6 +1,8 @@
 using solroFen.Studio.Core.Contract.Commands;
 using solroFen.Studio.Core.Contract.Documents;
+using solroFen.Studio.Core.Contract.Enums;
 using solroFen.Studio.Core.Contract.ExtensionPoints;
+using solroFen.Studio.Core.Contract.Extensions;
 using solroFen.Studio.Core.Contract.Internal.Repositories;
 using solroFen.Studio.Core.Contract.Internal.Services;
 using solroFen.Studio.Core.Contract.Repositories;
@@ -12,6 +14,7 @@ using solroFen.Studio.Web.CockpitEditor;
 using solroFen.Studio.Web.Contract;
 using solroFen.Studio.Web.Contract.Managers;
 using solroFen.Studio.Web.Entities;
+using solroFen.Studio.Web.Entities.Properties;
 using solroFen.Studio.Web.HtmlEditor;
 using solroFen.Studio.Web.MenuEditor;
 using solroFen.Studio.Web.ProjectManagement;
@@ -160,6 +163,27 @@ public class WebEditorsTests
         var reopened = new TextEditor(file);
         await manager.LoadAsync(reopened);
         Assert.Equal("<h1>Welcome</h1>", reopened.Text);
+    }
+
+    /// <summary>
+    /// The mode choosers of the button, tile, menu-item and route inspectors (WPF view models)
+    /// describe each mode by the display name of the mode's name, as here: one entry per mode,
+    /// however many names the enum gives it, each with a display name of its own.
+    /// </summary>
+    [Fact]
+    public void TheModeChoosersOfferEachModeOnceWithItsDisplayName()
+    {
+        static void AssertChooser<T>() where T : struct, Enum
+        {
+            var chooser = new EnumViewModel<T>(m => new EnumItem<T> { Value = m, Description = EnumValueDisplayNames.ResourceManager.GetString(m.GetDeclaredName()) });
+            Assert.Equal(Enum.GetValues<T>().Distinct(), chooser.Items.Select(i => i.Value));
+            Assert.All(chooser.Items, i => Assert.NotNull(i.Description));
+            Assert.Equal(chooser.Items.Count, chooser.Items.Select(i => i.Description).Distinct().Count());
+        }
+
+        AssertChooser<RouteMode>();
+        AssertChooser<ActionMode>();
+        AssertChooser<DisplayMode>();
     }
 
     [Fact]

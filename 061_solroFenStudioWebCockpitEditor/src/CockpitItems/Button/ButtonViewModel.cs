@@ -7,6 +7,7 @@ using System.Linq;
 using solroFen.Studio.Core.Contract.Enums;
 using solroFen.Studio.Core.Contract.Referencing;
 using solroFen.Studio.Core.Contract.Selection;
+using solroFen.Studio.Core.Contract.Extensions;
 using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Web.Contract;
 using solroFen.Studio.Web.Contract.Managers;
@@ -136,8 +137,8 @@ namespace solroFen.Studio.Web.CockpitEditor.CockpitItems.Button
         /// The description is looked up by the enum name. ResourceManager.GetString returns null
         /// when that name has no entry.
         /// </summary>
-        private EnumItem<RouteMode> CreateRouteMode(RouteMode item) => new EnumItem<RouteMode> { Value = item, Description = Entities.Properties.EnumValueDisplayNames.ResourceManager.GetString(item.ToString()) };
-        private EnumItem<ActionMode> CreateActionMode(ActionMode item) => new EnumItem<ActionMode> { Value = item, Description = Entities.Properties.EnumValueDisplayNames.ResourceManager.GetString(item.ToString()) };
+        private EnumItem<RouteMode> CreateRouteMode(RouteMode item) => new EnumItem<RouteMode> { Value = item, Description = Entities.Properties.EnumValueDisplayNames.ResourceManager.GetString(item.GetDeclaredName()) };
+        private EnumItem<ActionMode> CreateActionMode(ActionMode item) => new EnumItem<ActionMode> { Value = item, Description = Entities.Properties.EnumValueDisplayNames.ResourceManager.GetString(item.GetDeclaredName()) };
         private EnumViewModel<DisplayMode> InitializeDisplayMode()
         {
             var result = new EnumViewModel<DisplayMode>(CreateDisplayMode, DisplayModeSelectable);
@@ -150,7 +151,7 @@ namespace solroFen.Studio.Web.CockpitEditor.CockpitItems.Button
             return new EnumItem<DisplayMode>
             {
                 Value = displayMode, 
-                Description = Entities.Properties.EnumValueDisplayNames.ResourceManager.GetString(displayMode.ToString())
+                Description = Entities.Properties.EnumValueDisplayNames.ResourceManager.GetString(displayMode.GetDeclaredName())
             };
         }
         private bool DisplayModeSelectable(DisplayMode displayMode)

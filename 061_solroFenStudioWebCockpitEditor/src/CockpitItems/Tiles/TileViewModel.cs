@@ -1,6 +1,7 @@
 using solroFen.Studio.Core.Contract.Enums;
 using solroFen.Studio.Core.Contract.Referencing;
 using solroFen.Studio.Core.Contract.Selection;
+using solroFen.Studio.Core.Contract.Extensions;
 using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.FontAwesome;
 using solroFen.Studio.Web.Contract;
@@ -160,7 +161,7 @@ namespace solroFen.Studio.Web.CockpitEditor.CockpitItems.Tiles
             return new EnumItem<RouteMode>
             {
                 Value = item,
-                Description = Entities.Properties.EnumValueDisplayNames.ResourceManager.GetString(item.ToString()),
+                Description = Entities.Properties.EnumValueDisplayNames.ResourceManager.GetString(item.GetDeclaredName()),
             };
         }
 
@@ -169,7 +170,7 @@ namespace solroFen.Studio.Web.CockpitEditor.CockpitItems.Tiles
             return new EnumItem<ActionMode>
             {
                 Value = item,
-                Description = Entities.Properties.EnumValueDisplayNames.ResourceManager.GetString(item.ToString()),
+                Description = Entities.Properties.EnumValueDisplayNames.ResourceManager.GetString(item.GetDeclaredName()),
             };
         }
 
@@ -186,7 +187,7 @@ namespace solroFen.Studio.Web.CockpitEditor.CockpitItems.Tiles
             return new EnumItem<DisplayMode>
             {
                 Value = displayMode,
-                Description = Entities.Properties.EnumValueDisplayNames.ResourceManager.GetString(displayMode.ToString()),
+                Description = Entities.Properties.EnumValueDisplayNames.ResourceManager.GetString(displayMode.GetDeclaredName()),
             };
         }
 

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Linq;
 using solroFen.Studio.Core.Contract.Enums;
 using solroFen.Studio.Core.Contract.Selection;
+using solroFen.Studio.Core.Contract.Extensions;
 using solroFen.Studio.Web.Contract.Managers;
 using solroFen.Studio.Web.Entities;
 using solroFen.Studio.Web.Entities.Properties;
@@ -27,7 +28,7 @@ public class ActionViewViewModel : WebWorkflowItemViewModel<ActionView>
         ActionMode = new EnumViewModel<ActionMode>(m => new EnumItem<ActionMode>
         {
             Value = m,
-            Description = EnumValueDisplayNames.ResourceManager.GetString(m.ToString()) ?? m.ToString()
+            Description = EnumValueDisplayNames.ResourceManager.GetString(m.GetDeclaredName()) ?? m.ToString()
         });
         ActionMode.SelectedItem = ActionMode.Items.FirstOrDefault(i => i.Value == model.ActionMode);
         PropertyChangedEventManager.AddHandler(ActionMode, ActionMode_SelectedItemChanged, nameof(EnumViewModel<ActionMode>.SelectedItem));

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows;
 using solroFen.Studio.Core.Contract.Enums;
 using solroFen.Studio.Core.Contract.Selection;
+using solroFen.Studio.Core.Contract.Extensions;
 using solroFen.Studio.Core.WorkflowEditor;
 using solroFen.Studio.Web.Contract.Managers;
 using solroFen.Studio.Web.Entities;
@@ -35,7 +36,7 @@ public class WebEdgeViewModel : WebWorkflowItemViewModel<WebEdge>, IEdgeViewMode
         DisplayMode = new EnumViewModel<DisplayMode>(m => new EnumItem<DisplayMode>
         {
             Value = m,
-            Description = EnumValueDisplayNames.ResourceManager.GetString(m.ToString()) ?? m.ToString()
+            Description = EnumValueDisplayNames.ResourceManager.GetString(m.GetDeclaredName()) ?? m.ToString()
         });
         DisplayMode.SelectedItem = DisplayMode.Items.FirstOrDefault(i => i.Value == model.DisplayMode);
         PropertyChangedEventManager.AddHandler(DisplayMode, DisplayMode_SelectedItemChanged, nameof(EnumViewModel<DisplayMode>.SelectedItem));

@@ -5,6 +5,7 @@ using solroFen.Studio.Core.Contract.Referencing;
 using solroFen.Studio.Core.Contract.Referencing.Attributes;
 using solroFen.Studio.Core.Contract.Selection;
 using solroFen.Studio.Core.Contract.Workflow;
+using solroFen.Studio.Core.Contract.Extensions;
 using solroFen.Studio.Core.Entities.External;
 using solroFen.Studio.Core.Entities.Workflow;
 using solroFen.Studio.Core.Menus;
@@ -117,7 +118,7 @@ namespace solroFen.Studio.Web.WorkflowEditor.WorkflowItems.Route
             new()
             {
                 Value = item,
-                Description = EnumValueDisplayNames.ResourceManager.GetString(item.ToString())
+                Description = EnumValueDisplayNames.ResourceManager.GetString(item.GetDeclaredName())
             };
 
         private Reference<Core.Entities.Domain.DomainAttribute> InitializeHandleAttribute()
@@ -153,7 +154,7 @@ namespace solroFen.Studio.Web.WorkflowEditor.WorkflowItems.Route
             new()
             {
                 Value = displayMode,
-                Description = EnumValueDisplayNames.ResourceManager.GetString(displayMode.ToString())
+                Description = EnumValueDisplayNames.ResourceManager.GetString(displayMode.GetDeclaredName())
             };
 
         private bool DisplayModeSelectable(DisplayMode displayMode)
