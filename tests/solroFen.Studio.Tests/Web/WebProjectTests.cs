@@ -82,7 +82,7 @@ public class WebProjectTests
         // Stamped with the studio's version, the project is no older project that needs an upgrade.
         var solution = new WebServicesKernel().Resolve<ISolutionRepository>().LoadSolution(created!.Solution.Id)!;
         var project = Assert.IsType<WebProject>(Assert.Single(solution.Projects));
-        Assert.Equal("Main.swf", File(project, "Main.swf").Name);
+        Assert.Contains(project.AllItems.OfType<FileAsset>(), f => f.Name == "Main.swf");
     }
 
     [Fact]
