@@ -54,10 +54,10 @@ namespace solroFen.Studio.Core.WPF
       message += Environment.NewLine + e.Exception.Message;
       message += Environment.NewLine + e.Exception.ToString();
 
-      FileLogger logger = _serviceProvider.Resolve<FileLogger>();
-      logger.Log(message);
+      FileLogger logger = _serviceProvider?.Resolve<FileLogger>();
+      logger?.Log(message);
 
-      ExceptionWindow exceptionWindow = new ExceptionWindow(new ExceptionWindowViewModel(e.Exception, logger.LogFilePath));
+      ExceptionWindow exceptionWindow = new ExceptionWindow(new ExceptionWindowViewModel(e.Exception, logger?.LogFilePath));
       // WPF makes the first window created the MainWindow when none exists, so the new window may
       // be the MainWindow itself; a window cannot own itself.
       if (System.Windows.Application.Current.MainWindow != exceptionWindow)
