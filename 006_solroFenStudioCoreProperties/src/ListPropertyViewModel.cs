@@ -124,24 +124,28 @@ namespace solroFen.Studio.Core.Properties
 
         private void Remove(IList? items)
         {
-            _selector.Inspector.BeginSettingValues();
             if (_removeAction == null || items == null || items.Count == 0)
                 return;
-
-            // Copied first because removing can raise list events that change Children while this
-            // loop runs.
-            var itemsToDelete = items.OfType<ListPropertyItemViewModel>().ToList();
-            foreach (var item in itemsToDelete)
+            _selector.Inspector.BeginSettingValues();
+            try
             {
-                // Checked per item because the command can run without CanRemove being asked
-                // first.
-                if (item.Inspectable.CanBeDeleted)
-                    _removeAction(item.Inspectable);
+                // Copied first because removing can raise list events that change Children while this
+                // loop runs.
+                var itemsToDelete = items.OfType<ListPropertyItemViewModel>().ToList();
+                foreach (var item in itemsToDelete)
+                {
+                    // Checked per item because the command can run without CanRemove being asked
+                    // first.
+                    if (item.Inspectable.CanBeDeleted)
+                        _removeAction(item.Inspectable);
+                }
+
+                UpdateValue();
             }
-
-            UpdateValue();
-
-            _selector.Inspector.EndSettingValues();
+            finally
+            {
+                _selector.Inspector.EndSettingValues();
+            }
         }
 
         private void Edit(IList? items)
@@ -239,11 +243,17 @@ namespace solroFen.Studio.Core.Properties
             }
 
             var newItems = e.NewItems?.OfType<IInspectable>() ?? [];
-            // New entries are appended; when moves are off, the view's name sort places them.
+            // With moves on, new entries go to their list position; otherwise they are appended and
+            // the view's name sort places them.
+            var index = e.NewStartingIndex;
             foreach (var item in newItems)
             {
-                Children.Add(new ListPropertyItemViewModel(_explorer, this, item, _templateManager, _selector,
-                    _definition.Items));
+                var vm = new ListPropertyItemViewModel(_explorer, this, item, _templateManager, _selector,
+                    _definition.Items);
+                if (CanMove && index >= 0 && index <= Children.Count)
+                    Children.Insert(index++, vm);
+                else
+                    Children.Add(vm);
             }
 
             // A reset carries no items, so a full rebuild is the only way to resync.
