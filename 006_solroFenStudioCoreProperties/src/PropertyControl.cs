@@ -89,6 +89,7 @@ public class PropertyControl : Control
 
         if (e.NewValue is not IList<ValidationIssue> issues)
         {
+            control.FirstIssueSeverity = null;
             return;
         }
 
