@@ -225,6 +225,7 @@ namespace solroFen.Studio.Core.Properties
         private void ShowFirstPage()
         {
             // Nested pages are dropped so the new selection becomes the only page.
+            DetachFromElements(SelectedElements);
             Pages.Clear();
             CurrentSelection = _selectionTracker.Selection;
             var selectedElements = CurrentSelection?.SelectedElements ?? Array.Empty<IInspectable>();
