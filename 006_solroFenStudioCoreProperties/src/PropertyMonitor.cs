@@ -59,8 +59,8 @@ namespace solroFen.Studio.Core.Properties
                 var currentTarget = _notifiers[startIndex - 1];
                 var currentValue = GetValue(currentTarget, _propertyParts[startIndex - 1]);
 
-                // A null or non-notifying hop ends the chain early. UpdateValue then leaves Value
-                // unchanged.
+                // A null or non-notifying hop ends the chain early. UpdateValue then sets Value
+                // to null.
                 if (currentValue != null)
                 {
                     for (var i = startIndex; i < _propertyParts.Length; i++)
@@ -88,6 +88,7 @@ namespace solroFen.Studio.Core.Properties
             // Value is read only when the chain reaches the owner of the last part.
             if (_notifiers.Count != index + 1)
             {
+                Value = null;
                 return;
             }
 
@@ -123,7 +124,7 @@ namespace solroFen.Studio.Core.Properties
 
         private void OnNotifierPropertyChanged(object? sender, PropertyChangedEventArgs e)
         {
-            if (!_propertyParts.Contains(e.PropertyName))
+            if (!_propertyParts.Any(p => p == e.PropertyName || p.StartsWith(e.PropertyName + "[", StringComparison.Ordinal)))
             {
                 return;
             }
@@ -131,7 +132,7 @@ namespace solroFen.Studio.Core.Properties
             
             // For "A.B.C", B raising "C" gives index 2 and Update(3). That only refreshes Value,
             // because there is no deeper chain to rebuild.
-            var propertyNameIndex = Array.IndexOf(_propertyParts, e.PropertyName);
+            var propertyNameIndex = Array.FindIndex(_propertyParts, p => p == e.PropertyName || p.StartsWith(e.PropertyName + "[", StringComparison.Ordinal));
             if (_notifiers.Count <= propertyNameIndex)
             {
                 return;
