@@ -205,7 +205,18 @@ public class ClassExplorerViewModel : HierarchyObject<LocalObjectViewModel>, IDo
         // replace it.
         UpdateClassProgress = 0.001;
 
-        await _remoteClassManager.LoadClassesAsync(CurrentSolution);
+        try
+        {
+            await _remoteClassManager.LoadClassesAsync(CurrentSolution);
+        }
+        catch (Exception ex)
+        {
+            System.Diagnostics.Trace.TraceError(ex.ToString());
+        }
+        finally
+        {
+            UpdateClassProgress = 0;
+        }
     }
 
     private void FetchClassesDidUpdateProgress(FetchClassesProgressMessage message)
