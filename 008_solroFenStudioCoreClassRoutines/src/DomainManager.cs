@@ -289,7 +289,7 @@ internal class DomainManager : IDomainManager
         }
 
         foreach (var derivedDomainClass in _workspace.ActiveSolution.Classes.Where(c => c.ExternalClass != null &&
-                                                                                        c.ExternalClass.BaseClasses.Contains(domainClass.ExternalClass)))
+                                                                                        c.ExternalClass.BaseClasses.Contains(domainClass.ExternalClass)).ToArray())
         {
             var baseClassContainsAttribute = derivedDomainClass.Attributes.Any(a => a.Name == domainBaseAttribute.Name);
             if (baseClassContainsAttribute == false)
@@ -384,10 +384,11 @@ internal class DomainManager : IDomainManager
         if (_workspace.ActiveSolution.Classes.Contains(domainClass))
         {
             // Iterates a copy, because RemoveAttributeCore removes from the same collection.
-            // Back-references to these attributes are not cleared here.
+            // Back-references to these attributes are cleared as well.
             foreach (var attribute in domainClass.Attributes.ToArray())
             {
                 RemoveAttributeCore(attribute, domainClass);
+                RemoveBackReference(attribute);
             }
 
             _workspace.ActiveSolution.Classes.Remove(domainClass);
