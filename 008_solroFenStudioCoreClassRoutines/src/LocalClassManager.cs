@@ -229,7 +229,7 @@ internal class LocalClassManager(
             return;
         }
 
-        foreach (LocalClass localDerivedClass in workspace.ActiveSolution.Classes.Where(c => c.RemoteClass is not null && c.RemoteClass.BaseClasses.Contains(localClass.RemoteClass)))
+        foreach (LocalClass localDerivedClass in workspace.ActiveSolution.Classes.Where(c => c.RemoteClass is not null && c.RemoteClass.BaseClasses.Contains(localClass.RemoteClass)).ToArray())
         {
             if (!localDerivedClass.Attributes.Any(a => a.Name == localBaseAttribute.Name))
             {
@@ -336,6 +336,7 @@ internal class LocalClassManager(
             foreach (LocalAttribute localAttribute in localClass.Attributes.ToArray())
             {
                 RemoveAttributeCore(localAttribute, localClass);
+                RemoveBackReference(localAttribute);
             }
 
             workspace.ActiveSolution.Classes.Remove(localClass);
