@@ -158,7 +158,13 @@ namespace solroFen.Studio.Core.Contract.Referencing.Attributes
 
         private void BuildChildAttributes(AttributeViewModel attributeViewModel)
         {
-            // Clearing first makes repeated expansion rebuild instead of duplicating children.
+            // Children already built are kept, so repeated expansion neither duplicates them nor
+            // drops their selection.
+            if (attributeViewModel.Items.Any())
+            {
+                return;
+            }
+
             attributeViewModel.Items.Clear();
 
             var attribute = attributeViewModel.Attribute;
