@@ -34,6 +34,8 @@ public class CustomProperty : PersistentObject
         _name = name;
         _type = type;
         _value = value;
+        if (_value is INotifyPropertyChanged npc)
+            npc.PropertyChanged += Value_PropertyChanged;
     }
 
     public string Name
