@@ -28,8 +28,8 @@ public class DomainAttribute : DomainItem, IDomainAttribute
         get => _externalAttribute!;
         set
         {
-            // Follow-up notifications run only when SetProperty reports a change.
-            if (SetProperty(ref _externalAttribute, value))
+            // Follow-up notifications run only when SetPersistentProperty reports a change.
+            if (SetPersistentProperty(ref _externalAttribute, value))
                 OnExternalAttributeChanged();
         }
     }
