@@ -74,7 +74,7 @@ namespace solroFen.Studio.Core.FileStorage
 
             // The tree node is added before the disk copy runs, so a failing File.Copy leaves a
             // node without a file.
-            FileAsset copy = new FileAsset(newRelativePath, newName, file.Project);
+            FileAsset copy = new FileAsset(newRelativePath, newName, destination.Project);
             destination.Add(copy);
 
             // The disk copy works out the unique name again from the directory listing, after the
@@ -112,7 +112,7 @@ namespace solroFen.Studio.Core.FileStorage
 
             // The copy's children get ids built under the new path; only the top node is renamed,
             // the children keep their names.
-            FolderAsset copy = DeepCopy(folder, newRelativePath);
+            FolderAsset copy = DeepCopy(folder, newRelativePath, destination.Project);
             copy.Name = folderName;
             // Merge folds the copy into a same-named existing child instead of adding a second
             // node with that name.
@@ -124,20 +124,20 @@ namespace solroFen.Studio.Core.FileStorage
         /// Rebuilds the subtree with ids rooted at newRelativePath, e.g. "a/b" copied to "c/b -
         /// Copy" gives child "c/b - Copy/x".
         /// </summary>
-        private FolderAsset DeepCopy(FolderAsset folder, string newRelativePath)
+        private FolderAsset DeepCopy(FolderAsset folder, string newRelativePath, Project project)
         {
-            FolderAsset copy = new FolderAsset(newRelativePath, folder.Name, folder.Project);
+            FolderAsset copy = new FolderAsset(newRelativePath, folder.Name, project);
             foreach (Asset child in folder.Assets)
             {
                 if (child is FolderAsset childFolder)
                 {
-                    FolderAsset childCopy = DeepCopy(childFolder, Path.Combine(newRelativePath, childFolder.Name));
+                    FolderAsset childCopy = DeepCopy(childFolder, Path.Combine(newRelativePath, childFolder.Name), project);
                     copy.Add(childCopy);
                 }
                 else if (child is FileAsset childFile)
                 {
                     FileAsset childCopy = new FileAsset(Path.Combine(newRelativePath, childFile.Name),
-                        childFile.Name, childFile.Project);
+                        childFile.Name, project);
                     copy.Add(childCopy);
                 }
             }
