@@ -103,6 +103,12 @@ namespace solroFen.Studio.Core.FileStorage
                 return false;
             }
 
+            if (asset is FolderAsset movedFolder
+                && (destination == movedFolder || _fileSystem.IsChildOf(_fileSystem.GetAbsolutePath(destination), _fileSystem.GetAbsolutePath(movedFolder))))
+            {
+                return false;
+            }
+
             asset.Parent?.Remove(asset);
             Merge(asset, destination);
 
@@ -161,14 +167,13 @@ namespace solroFen.Studio.Core.FileStorage
             string destinationPath = _fileSystem.GetAbsolutePath(destination);
             string path = Path.Combine(destinationPath, folder.Name);
             string newRelativePath = _fileSystem.GetPathRelativeToProject(path, destination.Project);
-            // Each descendant's id is rewritten by replacing the old folder id. Replace changes
-            // every occurrence, so ids repeating that substring deeper in the path change in those
-            // places too. ToList takes a snapshot before ids change.
+            // Each descendant's id is rewritten by replacing the old folder id prefix with the new
+            // path. ToList takes a snapshot before ids change.
             foreach (ProjectItem item in folder.AllItems.ToList())
             {
                 if (_fileSystem.IsChildOf(item.Id, folder.Id))
                 {
-                    item.Id = item.Id.Replace(folder.Id, newRelativePath);
+                    item.Id = newRelativePath + item.Id.Substring(folder.Id.Length);
                 }
             }
 
