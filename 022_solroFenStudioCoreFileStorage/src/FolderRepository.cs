@@ -82,7 +82,7 @@ internal class FolderRepository : IFolderRepository
         {
             if (_fileSystem.IsChildOf(item.Id, folder.Id))
             {
-                item.Id = item.Id.Replace(folder.Id, relativePath);
+                item.Id = relativePath + item.Id.Substring(folder.Id.Length);
             }
         }
 
