@@ -116,9 +116,14 @@ public class AssetManager
         asset.Name = title;
 
         var oldId = asset.Id;
-        // Only this asset's Id changes; Ids of children under a renamed folder keep their old
-        // paths.
+        // Ids of children under a renamed folder are moved to the new path as well.
         asset.Id = Path.GetRelativePath(projectDirectory, newFullPath);
+        var oldPrefix = oldId + Path.DirectorySeparatorChar;
+        foreach (var child in project.AllItems.OfType<Asset>()
+                     .Where(i => i != asset && i.Id.StartsWith(oldPrefix, StringComparison.Ordinal)).ToList())
+        {
+            child.Id = asset.Id + child.Id.Substring(oldId.Length);
+        }
         var type = asset is FileAsset ? "file" : "folder";
         _logger.Log($"[File Observer] Renamed {type} from '{oldId}' to '{asset}'.");
     }
