@@ -212,7 +212,7 @@ internal class ProjectRepository : IProjectRepository
         // so a project in a shared or nested directory keeps its folder.
         if (solutionFolder != parentFolder)
         {
-            return false;
+            return true;
         }
 
         var newFolder = Path.Combine(parentFolder, newName);
