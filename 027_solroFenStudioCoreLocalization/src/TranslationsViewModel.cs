@@ -114,6 +114,7 @@ namespace solroFen.Studio.Core.Localization
 
             Language language = Workspace.ActiveSolution.Languages[i];
             // Watches each language so translations added or removed elsewhere update the rows.
+            CollectionChangedEventManager.RemoveHandler(language.Translations, Translations_CollectionChanged);
             CollectionChangedEventManager.AddHandler(language.Translations, Translations_CollectionChanged);
             
             var textBlock = new TextBlock();
@@ -220,6 +221,7 @@ namespace solroFen.Studio.Core.Localization
                     Name = key,
                 };
                 AddTranslations(row);
+                PropertyChangedEventManager.AddHandler(row, Row_PropertyChanged, string.Empty);
                 Rows.Add(row);
             }
 
