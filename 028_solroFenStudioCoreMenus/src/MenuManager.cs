@@ -279,6 +279,7 @@ namespace solroFen.Studio.Core.Menus
 
         public void UnregisterMenu(string id)
         {
+            _definitions.RemoveAll(d => d.Id == id);
             RemoveWaitingItem(id);
             RemoveMenuItem(id);
         }
