@@ -25,8 +25,8 @@ namespace solroFen.Studio.Core.Menus
 
                     // both are Separators
                     case (SeparatorViewModel firstSeparator, SeparatorViewModel secondSeparator):
-                        // Within a group, Below (0) sorts ahead of Above (1).
-                        return (int)firstSeparator.Alignment - (int)secondSeparator.Alignment;
+                        // Within a group, Above (1) sorts ahead of Below (0).
+                        return (int)secondSeparator.Alignment - (int)firstSeparator.Alignment;
 
                     // first is a Separator, but second is a MenuItem
                     case (SeparatorViewModel firstSeparator2, var sm):
