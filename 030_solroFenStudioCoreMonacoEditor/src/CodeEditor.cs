@@ -76,7 +76,10 @@ namespace solroFen.Studio.Core.MonacoEditor
             await WebView.EnsureCoreWebView2Async();
             
             // Initial Values after Loaded ==============
-            await SetValueAsync(Text);
+            if (Text is string initialText)
+            {
+                await SetValueAsync(initialText);
+            }
             
             // Event binding ===============
             await WebView.ExecuteScriptAsync("editor.onDidChangeModelContent((e) => {chrome.webview.postMessage(editor.getValue());});");
