@@ -35,6 +35,7 @@ public class FlowDocumentWithItemsSource : FlowDocument
             {
                 document.DetachFromCollection(oldCollection);
             }
+            document.Blocks.Clear();
             // A null or non-enumerable new value adds nothing.
             document.AttachToCollection(e.NewValue);
         }
@@ -72,11 +73,6 @@ public class FlowDocumentWithItemsSource : FlowDocument
             }
         }
 
-        if (e.NewItems != null)
-        {
-            AddItemsToBlocks(e.NewItems);
-        }
-
         if (e.OldItems != null)
         {
             foreach (var item in e.OldItems)
@@ -87,6 +83,32 @@ public class FlowDocumentWithItemsSource : FlowDocument
                 {
                     Blocks.Remove(block);
                 }
+            }
+        }
+
+        if (e.NewItems != null)
+        {
+            InsertItemsIntoBlocks(sender as IEnumerable, e.NewItems, e.NewStartingIndex);
+        }
+    }
+
+    private void InsertItemsIntoBlocks(IEnumerable source, IList items, int startIndex)
+    {
+        Block anchor = null;
+        if (source != null && startIndex >= 0)
+        {
+            anchor = source.Cast<object>().Skip(startIndex + items.Count).OfType<Block>()
+                .FirstOrDefault(b => Blocks.Contains(b));
+        }
+        foreach (var block in items.OfType<Block>())
+        {
+            if (anchor != null)
+            {
+                Blocks.InsertBefore(anchor, block);
+            }
+            else
+            {
+                Blocks.Add(block);
             }
         }
     }
