@@ -28,8 +28,10 @@ namespace solroFen.Studio.Core.SolutionExplorer
 
             // Gather all context menu items from the selected items, counting duplicates on the way.
             var contextMenuItems = new Dictionary<MenuDefinition, List<SolutionItemViewModel>>();
+            int selectedCount = 0;
             foreach (SolutionItemViewModel selectedItem in _solutionExplorer.SelectedItems)
             {
+                selectedCount++;
                 List<MenuDefinition> items = selectedItem.BuildContextMenuItems();
                 foreach (MenuDefinition item in items)
                 {
@@ -49,7 +51,7 @@ namespace solroFen.Studio.Core.SolutionExplorer
             }
 
             // With multiple selected items, we only want to display the items that are common to all.
-            int maxCount = contextMenuItems.Values.Select(v => v.Count).Max();
+            int maxCount = selectedCount;
             foreach (MenuDefinition itemDefinition in contextMenuItems.Where(l => l.Value.Count == maxCount).Select(e => e.Key))
             {
                 ContextMenu.RegisterMenu(itemDefinition);
