@@ -17,10 +17,14 @@ namespace solroFen.Studio.Core.SolutionExplorer
         private readonly StudioTreeView _explorer;
         private readonly IFileSystem _fileSystem;
         /// <summary>
-        /// Set only by a mouse press inside this tree, so a value here means the drag started from
-        /// the explorer itself rather than from another window.
+        /// Set only by a mouse press inside this tree; the point from which a drag out of the
+        /// explorer is measured.
         /// </summary>
         private Point? _dragStart;
+        /// <summary>
+        /// True only while a drag started from the explorer itself is in progress.
+        /// </summary>
+        private bool _isOwnDrag;
 
         internal Dragger(SolutionExplorerViewModel solutionExplorer, Mover mover, StudioTreeView explorer, IFileSystem fileSystem)
         {
@@ -70,7 +74,15 @@ namespace solroFen.Studio.Core.SolutionExplorer
             var data = new DataObject(DataFormats.FileDrop, filenames);
             // DoDragDrop blocks until the drop finishes, so clearing the start point afterwards
             // ends this drag cleanly.
-            DragDrop.DoDragDrop(sendingTreeViewItem, data, DragDropEffects.Copy | DragDropEffects.Move);
+            _isOwnDrag = true;
+            try
+            {
+                DragDrop.DoDragDrop(sendingTreeViewItem, data, DragDropEffects.Copy | DragDropEffects.Move);
+            }
+            finally
+            {
+                _isOwnDrag = false;
+            }
             _dragStart = null;
         }
 
@@ -84,7 +96,7 @@ namespace solroFen.Studio.Core.SolutionExplorer
 
                 // Drags that start inside the tree move by default and Ctrl turns them into a
                 // copy; files dragged in from outside are always copied.
-                if (_dragStart.HasValue && !e.KeyStates.HasFlag(DragDropKeyStates.ControlKey))
+                if (_isOwnDrag && !e.KeyStates.HasFlag(DragDropKeyStates.ControlKey))
                 {
                     e.Effects = DragDropEffects.Move;
                 }
@@ -125,7 +137,7 @@ namespace solroFen.Studio.Core.SolutionExplorer
                         {
                             // Must match the effect chosen in OnDragEnterOver so the cursor shown
                             // agrees with what actually happens.
-                            if (_dragStart.HasValue && !e.KeyStates.HasFlag(DragDropKeyStates.ControlKey))
+                            if (_isOwnDrag && !e.KeyStates.HasFlag(DragDropKeyStates.ControlKey))
                             {
                                 await _mover.MoveAssetsAsync(filenames, target);
                             }
