@@ -148,7 +148,7 @@ namespace solroFen.Studio.Core.Start
                     if (CurrentPage is solroFen.Studio.Core.FileSystemControls.CreateProjectPage)
                     {
                         // Remove ProjectType pages.
-                        foreach (Page page in Pages.Skip(2).ToList()) Pages.Remove(page);
+                        foreach (Page page in Pages.Skip(3).ToList()) Pages.Remove(page);
                     }
                     break;
             }
