@@ -40,10 +40,10 @@ namespace solroFen.Studio.Core.SystemTheme
 
         public SystemTheme() 
         {
-            SystemEvents.UserPreferenceChanging += this.SystemEvents_UserPreferenceChanging; 
+            SystemEvents.UserPreferenceChanged += this.SystemEvents_UserPreferenceChanged; 
         }
 
-        private void SystemEvents_UserPreferenceChanging(object sender, UserPreferenceChangingEventArgs e)
+        private void SystemEvents_UserPreferenceChanged(object sender, UserPreferenceChangedEventArgs e)
         {
             // Kernel may be null, so the handler does nothing until the container exists.
             var themeManager = Contract.WPFHelper.Kernel?.Resolve<Contract.Theming.IThemeManager>();
