@@ -28,21 +28,21 @@ public class ResizeAdorner : Adorner
     {
         _visuals = new VisualCollection(this);
 
-        _topleft = new Thumb { Cursor = Cursors.SizeNWSE };
+        _topleft = new Thumb { Width = 10, Height = 10, Cursor = Cursors.SizeNWSE };
         _topleft.DragDelta += Topleft_DragDelta;
         // All thumbs share one completion handler, which resets the flip tracking and commits the
         // size.
         _topleft.DragCompleted += DragCompleted;
 
-        _topright = new Thumb { Cursor = Cursors.SizeNESW };
+        _topright = new Thumb { Width = 10, Height = 10, Cursor = Cursors.SizeNESW };
         _topright.DragDelta += Topright_DragDelta;
         _topright.DragCompleted += DragCompleted;
 
-        _bottomleft = new Thumb { Cursor = Cursors.SizeNESW };
+        _bottomleft = new Thumb { Width = 10, Height = 10, Cursor = Cursors.SizeNESW };
         _bottomleft.DragDelta += Bottomleft_DragDelta;
         _bottomleft.DragCompleted += DragCompleted;
 
-        _bottomright = new Thumb { Cursor = Cursors.SizeNWSE };
+        _bottomright = new Thumb { Width = 10, Height = 10, Cursor = Cursors.SizeNWSE };
         _bottomright.DragDelta += Bottomright_DragDelta;
         _bottomright.DragCompleted += DragCompleted;
 
