@@ -80,7 +80,7 @@ public abstract class SelectableWorkflowControl : WorkflowItemControl
                 {
                     // Removal from the layer happens only if it still holds the adorner for this
                     // element, but the list entry is dropped either way.
-                    if (layer.GetAdorners(this).Contains(adorner))
+                    if (layer.GetAdorners(this)?.Contains(adorner) == true)
                     {
                         layer.Remove(adorner);
                     }
