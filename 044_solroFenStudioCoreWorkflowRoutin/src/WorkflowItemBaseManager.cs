@@ -67,9 +67,13 @@ namespace solroFen.Studio.Core.WorkflowRoutines
 
             var propertyName = values.First().PropertyName;
             var newValue = values.First().NewValue;
-            // Reached only with two or more values, and the first one must have a non-null Context
-            // or GetType throws.
-            var type = values.First().Context!.GetType();
+            // Reached only with two or more values; a first value without a Context gets no
+            // description.
+            var type = values.First().Context?.GetType();
+            if (type == null)
+            {
+                return;
+            }
 
             var description = _converter.Convert(type);
         }
