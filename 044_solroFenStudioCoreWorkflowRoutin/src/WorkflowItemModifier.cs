@@ -107,7 +107,7 @@ namespace solroFen.Studio.Core.WorkflowRoutines
             {
                 var (item, position) = move;
                 if (!item.Workflow.Items.Contains(item))
-                    return;
+                    continue;
 
                 var currentPosition = item.Position;
                 item.Position = position;
