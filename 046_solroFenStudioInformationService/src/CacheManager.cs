@@ -96,10 +96,16 @@ namespace solroFen.Studio.InformationService.Caching
             // another fetch.
             _loadFromDataSourceTask ??= LoadExternalClassesFromDataSourceAsync(solution, _cancellationTokenSource.Token);
 
-            var externalClasses = await _loadFromDataSourceTask;
-
-            // Reset only after completion, so the next call starts a new fetch.
-            _loadFromDataSourceTask = null;
+            FetchClassesResult? externalClasses;
+            try
+            {
+                externalClasses = await _loadFromDataSourceTask;
+            }
+            finally
+            {
+                // Reset only after completion, so the next call starts a new fetch.
+                _loadFromDataSourceTask = null;
+            }
 
             // The null-conditional is needed because ClearCache may already have disposed and
             // cleared the source during the await.
