@@ -165,6 +165,7 @@ namespace solroFen.Studio.InformationService.ClassManagement
         private void UpdateAttribute(ExternalAttribute existingAttribute, ExternalAttribute attributeToUpdate)
         {
             existingAttribute.ReferenceClassName = attributeToUpdate.ReferenceClassName;
+            existingAttribute.BackReferenceName = attributeToUpdate.BackReferenceName;
             existingAttribute.AttributeType = attributeToUpdate.AttributeType;
             existingAttribute.PrintName = attributeToUpdate.PrintName;
             existingAttribute.IsTemporary = attributeToUpdate.IsTemporary;
