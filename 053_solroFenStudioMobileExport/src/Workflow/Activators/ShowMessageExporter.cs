@@ -39,6 +39,6 @@ internal class ShowMessageExporter(EdgeExporter edgeExporter, PortExporter portE
             return "call:alert(" + action.MessageInput.Name + ");";
         }
 
-        return "call:alert('" + action.Message + "');";
+        return "call:alert('" + action.Message.Replace("\\", "\\\\").Replace("'", "\\'") + "');";
     }
 }
