@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using solroFen.Studio.Core.Entities.External;
 using solroFen.Studio.Mobile.Entities;
@@ -63,9 +64,9 @@ internal class ColorAccentExporter(Json.Workflow jsonWorkflow, AttributeExporter
                         return valueInt;
                     break;
                 case ExternalAttributeType.Decimal:
-                    // Parses with the current culture, so the decimal separator depends on the
-                    // machine doing the export.
-                    if (float.TryParse(value, out var valueFloat))
+                    // Parses with the invariant culture, so the decimal separator is always a dot
+                    // whatever machine does the export.
+                    if (float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out var valueFloat))
                         return valueFloat;
                     break;
                 case ExternalAttributeType.Boolean:
