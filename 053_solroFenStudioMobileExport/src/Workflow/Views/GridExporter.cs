@@ -72,7 +72,7 @@ internal class GridExporter(ExportLocator locator, MenuExporter menuExporter, Po
 		
 		foreach (var cell in layout.Grid.Cells) {
 			var queryItem = new QueryItem {
-				Name = ExportChildView(cell),
+				Name = cell.Name,
 				GridIndex = ExportPosition(cell.Positions.FirstOrDefault(p => p.Layout == layout)),
 			};
 			queryItems.Add(queryItem);
