@@ -94,9 +94,9 @@ internal class FormParser
             // attribute add none.
             if (field.HasCustomAction || field.ChangedEvent != null)
             {
-                // The port is a local entity array when the last attribute in the path is an
-                // entity type, and a plain array otherwise, including when the path is empty.
-                PortType type = field.Attribute?.Attributes.LastOrDefault()?.ExternalAttributeType == ExternalAttributeType.EntityType ? PortType.LocalEntityArray : PortType.Array;
+                // The port is a Boolean when the last attribute in the path is a reference, and a
+                // String otherwise, including when the path is empty, as FieldManager makes it.
+                PortType type = field.Attribute?.Attributes.LastOrDefault()?.ExternalAttributeType == ExternalAttributeType.Reference ? PortType.Boolean : PortType.String;
                 field.Form.Outputs.Add(new Output(field, "attribute", Translations.FieldAttributeOutputDescription, type));
             }
         }
