@@ -37,8 +37,8 @@ public class EndpointUpdater
             {
                 if (endpoint.WorkflowName == message.Item.Workflow.Name && endpoint.ItemName == message.OldName)
                 {
-                    // The rewritten endpoint does not carry PointsToView over from the old one.
-                    return new Endpoint { WorkflowName = endpoint.WorkflowName, ItemName = message.Item.Name };
+                    // The rewritten endpoint carries PointsToView over from the old one.
+                    return new Endpoint { WorkflowName = endpoint.WorkflowName, ItemName = message.Item.Name, PointsToView = endpoint.PointsToView };
                 }
 
                 return endpoint;
