@@ -162,8 +162,7 @@ internal class FieldManager(
             }
             else
             {
-                ControlEdge edge = field.DynamicEvent?.OutgoingControlEdge;
-                SetDynamicEvent(field, null, edge);
+                SetDynamicEvent(field, null, null);
             }
 
             field.Workflow.UndoManager.FinishGroup(Translations.SetValue);
@@ -179,7 +178,7 @@ internal class FieldManager(
             // An "attribute" output port exists only while the field has an attribute and either a
             // changed event or a custom action. A reference-type attribute gives a Boolean port
             // and anything else a String port.
-            bool createOutput = attribute != null && (field.ChangedEvent is not null || field.HasCustomAction);
+            bool createOutput = attribute != null && (field.ChangedEvent is not null || (field.HasCustomAction && attribute.Attributes.LastOrDefault()?.ExternalAttributeType == ExternalAttributeType.Reference));
 
             // Only reference attributes keep the custom action and its outgoing control edge. For
             // any other attribute, HasCustomAction becomes false and the field's edge is detached.
@@ -507,7 +506,7 @@ internal class FieldManager(
         }
         else
         {
-            field.Section.Fields.Move(currentIndex, index);
+            field.Section.Fields.Move(currentIndex, Math.Min(index, field.Section.Fields.Count - 1));
 
             _logger.Log(field, $"Moved field '{field}' in section '{field.Section}' of form '{field.Form}' from position {currentIndex} to position {index}.");
         }
