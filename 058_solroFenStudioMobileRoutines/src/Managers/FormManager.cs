@@ -174,7 +174,12 @@ class FormManager : IFormManager
 		form.Sections.Move(oldIndex, newIndex);
 		// Moving a section changes where its fields fall in the form's overall field order, so
 		// each field's output is realigned.
-		section.Fields.ToList().ForEach(f => MoveOutput(f));
+		var fields = section.Fields.ToList();
+		if (newIndex > oldIndex)
+		{
+			fields.Reverse();
+		}
+		fields.ForEach(f => MoveOutput(f));
 		
 		form.Workflow.UndoManager.Add(
 			new UndoUnit(
