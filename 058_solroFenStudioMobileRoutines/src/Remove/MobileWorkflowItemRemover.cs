@@ -61,17 +61,14 @@ internal class MobileWorkflowItemRemover : IMobileWorkflowItemRemover
 
             list.Insert(item.Index, item.Item);
         }
-        foreach (var item in items.OrderBy(i => i.Item.HierarchyLevel))
+        // Ascending order across all items for the same reason as the item insertion above.
+        foreach (var input in items.SelectMany(i => i.Inputs.Select(p => (i.Root, Port: p))).OrderBy(t => t.Port.Index))
         {
-            // Ascending order for the same reason as the item insertion above.
-            foreach (var input in item.Inputs.OrderBy(i => i.Index))
-            {
-                item.Root?.Inputs.Insert(input.Index, input.Input);
-            }
-            foreach (var output in item.Outputs.OrderBy(i => i.Index))
-            {
-                item.Root?.Outputs.Insert(output.Index, output.Output);
-            }
+            input.Root?.Inputs.Insert(input.Port.Index, input.Port.Input);
+        }
+        foreach (var output in items.SelectMany(i => i.Outputs.Select(p => (i.Root, Port: p))).OrderBy(t => t.Port.Index))
+        {
+            output.Root?.Outputs.Insert(output.Port.Index, output.Port.Output);
         }
         // Edges are reattached last, once the items and ports they point at are back.
         foreach (var item in items)
