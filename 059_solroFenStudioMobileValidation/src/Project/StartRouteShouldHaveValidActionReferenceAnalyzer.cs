@@ -46,9 +46,8 @@ namespace solroFen.Studio.Mobile.Validation.Project
             string mWorflowFrag = string.Empty;
             var segments = address.Segments;
 
-            // Index 1 is read before the Length > 1 guard, so a one-segment path throws there
-            // first.
-            if (segments.Length > 0)
+            // Index 1 is read only when the path has more than the root segment.
+            if (segments.Length > 1)
             {
                 if (segments[1].Split('/', StringSplitOptions.RemoveEmptyEntries)[0] != "Workflows")
                 {
