@@ -80,7 +80,7 @@ internal class StartRouteShouldHaveValidActionReferenceRule : ValidationRule<Mob
         // A workflow already held in the context is reused first, which avoids loading the same
         // file again during one validation run.
         var activeWorkflow = context.Entities.OfType<Workflow>()
-            .FirstOrDefault(w => w.Project is MobileProject && w.Name == target.StartRoute.WorkflowName);
+            .FirstOrDefault(w => w.Project is MobileProject p && p.Id == target.Id && w.Name == target.StartRoute.WorkflowName);
 
         if (activeWorkflow is null)
         {
