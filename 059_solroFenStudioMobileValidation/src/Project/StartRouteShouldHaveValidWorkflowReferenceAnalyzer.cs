@@ -47,7 +47,7 @@ namespace solroFen.Studio.Mobile.Validation.Project
             // Segments includes a leading "/", so the first real path part is at index 1.
             var segments = address.Segments;
 
-            if (segments.Any())
+            if (segments.Length > 1)
             {
                 // Only a first path part of "Workflows" is checked; other routes pass.
                 if (segments[1].Split('/', StringSplitOptions.RemoveEmptyEntries)[0] != "Workflows")
