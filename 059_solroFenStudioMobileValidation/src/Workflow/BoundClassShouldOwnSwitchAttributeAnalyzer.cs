@@ -30,8 +30,8 @@ namespace solroFen.Studio.Mobile.Validation.Workflow
             }
 
 
-            // [^2] takes the second-to-last element; a one-element path makes it throw.
-            var attribute = data is not ComplexAttribute complexAttribute
+            // [^2] takes the second-to-last element; a one-element path has none, so nothing is taken.
+            var attribute = data is not ComplexAttribute complexAttribute || complexAttribute.Attributes.Length < 2
                 ? null
                 : complexAttribute.Attributes[^2];
             var attributeClass = attribute?.OwningClass;
