@@ -140,12 +140,13 @@ public class ControlEdgeAdorner : Adorner
 		double verticalChange = e.VerticalChange;
 		controlEdgeViewModel.RemoveEnd();
 		// Mirror of the start case: when the end is left of the start or would go negative, End
-		// sits at the origin and Position moves with the pointer.
+		// sits at the origin and Position moves with the pointer until the end passes the start.
 		if (controlEdgeViewModel.End.X < controlEdgeViewModel.Start.X || controlEdgeViewModel.End.X + horizontalChange < 0.0)
 		{
-			controlEdgeViewModel.Position = new Point(controlEdgeViewModel.Position.X + horizontalChange, controlEdgeViewModel.Position.Y);
-			controlEdgeViewModel.Start = new Point(Math.Max(0.0, controlEdgeViewModel.Start.X - horizontalChange), controlEdgeViewModel.Start.Y);
-			controlEdgeViewModel.End = new Point(0.0, controlEdgeViewModel.End.Y);
+			double num = controlEdgeViewModel.Start.X - controlEdgeViewModel.End.X - horizontalChange;
+			controlEdgeViewModel.Position = new Point(controlEdgeViewModel.Position.X + controlEdgeViewModel.End.X + horizontalChange - Math.Max(0.0, 0.0 - num), controlEdgeViewModel.Position.Y);
+			controlEdgeViewModel.Start = new Point(Math.Max(0.0, num), controlEdgeViewModel.Start.Y);
+			controlEdgeViewModel.End = new Point(Math.Max(0.0, 0.0 - num), controlEdgeViewModel.End.Y);
 		}
 		else
 		{
@@ -158,9 +159,10 @@ public class ControlEdgeAdorner : Adorner
 		}
 		if (controlEdgeViewModel.End.Y < controlEdgeViewModel.Start.Y || controlEdgeViewModel.End.Y + verticalChange < 0.0)
 		{
-			controlEdgeViewModel.Position = new Point(controlEdgeViewModel.Position.X, controlEdgeViewModel.Position.Y + verticalChange);
-			controlEdgeViewModel.Start = new Point(controlEdgeViewModel.Start.X, Math.Max(0.0, controlEdgeViewModel.Start.Y - verticalChange));
-			controlEdgeViewModel.End = new Point(controlEdgeViewModel.End.X, 0.0);
+			double num2 = controlEdgeViewModel.Start.Y - controlEdgeViewModel.End.Y - verticalChange;
+			controlEdgeViewModel.Position = new Point(controlEdgeViewModel.Position.X, controlEdgeViewModel.Position.Y + controlEdgeViewModel.End.Y + verticalChange - Math.Max(0.0, 0.0 - num2));
+			controlEdgeViewModel.Start = new Point(controlEdgeViewModel.Start.X, Math.Max(0.0, num2));
+			controlEdgeViewModel.End = new Point(controlEdgeViewModel.End.X, Math.Max(0.0, 0.0 - num2));
 		}
 		else
 		{
