@@ -88,11 +88,11 @@ namespace solroFen.Studio.Mobile.WorkflowEditor.Ports
             if (item.Root is not IMobileRootWorkflowItemViewModel root)
                 return;
 
-            // Takes the first free control output of the root, not filtered by this item, unlike
+            // Takes the first free control output of the root that belongs to this item, like
             // the drag path below.
             var port = root.Outputs
                 .OfType<ControlPortViewModel>()
-                .FirstOrDefault(o => !o.IsOccupied);
+                .FirstOrDefault(o => o.Item == item && !o.IsOccupied);
 
             if (port == null)
                 return;
