@@ -44,6 +44,8 @@ public class CockpitEditorViewModel : EntityEditorViewModel, ISelector, IToolbox
     private bool _isSynchronizingCollectionFromModel;
     private bool _isSynchronizingCollectionFromViewModel;
     private TeaserViewModel? _teaser;
+    private INotifyPropertyChanged? _teaserSource;
+    private INotifyCollectionChanged? _widgetsSource;
 
     public ObservableCollection<WidgetViewModel> Widgets { get; } = new();
 
@@ -131,10 +133,16 @@ public class CockpitEditorViewModel : EntityEditorViewModel, ISelector, IToolbox
             return;
         }
         
+        if (_teaserSource is not null)
+        {
+            PropertyChangedEventManager.RemoveHandler(_teaserSource, Cockpit_TeaserChanged, nameof(_editor.Cockpit.Teaser));
+        }
+
+        _teaserSource = _editor.Cockpit;
+
         if (_editor.Cockpit is not null)
         {
-            // Each call adds a handler. The weak manager does not remove earlier ones, so a
-            // rebuild on the same cockpit subscribes again.
+            // The handler on the previous cockpit is removed above, so only one stays subscribed.
             PropertyChangedEventManager.AddHandler(_editor.Cockpit, Cockpit_TeaserChanged, nameof(_editor.Cockpit.Teaser));
         }
         
@@ -160,6 +168,13 @@ public class CockpitEditorViewModel : EntityEditorViewModel, ISelector, IToolbox
         {
             BuildWidget(widget);
         }
+
+        if (_widgetsSource is not null)
+        {
+            CollectionChangedEventManager.RemoveHandler(_widgetsSource, Model_ItemsChanged);
+        }
+
+        _widgetsSource = _editor.Cockpit?.Widgets;
 
         if (_editor.Cockpit is not null)
         {
@@ -201,9 +216,18 @@ public class CockpitEditorViewModel : EntityEditorViewModel, ISelector, IToolbox
         }
         else if (e.Action == NotifyCollectionChangedAction.Move)
         {
-            // Uses the model's indices directly. This assumes no widget was skipped by the
-            // factory.
-            Widgets.Move(e.OldStartingIndex, e.NewStartingIndex);
+            // Maps the model position to the view list, counting only widgets that have a view
+            // model, since the factory may have skipped some.
+            var movedWidget = e.OldItems?.OfType<Widget>().FirstOrDefault();
+            var moved = Widgets.FirstOrDefault(c => c.CockpitItem == movedWidget);
+
+            if (moved is not null)
+            {
+                var newIndex = (sender as IEnumerable<Widget> ?? Array.Empty<Widget>())
+                    .Take(e.NewStartingIndex)
+                    .Count(w => Widgets.Any(c => c.CockpitItem == w));
+                Widgets.Move(Widgets.IndexOf(moved), newIndex);
+            }
         }
         else
         {
