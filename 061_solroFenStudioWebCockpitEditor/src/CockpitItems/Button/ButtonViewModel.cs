@@ -279,7 +279,7 @@ namespace solroFen.Studio.Web.CockpitEditor.CockpitItems.Button
                 case nameof(Button.Name):
                     Title.Text = Button.Name;
                     break;
-                case nameof(Button.Icon):
+                case nameof(Button.ButtonIcon):
                     ButtonIcon.ReferencedItem = Button.ButtonIcon;
                     break;
                 case nameof(Button.Class):
@@ -319,6 +319,9 @@ namespace solroFen.Studio.Web.CockpitEditor.CockpitItems.Button
                     ActionMode.SelectedItem = ActionMode.Items.FirstOrDefault(i => i.Value == Action.ActionMode);
                     RaisePropertyChanged(nameof(Action.ActionMode));
                     BuildProperties();
+                    break;
+                case nameof(Action.DisplayMode):
+                    DisplayMode.SelectedItem = DisplayMode.Items.FirstOrDefault(d => d.Value == Action.DisplayMode);
                     break;
                 case nameof(Action.Address):
                     RaisePropertyChanged(nameof(Action.Address));
