@@ -86,7 +86,7 @@ namespace solroFen.Studio.Web.Entities
 
             foreach (var item in (e.OldItems ?? Array.Empty<CockpitItem>()).OfType<CockpitItem>())
             {
-                if (item.ChangeObserver == ChangeObserver)
+                if (item.ChangeObserver == ChangeObserver && !Widgets.Contains(item as Widget))
                 {
                     item.ChangeObserver = null;
                 }
