@@ -104,9 +104,13 @@ public class ClassImporter
     {
         var issues = new List<ImportIssue>();
 
-        // Menu items without an endpoint carry nothing to import, and neither do their children.
+        // Menu items without an endpoint carry nothing to import themselves, but their children are still walked.
         if (menuItem.Action?.Endpoint == null)
         {
+            foreach (var childMenuItem in menuItem.Children)
+            {
+                issues.AddRange(ImportClassesAndAttributesOfMenuItem(solution, childMenuItem));
+            }
             return issues.ToArray();
         }
 
@@ -433,8 +437,7 @@ public class ClassImporter
     {
         var issues = new List<ImportIssue>();
 
-        var activators = view.Topbar?.Activators.Concat(view.Viewbar?.Activators ?? [])
-                         ?? [];
+        var activators = (view.Topbar?.Activators ?? []).Concat(view.Viewbar?.Activators ?? []);
 
         foreach (var activator in activators)
         {
