@@ -24,6 +24,7 @@ namespace solroFen.Studio.Web.Import
         /// One instance is reused for every workflow imported by this object.
         /// </summary>
         private readonly CustomPropertyImporter _customPropertyImporter = new();
+        private readonly HashSet<string> _assignedWorkflowNames = new();
 
         public WorkflowImporter(INameGenerator nameGenerator, INamingScopeManager namingScopeManager,
             IWebWorkflowRepository workflowRepository, IModeConverter modeConverter, Config config)
@@ -41,6 +42,7 @@ namespace solroFen.Studio.Web.Import
         public ImportIssue[] ImportWorkflows(Project project)
         {
             var importIssues = new List<ImportIssue>();
+            _assignedWorkflowNames.Clear();
             foreach (var jsonWorkflow in _config.Workflows)
             {
                 // The unique name is settled before the file is created, since the file is created
@@ -69,13 +71,16 @@ namespace solroFen.Studio.Web.Import
             }
 
             // The current entry is left out so its own name does not count as a clash. Entries
-            // with a null name are dropped, so the candidate is checked only against the names of
-            // the other configured workflows.
+            // with a null name are dropped, so the candidate is checked against the names of
+            // the other configured workflows and the names already assigned.
             var allWorkflowNames = _config.Workflows
                 .Except(new[] { jsonWorkflow })
-                .Select(w => w.Name).OfType<string>();
+                .Select(w => w.Name).OfType<string>()
+                .Concat(_assignedWorkflowNames);
 
-            return _nameGenerator.GenerateUniqueName(workflowName, allWorkflowNames);
+            var uniqueName = _nameGenerator.GenerateUniqueName(workflowName, allWorkflowNames);
+            _assignedWorkflowNames.Add(uniqueName);
+            return uniqueName;
         }
 
         private ImportResult<Core.Entities.Workflow.Workflow> ImportWorkflow(Workflow jsonWorkflow, FileAsset file,
