@@ -40,9 +40,15 @@ public class AttributeImporter
         var domainAttributes = new DomainAttribute[attributes.Length];
         for (var i = 0; i < attributes.Length; i++)
         {
-            // Single throws when a segment matches no attribute or more than one, so a bad dotted
-            // path raises an exception instead of producing a warning.
-            var a = dc.Attributes.Single(a => a.Name == attributes[i]);
+            // A segment that matches no attribute yields a warning naming the segment and the class
+            // it was looked up in.
+            var a = dc.Attributes.FirstOrDefault(a => a.Name == attributes[i]);
+            if (a == null)
+            {
+                var warning = new ImportWarning(String.Format(Resources.Translations.DomainAttributeNotFound, attributes[i], dc.Name));
+                var issuesWarning = new ImportIssue[] { warning };
+                return new NullableImportResult<ComplexAttribute>(null, issuesWarning);
+            }
             domainAttributes[i] = a;
             // A segment without a reference class keeps the current class, so the next segment is
             // looked up on the same class.
