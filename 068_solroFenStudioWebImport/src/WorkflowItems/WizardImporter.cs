@@ -27,7 +27,7 @@ internal class WizardImporter
     {
         var result = new Entities.Wizard(_workflow) { Name = viewName };
         if (!string.IsNullOrWhiteSpace(jsonView.Binding))
-            result.Binding = _solution.Classes.Single(c => c.Name == jsonView.Binding);
+            result.Binding = _solution.Classes.SingleOrDefault(c => c.Name == jsonView.Binding);
         var issues = ImportPages(result, jsonView);
         _customPropertyImporter.ImportCustomProperties(result, jsonView.CustomProperties);
         return new ImportResult<Entities.Wizard>(result, issues);
