@@ -56,6 +56,7 @@ public class MenuEditorViewModel : ContractEditor, ISelector, IDropTarget, ITool
     /// </summary>
     private bool _isSynchronizingCollectionFromModel;
     private bool _isSynchronizingCollectionFromViewModel;
+    private INotifyCollectionChanged? _subscribedMenuItems;
 
     public MenuEditorViewModel(Entities.MenuEditor editor, MenuManager contextMenu, MenuEditorManager manager, IMenuItemManager menuItemManager, IDefaultValueManager defaultValueManager, IWebWorkflowRepository workflowRepository, ITranslationManager translationManager, IDocumentCloser documentCloser) : base(editor, manager, documentCloser)
     {
@@ -177,6 +178,10 @@ public class MenuEditorViewModel : ContractEditor, ISelector, IDropTarget, ITool
 
         Items.Clear();
 
+        if (_subscribedMenuItems != null)
+            CollectionChangedEventManager.RemoveHandler(_subscribedMenuItems, Model_ItemsChanged);
+        _subscribedMenuItems = null;
+
         if (_editor.Menu == null)
         {
             _isSynchronizingCollectionFromModel = false;
@@ -192,7 +197,8 @@ public class MenuEditorViewModel : ContractEditor, ISelector, IDropTarget, ITool
 
         // Subscribes to whichever menu is current after each rebuild, so later model edits reach
         // Model_ItemsChanged.
-        CollectionChangedEventManager.AddHandler(_editor.Menu.Items, Model_ItemsChanged);
+        _subscribedMenuItems = _editor.Menu.Items;
+        CollectionChangedEventManager.AddHandler(_subscribedMenuItems, Model_ItemsChanged);
         _isSynchronizingCollectionFromModel = false;
     }
     /// <summary>
