@@ -199,6 +199,11 @@ namespace solroFen.Studio.Web.Routines.Managers
                 cc.Segments.Remove(classChartSegment);
                 _logger.Log($"Removed segment '{classChartSegment.Name}' from chart '{cc.Name}'.");
             }
+            else if (item is DonutSegment donutSegment && donutSegment.Parent is DonutChart dc)
+            {
+                dc.Segments.Remove(donutSegment);
+                _logger.Log($"Removed segment '{donutSegment.Name}' from chart '{dc.Name}'.");
+            }
             else if (item is CockpitFilter cockpitFilter && cockpitFilter.Parent is CockpitAction action)
             {
                 // A filter whose action has some other kind of parent is not removed.
