@@ -305,7 +305,7 @@ namespace solroFen.Studio.Web.Routines.Managers
             // A change of attribute renames the field after the attribute, and a null attribute
             // keeps the current name. Only a translation to add is passed; the undo unit swaps it
             // into the remove slot.
-            SetAttribute(field, attribute, attribute?.ToString(), translationToAdd, null);
+            SetAttribute(field, attribute, attribute == null ? null : _namingScopeManager.ApplyNamingScope(field, attribute.ToString()), translationToAdd, null);
         }
 
         private void SetAttribute(
@@ -406,12 +406,13 @@ namespace solroFen.Studio.Web.Routines.Managers
         {
             var currentSection = field.Section;
             var currentIndex = currentSection.Fields.IndexOf(field);
+            if (currentSection == section && index == section.Fields.Count) index--;
 
             // If nothing changes return
             if (currentSection == section && currentIndex == index) return;
 
-            // The index may equal Count, to append. For a move within a section that value would
-            // be out of range for Move.
+            // The index may equal Count, to append; a move within a section takes it as the last
+            // position above.
             if (index < 0 || index > section.Fields.Count) return;
 
             if (currentSection != section)
