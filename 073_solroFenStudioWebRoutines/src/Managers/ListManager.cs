@@ -288,9 +288,9 @@ internal class ListManager : IListManager
 
         var language = column.Solution.Languages.FirstOrDefault(l => l.IsDefault);
         var validAttribute = attribute != null && attribute.Attributes.Length > 0;
-        // This reads Attributes[0] without checking the length, so it relies on short-circuit
-        // ordering only through the null-conditional.
-        var externalAttributePrintNameExists = !String.IsNullOrWhiteSpace(attribute?.Attributes[0].ExternalAttributePrintName);
+        // This reads Attributes[0] only after validAttribute confirms a non-empty chain, relying on
+        // short-circuit ordering.
+        var externalAttributePrintNameExists = validAttribute && !String.IsNullOrWhiteSpace(attribute?.Attributes[0].ExternalAttributePrintName);
         if (language != null && validAttribute && externalAttributePrintNameExists)
         {
             var name = attribute?.ToString() ?? String.Empty;
