@@ -24,9 +24,9 @@ internal class TileActionShouldHaveValidActionModeRule : ValidationRule<Tile>
             return ValidationResult.ValidResult;
         }
 
-        // CallFunctionWithHandler is not accepted here, even though the obsolete-property fix can
+        // CallFunctionWithHandler is accepted here, since the obsolete-property fix can
         // set it.
-        if (target.Action.ActionMode is ActionMode.ApiCallDelete or ActionMode.CallFunction or ActionMode.CallUrl)
+        if (target.Action.ActionMode is ActionMode.ApiCallDelete or ActionMode.CallFunction or ActionMode.CallUrl or ActionMode.CallFunctionWithHandler)
         {
             return ValidationResult.ValidResult;
         }
