@@ -64,9 +64,8 @@ namespace solroFen.Studio.Web.Validation.Workflow
             var result = new List<WebView>();
             foreach (var incomingEdge in target.IncomingEdges.OfType<WebEdge>().Select(tr => tr.StartItem))
             {
-                // The check is on the start item, but the list stores roots. A start item that
-                // differs from its root therefore passes the check and is always examined.
-                if (incomingEdge != null && !visited.Contains(incomingEdge))
+                // The check is on the root of the start item, matching what the list stores.
+                if (incomingEdge != null && !visited.Contains(incomingEdge.Root))
                 {
                     if (incomingEdge.Root is WebView view)
                     {
