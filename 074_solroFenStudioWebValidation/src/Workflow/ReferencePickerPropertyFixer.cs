@@ -96,7 +96,7 @@ internal class ReferencePickerPropertyFixer(
                 success &= ProcessProperty(catalogColumnsProperty, sourceItem, () => AddColumns(picker, binding, serializedCatalogColumns));
             }
 
-            if (searchableColumnsProperty?.Value is string serializedSearchableColumns)
+            if (success && searchableColumnsProperty?.Value is string serializedSearchableColumns)
             {
                 success &= ProcessProperty(searchableColumnsProperty, sourceItem, () => AddSearchable(picker, serializedSearchableColumns));
             }
