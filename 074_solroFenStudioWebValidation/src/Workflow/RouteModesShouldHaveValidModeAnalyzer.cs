@@ -54,7 +54,7 @@ internal class RouteModesShouldHaveValidModeAnalyzer : Analyzer<Route>
         foreach (var edge in outgoingEdges)
         {
             // Items that were already seen are skipped, which also breaks cycles between wizards.
-            if (edge == null || visited.Contains(edge))
+            if (edge == null || visited.Contains(edge.Root))
             {
                 continue;
             }
