@@ -341,6 +341,7 @@ namespace solroFen.Studio.Web.WorkflowEditor.WorkflowItems.List
                     break;
                 case nameof(Model.SortField):
                     SortField.ReferencedItem = Model.SortField;
+                    UpdatePreviewDataRequirements();
                     BuildPreview();
                     break;
                 case nameof(Model.SortDirection):
@@ -484,13 +485,13 @@ namespace solroFen.Studio.Web.WorkflowEditor.WorkflowItems.List
             // order by ascending
             if (SortDirection.SelectedItem?.Value != solroFen.Studio.Web.Entities.SortDirection.Descending)
             {
-                // The sort is deferred until BuildPreview enumerates it, so an entity without the
-                // sort attribute fails there.
-                return externalEntities.OrderBy(r => r.Attributes[SortField.ReferencedItem.Name]);
+                // Entities loaded before the sort attribute was requested lack it; they sort as
+                // null until the refreshed preview arrives.
+                return externalEntities.OrderBy(r => r.Attributes.GetValueOrDefault(SortField.ReferencedItem.Name));
             }
 
             // order by descending
-            return externalEntities.OrderByDescending(r => r.Attributes[SortField.ReferencedItem.Name]);
+            return externalEntities.OrderByDescending(r => r.Attributes.GetValueOrDefault(SortField.ReferencedItem.Name));
         }
 
         private void PreviewUpdated(solroFen.Studio.Core.Contract.Internal.Messages.PreviewUpdatedMessage message)
