@@ -527,6 +527,9 @@ namespace solroFen.Studio.Web.CockpitEditor.CockpitItems.Tiles
                 case nameof(ClassFormula):
                     RaisePropertyChanged(nameof(ClassFormula));
                     break;
+                case nameof(DisplayMode):
+                    DisplayMode.SelectedItem = DisplayMode.Items.FirstOrDefault(d => d.Value == Tile.Action.DisplayMode);
+                    break;
             }
         }
 
@@ -534,8 +537,8 @@ namespace solroFen.Studio.Web.CockpitEditor.CockpitItems.Tiles
         {
             Tile.Action.Endpoint = Endpoint.ReferencedItem;
             // A null endpoint also counts as not a form, so clearing the endpoint resets
-            // DisplayMode to Content as well. The value is written to the action, not to the
-            // DisplayMode selector.
+            // DisplayMode to Content as well. The value is written to the action, and
+            // Action_PropertyChanged brings the DisplayMode selector along.
             if (Endpoint.ReferencedItem?.PointsToForm != true && DisplayMode.SelectedItem?.Value != Entities.DisplayMode.Content)
                 Tile.Action.DisplayMode = Entities.DisplayMode.Content;
             BuildProperties();
