@@ -55,7 +55,7 @@ internal class ListActionsShouldHaveValidCommandAnalyzer : Analyzer<ActionView>
         var result = new List<WebView>();
 
         foreach (var i in target.Workflow.AllItems.OfType<WebEdge>().Where(t => t.EndItem == target).Select(t => t.StartItem))
-            if (i is not null && !visited.Contains(i))
+            if (i is not null && !visited.Contains(i.Root))
             {
                 // A web view ends the walk on this path; only roots that are not views are
                 // followed further back.
