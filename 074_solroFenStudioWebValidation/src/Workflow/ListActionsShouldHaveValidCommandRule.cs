@@ -58,7 +58,7 @@ internal class ListActionsShouldHaveValidCommandRule : ValidationRule<ActionView
         {
             // The visited list stops cycles in the edge graph from recursing forever and keeps an
             // owner from being collected twice along one walk.
-            if (incomingEdge is null || visited.Contains(incomingEdge))
+            if (incomingEdge is null || visited.Contains(incomingEdge.Root))
             {
                 continue;
             }
