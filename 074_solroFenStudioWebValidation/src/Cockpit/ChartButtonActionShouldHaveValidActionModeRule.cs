@@ -26,7 +26,7 @@ internal class ChartButtonActionShouldHaveValidActionModeRule : ValidationRule<C
         }
         ActionMode mode = target.Action.ActionMode;
         // This is an allow-list, so any action mode added later fails until it is listed here.
-        if (mode == ActionMode.Log || mode == ActionMode.Request || mode == ActionMode.Cockpit)
+        if (mode == ActionMode.Log || mode == ActionMode.Request || mode == ActionMode.Cockpit || mode == ActionMode.NativeFunctionFromFormulaWithResultHandler)
         {
             return ValidationResult.ValidResult;
         }
