@@ -95,6 +95,30 @@ public class WebEditorsTests
         Assert.Single(reopened.Cockpit.Widgets.OfType<NumericValueChart>().Single().Buttons);
     }
 
+    /// <summary>
+    /// A widget dragged to another place in the cockpit editor (the editor moves it in the model)
+    /// still reports its edits, so the document counts as changed.
+    /// </summary>
+    [Fact]
+    public async Task AWidgetMovedInTheCockpitEditorStillMarksTheDocumentChanged()
+    {
+        using var home = new TemporaryHome();
+        var (kernel, _) = await CreateAsync(home.Path);
+        var file = kernel.Resolve<IFileCreator>().CreateCockpitFile();
+        var manager = Register(kernel, new CockpitEditorComponent()).GetDefaultEditorManagerForFile(file);
+        var editor = new CockpitEditorDocument(file);
+        await manager.LoadAsync(editor);
+        var items = kernel.Resolve<ICockpitItemManager>();
+        items.CreateTileGroup(editor.Cockpit);
+        var chart = items.CreateDonutChart(editor.Cockpit);
+        editor.Cockpit.Widgets.Move(1, 0);
+        manager.Save(editor);
+
+        chart.Width = 6;
+
+        Assert.True(editor.IsModified);
+    }
+
     [Fact]
     public async Task DesignsAMenuWithFiltersRolesAndAMovedEntryAndOpensItAgain()
     {
