@@ -62,6 +62,40 @@ public class WebValidationTests
             issues.Select(i => (i.Analyzer.Id, i.Analyzer.Severity, ((Entity)i.Target).Id)).OrderBy(i => i.Item1));
     }
 
+    /// <summary>
+    /// A save action behind a context menu whose buttons lead to a second menu and back: the walk
+    /// back to the views the action is reached from ends, and the list that opens the menu is named.
+    /// </summary>
+    [Fact]
+    public async Task ASaveActionBehindContextMenusThatLeadToEachOtherIsReportedForItsList()
+    {
+        using var home = new TemporaryHome();
+        var kernel = new WebServicesKernel();
+        var (project, _) = await CreateCleanProjectAsync(kernel, home.Path);
+        var workflows = kernel.Resolve<IWebWorkflowRepository>();
+        var mainFile = WebProjectTests.File(project, "Main.swf");
+        var workflow = (await workflows.LoadWorkflowAsync(mainFile))!;
+        var list = workflow.Items.OfType<List>().Single();
+        var items = kernel.Resolve<IWebWorkflowItemManager>();
+        var menus = kernel.Resolve<IContextMenuManager>();
+        var edges = kernel.Resolve<IWebEdgeManager>();
+        var menu = items.CreateContextMenu(workflow, new solroFen.Studio.Core.Contract.Point(400, 0));
+        var more = items.CreateContextMenu(workflow, new solroFen.Studio.Core.Contract.Point(400, 300));
+        var save = items.CreateAction(workflow, new solroFen.Studio.Core.Contract.Point(800, 0));
+        kernel.Resolve<IActionViewManager>().SetActionMode(save, ActionMode.Save);
+        edges.CreateEdge(list, menu);
+        edges.CreateEdge(menus.CreateContextMenuItem(menu), save);
+        edges.CreateEdge(menus.CreateContextMenuItem(menu), more);
+        edges.CreateEdge(menus.CreateContextMenuItem(more), menu);
+        workflows.SaveWorkflow(workflow, mainFile);
+
+        var issues = await kernel.Resolve<ISolutionValidator>().ValidateProjectAsync(project);
+
+        var issue = Assert.Single(issues, i => i.Analyzer.Id == "SWF0032");
+        Assert.Equal(save.Id, ((Entity)issue.Target).Id);
+        Assert.Contains(list.Name, issue.Message);
+    }
+
     [Fact]
     public async Task TheFixOfAnObsoleteCustomPropertyMovesItsValueIntoTheTypedProperty()
     {
