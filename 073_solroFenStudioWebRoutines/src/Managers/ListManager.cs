@@ -195,7 +195,7 @@ internal class ListManager : IListManager
         // Only a translation to add is passed; undo swaps the add and remove arguments so the
         // translation is reverted.
         var translationToAdd = CreateTranslation(column, attribute);
-        var name = attribute?.ToString();
+        var name = attribute == null ? null : _namingScopeManager.ApplyNamingScope(column, attribute.ToString());
         SetAttribute(column, attribute, name, translationToAdd, null);
     }
 
