@@ -93,4 +93,33 @@ public sealed class DomainExplorerTests : IDisposable
         Assert.Same(customerClass, ordersAttribute.BackReference!.ReferenceClass);
         Assert.Null(domainManager.CreateClass(customer));
     }
+
+    [Fact]
+    public async Task RemovingAClassClearsTheBackReferencesToItsAttributes()
+    {
+        using var server = StubServer.Start();
+        var workspace = new Workspace();
+        var kernel = BuildKernel(workspace);
+        var solution = new Solution(Path.Combine(_folder, "Shop.wfs"), "Shop", workspace);
+        solution.Settings.WebServiceUrl = server.Url;
+        solution.Settings.Username = "studio";
+        solution.Settings.Password = "secret";
+        workspace.ActiveSolution = solution;
+        var classes = kernel.Resolve<IExternalClassManager>();
+        await classes.LoadClassesAsync(solution);
+        var customer = classes.GetExternalClasses().Single(c => c.Name == "Customer");
+
+        // Customer.Orders brings the class Order and its back reference Order.Customer.
+        var domainManager = kernel.Resolve<IDomainManager>();
+        var customerClass = domainManager.CreateClass(customer)!;
+        var ordersAttribute = Assert.Single(domainManager.CreateAttributes([customer.Attributes.Single(a => a.Name == "Orders")], customerClass));
+        var orderClass = Assert.Single(solution.Classes, c => c.Name == "Order");
+        Assert.Same(orderClass, ordersAttribute.BackReference!.OwningClass);
+
+        Assert.True(await domainManager.RemoveClassAsync(orderClass));
+
+        Assert.Equal([customerClass], solution.Classes);
+        Assert.Null(ordersAttribute.ReferenceClass);
+        Assert.Null(ordersAttribute.BackReference);
+    }
 }
