@@ -162,4 +162,41 @@ public class SolutionItemRoutinesTests
         Assert.Empty(folder.Items);
         workspace.ActiveSolution = null;
     }
+
+    [Fact]
+    public async Task RenamingAndMovingAFolderRewritesTheIdsOfItsContentOnlyAtTheStart()
+    {
+        using var home = new TemporaryHome();
+        var kernel = SolutionServicesKernel.Build(new TestProjectComponent());
+
+        // A project with "Docs/Old Docs/a.txt" and a folder "Archive".
+        var root = Path.Combine(home.Path, "Demo");
+        var projectDirectory = Path.Combine(root, "App");
+        Directory.CreateDirectory(Path.Combine(projectDirectory, "Docs", "Old Docs"));
+        Directory.CreateDirectory(Path.Combine(projectDirectory, "Archive"));
+        File.WriteAllText(Path.Combine(projectDirectory, "Docs", "Old Docs", "a.txt"), "a");
+        var workspace = kernel.Resolve<Workspace>();
+        var solution = new Solution(Path.Combine(root, "Demo.wfs"), "Demo", workspace);
+        var project = new Project(Path.Combine("App", "App.tproj"), "App", solution);
+        var docs = new FolderAsset("Docs", "Docs", project);
+        var oldDocs = new FolderAsset(Path.Combine("Docs", "Old Docs"), "Old Docs", project);
+        var file = new FileAsset(Path.Combine("Docs", "Old Docs", "a.txt"), "a.txt", project);
+        var archive = new FolderAsset("Archive", "Archive", project);
+        oldDocs.Add(file);
+        docs.Add(oldDocs);
+        project.Root.AddRange([docs, archive]);
+        solution.Projects.Add(project);
+        workspace.ActiveSolution = solution;
+        var items = kernel.Resolve<ISolutionItemManager>();
+
+        // Renamed to "Old": only the leading "Docs" of the ids changes.
+        Assert.True(items.Rename(docs, "Old"));
+        Assert.Equal([Path.Combine("Old", "Old Docs"), Path.Combine("Old", "Old Docs", "a.txt")], docs.AllItems.Select(i => i.Id));
+
+        // Moved into "Archive": the ids get the new place in front, as the files on disk do.
+        Assert.True(await items.MoveAsync([docs.Id], archive));
+        Assert.Equal([Path.Combine("Archive", "Old", "Old Docs"), Path.Combine("Archive", "Old", "Old Docs", "a.txt")], docs.AllItems.Select(i => i.Id));
+        Assert.True(File.Exists(Path.Combine(projectDirectory, file.Id)));
+        workspace.ActiveSolution = null;
+    }
 }
