@@ -236,4 +236,29 @@ public class WebEditorsTests
         Assert.Equal((NotificationType.Dialog, 3, 200, 40),
             (loaded.Settings.NotificationType, loaded.Settings.ToastTimeout, loaded.Settings.NavbarLogo.Width, loaded.Settings.NavbarLogo.Height));
     }
+
+    [Fact]
+    public async Task ADeletedDonutSegmentIsGoneFromTheSavedCockpit()
+    {
+        using var home = new TemporaryHome();
+        var (kernel, _) = await CreateAsync(home.Path);
+        var file = kernel.Resolve<IFileCreator>().CreateCockpitFile();
+        var manager = Register(kernel, new CockpitEditorComponent()).GetDefaultEditorManagerForFile(file);
+        var editor = new CockpitEditorDocument(file);
+        await manager.LoadAsync(editor);
+        var cockpit = editor.Cockpit;
+        var items = kernel.Resolve<ICockpitItemManager>();
+        var chart = items.CreateDonutChart(cockpit);
+        var kept = items.CreateDonutSegment(chart);
+        var deleted = items.CreateDonutSegment(chart);
+
+        // What the editor's Delete hands to the item manager for a selected segment.
+        items.Remove(cockpit, deleted);
+        manager.Save(editor);
+
+        Assert.Equal([kept], chart.Segments);
+        var reopened = new CockpitEditorDocument(file);
+        await manager.LoadAsync(reopened);
+        Assert.Single(reopened.Cockpit.Widgets.OfType<DonutChart>().Single().Segments);
+    }
 }
