@@ -57,7 +57,7 @@ namespace solroFen.Studio.Mobile.WorkflowEditor.Ports
 
                 if (control != null)
                 {
-                    var adorner = AdornerLayer.GetAdornerLayer(control).GetAdorners(control).OfType<ControlEdgeAdorner>()
+                    var adorner = AdornerLayer.GetAdornerLayer(control).GetAdorners(control)?.OfType<ControlEdgeAdorner>()
                         .FirstOrDefault();
                     // An incoming link is anchored at its end, so the free start follows the
                     // mouse. An outgoing link frees its end instead.
