@@ -161,7 +161,7 @@ namespace solroFen.Studio.Mobile.WorkflowEditor.Ports
                 if (control != null)
                 {
                     var adorner = AdornerLayer.GetAdornerLayer(control).GetAdorners(control)
-                        .OfType<ControlEdgeAdorner>().FirstOrDefault();
+                        ?.OfType<ControlEdgeAdorner>().FirstOrDefault();
 
                     // Hands the ongoing mouse drag over to the far end of the new edge.
                     adorner?.End.StartDragging(false);
