@@ -213,7 +213,14 @@ public class DomainExplorerViewModel : HierarchyObject<DomainItemViewModel>, IDo
     // A small nonzero value turns IsUpdatingClasses on before the first progress message arrives.
     UpdateClassProgress = 0.001;
 
-    await _externalClassManager.LoadClassesAsync(CurrentSolution);
+    try
+    {
+      await _externalClassManager.LoadClassesAsync(CurrentSolution);
+    }
+    finally
+    {
+      UpdateClassProgress = 0;
+    }
   }
 
   private void FetchClassesDidUpdateProgress(FetchClassesProgressMessage message)
