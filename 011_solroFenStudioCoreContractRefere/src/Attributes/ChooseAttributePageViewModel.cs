@@ -153,8 +153,9 @@ public class ChooseAttributePageViewModel : HierarchyObject<AttributeViewModel>,
 
     private void BuildChildAttributes(AttributeViewModel attributeViewModel)
     {
-        // Cleared first so that expanding again rebuilds the children instead of appending
-        // duplicates.
+        // Children already built are kept, so expanding again neither duplicates them nor drops
+        // their selection.
+        if (attributeViewModel.Items.Any()) return;
         attributeViewModel.Items.Clear();
         var domainAttribute = attributeViewModel.Attribute;
         if (domainAttribute.ReferenceClass == null) return;
