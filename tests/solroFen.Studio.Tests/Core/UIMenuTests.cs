@@ -99,4 +99,20 @@ public class UIMenuTests
         menus.UnregisterMenu("Test.Exit");
         Assert.Equal(["New", "Open"], Titles(test));
     }
+
+    [Fact]
+    public void AnUnregisteredEntryStaysGoneWhenTheContextChanges()
+    {
+        using var home = new TemporaryHome();
+        var (kernel, menus) = Build();
+        menus.RegisterParentMenu("Test", "Test", 0);
+        menus.RegisterMenu("Test.Open", "Open", "Test.Run", "Test");
+        menus.RegisterMenu("Test.Save", "Save", "Test.Run", "Test");
+        var test = menus.AllMenuItems.Single(m => m.Id == "Test");
+
+        menus.UnregisterMenu("Test.Save");
+        kernel.Resolve<StudioContext>().Docking.ActivePanelType = PanelType.Window;
+
+        Assert.Equal(["Open"], Titles(test));
+    }
 }
