@@ -163,7 +163,8 @@ public class RoutinesComponent : IComponent, IServiceContributor
                 return new Endpoint
                 {
                     WorkflowName = file.NameWithoutExtension,
-                    ItemName = endpoint.ItemName
+                    ItemName = endpoint.ItemName,
+                    PointsToView = endpoint.PointsToView
                 };
             }
 
