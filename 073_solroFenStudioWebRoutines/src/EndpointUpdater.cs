@@ -60,7 +60,9 @@ public class EndpointUpdater
                         ViewName = endpoint.ViewName,
                         TabName = message.Item.Name,
                         CockpitName = endpoint.CockpitName,
-                        LandingPageName = endpoint.LandingPageName
+                        LandingPageName = endpoint.LandingPageName,
+                        PointsToView = endpoint.PointsToView,
+                        PointsToForm = endpoint.PointsToForm
                     };
                 }
 
@@ -85,7 +87,9 @@ public class EndpointUpdater
                         ViewName = message.Item.Name,
                         TabName = endpoint.TabName,
                         CockpitName = endpoint.CockpitName,
-                        LandingPageName = endpoint.LandingPageName
+                        LandingPageName = endpoint.LandingPageName,
+                        PointsToView = endpoint.PointsToView,
+                        PointsToForm = endpoint.PointsToForm
                     };
                 }
 
