@@ -55,9 +55,9 @@ internal class StartRouteShouldHaveValidActionReferenceAnalyzer : Analyzer<Mobil
             return ValidationResult.ValidResult;
         }
 
-        // Only workflows that belong to a mobile project are considered, and the first one with
+        // Only workflows of this mobile project are considered, and the first one with
         // the name wins.
-        var workflow = context.Entities.OfType<Core.Entities.Workflow.Workflow>().FirstOrDefault(w => w.Project is MobileProject && w.Name == target.StartRoute.WorkflowName);
+        var workflow = context.Entities.OfType<Core.Entities.Workflow.Workflow>().FirstOrDefault(w => w.Project is MobileProject p && p.Id == target.Id && w.Name == target.StartRoute.WorkflowName);
 
         if (workflow is null)
         {
