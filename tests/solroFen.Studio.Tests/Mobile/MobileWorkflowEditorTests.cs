@@ -240,6 +240,37 @@ public class MobileWorkflowEditorTests
         Assert.Same(output, edge.StartPort);
     }
 
+    /// <summary>
+    /// Fields cut together come back on undo with their outputs in field order, whatever order
+    /// they were selected in.
+    /// </summary>
+    [Fact]
+    public async Task UndoingTheCutOfTwoFieldsSelectedLastFirstPutsTheirOutputsBackInOrder()
+    {
+        using var home = new TemporaryHome();
+        var (kernel, project) = await CreateProjectAsync(home.Path);
+        var external = new ExternalClass { Name = "Customer" };
+        var customer = new DomainClass(project.Solution) { ExternalClass = external };
+        var name = new DomainAttribute(customer) { ExternalAttribute = new ExternalAttribute(external) { Name = "Name", AttributeType = ExternalAttributeType.String } };
+        var email = new DomainAttribute(customer) { ExternalAttribute = new ExternalAttribute(external) { Name = "Email", AttributeType = ExternalAttributeType.String } };
+        customer.Attributes.Add(name);
+        customer.Attributes.Add(email);
+        var workflow = (await OpenAsync(kernel, MainFile(project))).Workflow!;
+        var items = kernel.Resolve<IMobileWorkflowItemManager>();
+        var form = items.CreateForm(workflow, new Point(300, 0));
+        kernel.Resolve<IFormManager>().SetClass(form, customer);
+        var fields = kernel.Resolve<IFieldManager>();
+        var created = fields.CreateFields(form.Sections.Single(), [new ComplexAttribute { Attributes = [name] }, new ComplexAttribute { Attributes = [email] }]).ToList();
+        created.ForEach(f => fields.SetHandleChange(f, true));
+        var outputs = form.Outputs.ToList();
+
+        new WorkflowClipboard(items, kernel.Resolve<IMobileWorkflowRepository>(), "Paste Items").Cut([created[1], created[0]]);
+        Assert.Empty(form.Outputs);
+        workflow.UndoManager.Undo();
+
+        Assert.Equal(outputs, form.Outputs);
+    }
+
     [Fact]
     public async Task PicksARouteEndpointInTheRouteWizard()
     {
