@@ -271,6 +271,33 @@ public class MobileWorkflowEditorTests
         Assert.Equal(outputs, form.Outputs);
     }
 
+    /// <summary>
+    /// Moving a section down moves the outputs of its fields behind those of the fields it passes.
+    /// </summary>
+    [Fact]
+    public async Task MovingASectionDownKeepsTheFormOutputsInFieldOrder()
+    {
+        using var home = new TemporaryHome();
+        var (kernel, project) = await CreateProjectAsync(home.Path);
+        var external = new ExternalClass { Name = "Customer" };
+        var customer = new DomainClass(project.Solution) { ExternalClass = external };
+        var attributes = new[] { "Name", "Email", "Phone" }.Select(n => new DomainAttribute(customer) { ExternalAttribute = new ExternalAttribute(external) { Name = n, AttributeType = ExternalAttributeType.String } }).ToList();
+        attributes.ForEach(customer.Attributes.Add);
+        var workflow = (await OpenAsync(kernel, MainFile(project))).Workflow!;
+        var forms = kernel.Resolve<IFormManager>();
+        var form = kernel.Resolve<IMobileWorkflowItemManager>().CreateForm(workflow, new Point(300, 0));
+        forms.SetClass(form, customer);
+        var second = forms.CreateSection(form)!;
+        var created = forms.CreateFields(form.Sections[0], attributes.Take(2).Select(a => new ComplexAttribute { Attributes = [a] }))
+            .Concat(forms.CreateFields(second, [new ComplexAttribute { Attributes = [attributes[2]] }])).ToList();
+        created.ForEach(f => forms.SetHandleChange(f, true));
+
+        forms.MoveSection(form, 0, 1);
+
+        Assert.Equal(form.Fields.SelectMany(f => f.Outputs), form.Outputs);
+        Assert.Equal([created[2], created[0], created[1]], form.Outputs.Select(o => o.WorkflowItem));
+    }
+
     [Fact]
     public async Task PicksARouteEndpointInTheRouteWizard()
     {
