@@ -2,6 +2,7 @@ using solroFen.Studio.Core.Contract;
 using solroFen.Studio.Core.Contract.Internal.Services;
 using solroFen.Studio.Core.Contract.Presentation;
 using solroFen.Studio.Core.Contract.Repositories;
+using solroFen.Studio.Core.Contract.Workflow;
 using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Domain;
 using solroFen.Studio.Core.Entities.SolutionItems;
@@ -181,6 +182,25 @@ public class MobileProjectTests
         Assert.True(items.Rename(main, "Home.mwf"));
         await WaitUntil(() => project.StartRoute.WorkflowName == "Home");
         Assert.Equal("Start", project.StartRoute.ItemName);
+    }
+
+    [Fact]
+    public async Task RenamingTheStartItemAndItsWorkflowFileKeepsTheStartRoutePointingToAView()
+    {
+        using var home = new TemporaryHome();
+        var kernel = new MobileServicesKernel();
+        var project = await CreateProjectAsync(kernel, home.Path);
+        var main = File(project, "Main.mwf");
+        var workflow = (await kernel.Resolve<IMobileWorkflowRepository>().LoadWorkflowAsync(main))!;
+        kernel.Resolve<Workspace>().Documents.Add(new WorkflowEditor(main) { Workflow = workflow });
+
+        kernel.Resolve<IWorkflowItemModifier>().Rename(workflow.Items.OfType<TileGroup>().Single(), "Home");
+        await WaitUntil(() => project.StartRoute.ItemName == "Home");
+        Assert.True(project.StartRoute.PointsToView);
+
+        Assert.True(kernel.Resolve<ISolutionItemManager>().Rename(main, "Home.mwf"));
+        await WaitUntil(() => project.StartRoute.WorkflowName == "Home");
+        Assert.True(project.StartRoute.PointsToView);
     }
 
     [Fact]
