@@ -5,6 +5,7 @@ using solroFen.Studio.Core.Contract.Repositories;
 using solroFen.Studio.Core.Contract.Workflow;
 using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Domain;
+using solroFen.Studio.Core.Entities.External;
 using solroFen.Studio.Core.Entities.SolutionItems;
 using solroFen.Studio.Core.Entities.Workflow;
 using solroFen.Studio.Mobile.Contract;
@@ -201,6 +202,41 @@ public class MobileProjectTests
         Assert.True(kernel.Resolve<ISolutionItemManager>().Rename(main, "Home.mwf"));
         await WaitUntil(() => project.StartRoute.WorkflowName == "Home");
         Assert.True(project.StartRoute.PointsToView);
+    }
+
+    /// <summary>
+    /// The output of a field that handles changes loads with the port type its manager gave it,
+    /// so a data edge from it to a String input still type-checks.
+    /// </summary>
+    [Fact]
+    public async Task AFieldOutputLoadsWithThePortTypeItWasSavedWith()
+    {
+        using var home = new TemporaryHome();
+        var kernel = new MobileServicesKernel();
+        var project = await CreateProjectAsync(kernel, home.Path);
+        var external = new ExternalClass { Name = "Customer" };
+        var customer = new DomainClass(project.Solution) { ExternalClass = external };
+        var name = new DomainAttribute(customer) { ExternalAttribute = new ExternalAttribute(external) { Name = "Name", AttributeType = ExternalAttributeType.String } };
+        customer.Attributes.Add(name);
+        project.Solution.Classes.Add(customer);
+        var workflows = kernel.Resolve<IMobileWorkflowRepository>();
+        var main = File(project, "Main.mwf");
+        var workflow = (await workflows.LoadWorkflowAsync(main))!;
+        var forms = kernel.Resolve<IFormManager>();
+        var form = forms.CreateForm(workflow, new Point(0, 200))!;
+        forms.SetClass(form, customer);
+        forms.SetAttribute(form.Fields.Single(), new ComplexAttribute { Attributes = [name] });
+        forms.SetHandleChange(form.Fields.Single(), true);
+        var message = kernel.Resolve<IShowMessageManager>().CreateShowMessage(workflow, new Point(300, 200));
+        kernel.Resolve<IDataEdgeManager>().CreateDataEdge(form.Outputs.Single(), message.MessageInput);
+        Assert.Equal(PortType.String, form.Outputs.Single().Type);
+
+        workflows.SaveWorkflow(workflow, main);
+        var loaded = (await workflows.LoadWorkflowAsync(main))!;
+
+        var edge = loaded.Items.OfType<DataEdge>().Single();
+        Assert.Same(loaded.Items.OfType<Form>().Single().Outputs.Single(), edge.StartPort);
+        Assert.Equal((PortType.String, PortType.String), (edge.StartPort!.Type, edge.EndPort!.Type));
     }
 
     [Fact]
