@@ -87,7 +87,7 @@ namespace solroFen.Studio.Web.Routines
                     // workflow name that is stored without extension.
                     if (endpoint.WorkflowName == message.OldName)
                     {
-                        return new Endpoint { WorkflowName = file.NameWithoutExtension, ViewName = endpoint.ViewName, TabName = endpoint.TabName, LandingPageName = endpoint.LandingPageName, CockpitName = endpoint.CockpitName };
+                        return new Endpoint { WorkflowName = file.NameWithoutExtension, ViewName = endpoint.ViewName, TabName = endpoint.TabName, LandingPageName = endpoint.LandingPageName, CockpitName = endpoint.CockpitName, PointsToView = endpoint.PointsToView, PointsToForm = endpoint.PointsToForm };
                     }
                     return endpoint;
                 }
@@ -102,7 +102,7 @@ namespace solroFen.Studio.Web.Routines
                 {
                     if (endpoint.CockpitName == message.OldName)
                     {
-                        return new Endpoint { WorkflowName = endpoint.WorkflowName, ViewName = endpoint.ViewName, TabName = endpoint.TabName, LandingPageName = endpoint.LandingPageName, CockpitName = file.NameWithoutExtension };
+                        return new Endpoint { WorkflowName = endpoint.WorkflowName, ViewName = endpoint.ViewName, TabName = endpoint.TabName, LandingPageName = endpoint.LandingPageName, CockpitName = file.NameWithoutExtension, PointsToView = endpoint.PointsToView, PointsToForm = endpoint.PointsToForm };
                     }
                     return endpoint;
                 }
