@@ -198,7 +198,7 @@ internal class FieldManager(
 
             var controlType = field.ControlType;
 
-            SetAttribute(field, attribute, attribute?.ToString(), controlType, translationToAdd, null, hasCustomAction, fieldEdge, eventEdge, output, dataEdges);
+            SetAttribute(field, attribute, attribute == null ? null : _namingScopeManager.ApplyNamingScope(field, attribute.ToString()), controlType, translationToAdd, null, hasCustomAction, fieldEdge, eventEdge, output, dataEdges);
         }
     }
 
