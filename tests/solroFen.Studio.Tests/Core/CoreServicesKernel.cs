@@ -14,6 +14,7 @@ using solroFen.Studio.Core.Messaging;
 using solroFen.Studio.Core.ProjectManagement;
 using solroFen.Studio.Core.Settings;
 using solroFen.Studio.Core.Validation;
+using solroFen.Studio.Tests.Web;
 
 namespace solroFen.Studio.Tests.Core;
 
@@ -54,6 +55,7 @@ internal sealed class CoreServicesKernel
         Kernel.Resolve<IComponentActivator>().InitializeAllComponentsAsync().GetAwaiter().GetResult();
 
         manager.RegisterContributionPoints(Kernel);
+        HostConfigurationWatching.CloseSettingsWatcher(Kernel);
     }
 
     public RecordingWindowPresenter WindowPresenter { get; } = new();

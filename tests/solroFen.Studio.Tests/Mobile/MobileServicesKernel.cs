@@ -28,6 +28,7 @@ using solroFen.Studio.Mobile.Import;
 using solroFen.Studio.Mobile.Routines;
 using solroFen.Studio.Mobile.Validation;
 using solroFen.Studio.Tests.Core;
+using solroFen.Studio.Tests.Web;
 using CoreFileStorage = solroFen.Studio.Core.FileStorage.FileStorageComponent;
 using CoreProjectManagement = solroFen.Studio.Core.ProjectManagement.ProjectManagementComponent;
 using MobileFileStorage = solroFen.Studio.Mobile.FileStorage.FileStorageComponent;
@@ -86,6 +87,7 @@ internal sealed class MobileServicesKernel
         _validation.Initialize(Kernel);
 
         manager.RegisterContributionPoints(Kernel);
+        HostConfigurationWatching.CloseSettingsWatcher(Kernel);
     }
 
     private readonly CoreFileStorage _coreFileStorage = new();

@@ -1,4 +1,6 @@
+using System.Reflection;
 using System.Runtime.CompilerServices;
+using solroFen.Studio.Core.Contract.Services;
 
 namespace solroFen.Studio.Tests.Web;
 
@@ -11,4 +13,14 @@ internal static class HostConfigurationWatching
 {
     [ModuleInitializer]
     internal static void ReadConfigurationOnce() => Environment.SetEnvironmentVariable("DOTNET_hostBuilder__reloadConfigOnChange", "false");
+
+    /// <summary>
+    /// The settings provider of each kernel watches the settings folder with one more inotify instance; a built test
+    /// kernel closes it, as no test edits the settings file from outside.
+    /// </summary>
+    internal static void CloseSettingsWatcher(IApplicationKernel kernel)
+    {
+        var settings = kernel.Resolve<ISettingsProvider>();
+        (settings.GetType().GetField("_watcher", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(settings) as IDisposable)?.Dispose();
+    }
 }

@@ -88,6 +88,7 @@ internal sealed class WebServicesKernel
         _validation.Initialize(Kernel);
 
         manager.RegisterContributionPoints(Kernel);
+        HostConfigurationWatching.CloseSettingsWatcher(Kernel);
     }
 
     private readonly CoreFileStorage _coreFileStorage = new();
