@@ -47,19 +47,19 @@ namespace solroFen.Studio.Web.Validation.Menu
 
 		public override Action<MenuItem> Fix => delegate(MenuItem target)
 		{
-			CustomProperty obj = target.CustomProperties.FirstOrDefault((CustomProperty cp) => cp.Name == PropertyName);
-			if (obj == null)
+			CustomProperty customProperty = target.CustomProperties.FirstOrDefault((CustomProperty cp) => cp.Name == PropertyName);
+			if (customProperty == null)
 			{
 				return;
 			}
-			string text = obj.Value as string;
-			if (!(text == null))
+			string json = customProperty.Value as string;
+			if (!(json == null))
 			{
 				try
 				{
 					// Each array element becomes a MenuFilter reading its "name" and "file" keys,
 					// missing keys giving empty strings.
-					JArray obj2 = JArray.Parse(text);
+					JArray obj2 = JArray.Parse(json);
 					foreach (JToken item in obj2)
 					{
 						ObservableCollection<MenuFilter> filters = target.Action.Filters;
@@ -72,7 +72,7 @@ namespace solroFen.Studio.Web.Validation.Menu
 					}
 					// Removal comes last, so a parse error leaves the property in place; filters
 					// added before a later element throws are kept.
-					target.CustomProperties.Remove(obj);
+					target.CustomProperties.Remove(customProperty);
 				}
 				catch (Exception)
 				{

@@ -46,17 +46,17 @@ namespace solroFen.Studio.Web.Validation.Menu
 
 		public override Action<MenuItem> Fix => delegate(MenuItem target)
 		{
-			CustomProperty obj = target.CustomProperties.FirstOrDefault((CustomProperty cp) => cp.Name == PropertyName);
-			if (obj == null)
+			CustomProperty customProperty = target.CustomProperties.FirstOrDefault((CustomProperty cp) => cp.Name == PropertyName);
+			if (customProperty == null)
 			{
 				return;
 			}
-			string text = obj.Value as string;
-			if (!(text == null))
+			string json = customProperty.Value as string;
+			if (!(json == null))
 			{
 				try
 				{
-					foreach (JToken item in JArray.Parse(text))
+					foreach (JToken item in JArray.Parse(json))
 					{
 						ObservableCollection<UserRole> userRoles = target.UserRoles;
 						// Each element's text becomes a role name, e.g. ["admin","user"] adds two
@@ -69,7 +69,7 @@ namespace solroFen.Studio.Web.Validation.Menu
 					}
 					// The property is removed only after every element has been added; a parse
 					// failure keeps it and adds nothing.
-					target.CustomProperties.Remove(obj);
+					target.CustomProperties.Remove(customProperty);
 				}
 				catch (Exception)
 				{

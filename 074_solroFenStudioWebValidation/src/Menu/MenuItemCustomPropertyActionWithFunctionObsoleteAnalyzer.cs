@@ -31,11 +31,11 @@ namespace solroFen.Studio.Web.Validation.Menu
 				// Invalid JSON or a non-object value is treated as valid, not flagged.
 				JObject jObject = JObject.Parse((string)customProperty.Value);
 				string type = jObject.Value<string>("type");
-				string text = jObject.Value<string>("mode");
-				string text2 = jObject.Value<string>("function");
+				string mode = jObject.Value<string>("mode");
+				string function = jObject.Value<string>("function");
 				// Needs type "internal", mode "callfunction" or "callfunctionwithhandler", and a
 				// present "function" key; string comparisons are case-sensitive.
-				if (type == "internal" && (text == "callfunction" || text == "callfunctionwithhandler") && text2 != null)
+				if (type == "internal" && (mode == "callfunction" || mode == "callfunctionwithhandler") && function != null)
 				{
 					return new ValidationResult
 					{
@@ -53,26 +53,26 @@ namespace solroFen.Studio.Web.Validation.Menu
 
 		public override Action<MenuItem> Fix => delegate(MenuItem target)
 		{
-			CustomProperty obj = target.CustomProperties.FirstOrDefault((CustomProperty cp) => cp.Name == PropertyName);
-			if (obj == null)
+			CustomProperty customProperty = target.CustomProperties.FirstOrDefault((CustomProperty cp) => cp.Name == PropertyName);
+			if (customProperty == null)
 			{
 				return;
 			}
-			string text = obj.Value as string;
-			if (!(text == null))
+			string json = customProperty.Value as string;
+			if (!(json == null))
 			{
 				try
 				{
-					JObject jObject = JObject.Parse(text);
+					JObject jObject = JObject.Parse(json);
 					jObject.Value<string>("type");
-					string text2 = jObject.Value<string>("mode");
+					string mode = jObject.Value<string>("mode");
 					string classFormula = jObject.Value<string>("function");
 					// Unlike the check, the conversion does not test type or the function key, so
 					// it converts any parsable object.
 					target.Action.Type = ActionType.Internal;
 					// "callfunctionwithhandler" maps to CallMethodHandlingResult; any other mode
 					// becomes CallClassMethod.
-					if (text2 == "callfunctionwithhandler")
+					if (mode == "callfunctionwithhandler")
 					{
 						target.Action.ActionMode = ActionMode.CallMethodHandlingResult;
 					}
@@ -83,7 +83,7 @@ namespace solroFen.Studio.Web.Validation.Menu
 					target.Action.ClassFormula = classFormula ?? string.Empty;
 					// Removed last, so a parse error leaves both the action and the property
 					// unchanged.
-					target.CustomProperties.Remove(obj);
+					target.CustomProperties.Remove(customProperty);
 				}
 				catch (Exception)
 				{
