@@ -41,7 +41,7 @@ namespace solroFen.Studio.Core.Properties.CustomProperties
         
         
         /// <summary>
-        /// Has to stay the exact inverse of _customPropertyTypeMapping2.
+        /// Has to stay the exact inverse of _customPropertyTypeSelectionMapping.
         /// </summary>
         private readonly Dictionary<CustomPropertyTypeSelection, Type> _customPropertyTypeMapping = new Dictionary<CustomPropertyTypeSelection, Type>
         {
@@ -53,7 +53,7 @@ namespace solroFen.Studio.Core.Properties.CustomProperties
             { CustomPropertyTypeSelection.Object, typeof(object) }
         };
 
-        private readonly Dictionary<Type, CustomPropertyTypeSelection> _customPropertyTypeMapping2 = new Dictionary<Type, CustomPropertyTypeSelection>
+        private readonly Dictionary<Type, CustomPropertyTypeSelection> _customPropertyTypeSelectionMapping = new Dictionary<Type, CustomPropertyTypeSelection>
         {
             { typeof(string), CustomPropertyTypeSelection.Text },
             { typeof(bool), CustomPropertyTypeSelection.Boolean },
@@ -72,9 +72,9 @@ namespace solroFen.Studio.Core.Properties.CustomProperties
 
             CustomPropertyTypeSelection selection = CustomPropertyTypeSelection.Text;
             // A null type, or one without an entry, opens the dialog as Text.
-            if (type != null && _customPropertyTypeMapping2.TryGetValue(type, out CustomPropertyTypeSelection value2))
+            if (type != null && _customPropertyTypeSelectionMapping.TryGetValue(type, out CustomPropertyTypeSelection mappedSelection))
             {
-                selection = value2;
+                selection = mappedSelection;
             }
 
             // Value is assigned after the type because selecting a type resets it; the passed

@@ -19,27 +19,27 @@ namespace solroFen.Studio.Core.Properties.CustomProperties
         {
             // If the matching template is not set, no other branch is tried and the base selector
             // decides.
-            if (item is CustomPropertyViewModel parameter && parameter.Type == typeof(string))
+            if (item is CustomPropertyViewModel stringProperty && stringProperty.Type == typeof(string))
             {
                 if (StringTemplate != null)
                     return StringTemplate;
             }
-            else if (item is CustomPropertyViewModel parameterViewModel && parameterViewModel.Type == typeof(bool))
+            else if (item is CustomPropertyViewModel boolProperty && boolProperty.Type == typeof(bool))
             {
                 if (BoolTemplate != null)
                     return BoolTemplate;
             }
-            else if (item is CustomPropertyViewModel parameterViewModel1 && parameterViewModel1.Type == typeof(int))
+            else if (item is CustomPropertyViewModel integerProperty && integerProperty.Type == typeof(int))
             {
                 if (IntegerTemplate != null)
                     return IntegerTemplate;
             }
-            else if (item is CustomPropertyViewModel parameterViewModel2 && parameterViewModel2.Type == typeof(double))
+            else if (item is CustomPropertyViewModel doubleProperty && doubleProperty.Type == typeof(double))
             {
                 if (DoubleTemplate != null)
                     return DoubleTemplate;
             }
-            else if (item is CustomPropertyViewModel parameterViewModel3 && (parameterViewModel3.Type == typeof(object[]) || parameterViewModel3.Type == typeof(object)))
+            else if (item is CustomPropertyViewModel arrayOrObjectProperty && (arrayOrObjectProperty.Type == typeof(object[]) || arrayOrObjectProperty.Type == typeof(object)))
             {
                 if (ArrayAndObjectTemplate != null)
                     return ArrayAndObjectTemplate;
