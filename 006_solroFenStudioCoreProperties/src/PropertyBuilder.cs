@@ -65,9 +65,9 @@ public class PropertyBuilder
         // The comparison is against the translated text. A definition whose category equals that
         // text also gets priority -1.
         category.Priority = category.Description == Resources.Translations.General ? -1 : propertyDefinition.CategoryPriority;
-        var readonly_ = propertyDefinitions.All(p => !p.IsReadOnly);
-        var editable_ = propertyDefinitions.All(p => p.IsInteractive);
-        var visible_ = propertyDefinitions.All(p => p.IsVisible);
+        var isEnabled = propertyDefinitions.All(p => !p.IsReadOnly);
+        var isInteractive = propertyDefinitions.All(p => p.IsInteractive);
+        var isVisible = propertyDefinitions.All(p => p.IsVisible);
         var isVertical = propertyDefinition.IsVertical;
         var showLabel = propertyDefinition.ShowLabel;
         var elements = selectedElements.ToArray();
@@ -111,8 +111,8 @@ public class PropertyBuilder
                         elements,
                         showLabel,
                         isVertical,
-                        visible_,
-                        readonly_,
+                        isVisible,
+                        isEnabled,
                         childrenPropertyDefinition,
                         icon);
                 }
@@ -133,9 +133,9 @@ public class PropertyBuilder
                 elements,
                 showLabel,
                 isVertical,
-                visible_,
-                readonly_,
-                editable_,
+                isVisible,
+                isEnabled,
+                isInteractive,
                 icon);
         }
 
@@ -150,15 +150,15 @@ public class PropertyBuilder
                 return Activator.CreateInstance(typeof(EnumPropertyViewModel<>).MakeGenericType(enumType), selector,
                     _templateManager, propertyPath, propertyName, description, priority, category, propertyType,
                     elements, showLabel, isVertical,
-                    visible_,
-                    readonly_, icon) as PropertyViewModel;
+                    isVisible,
+                    isEnabled, icon) as PropertyViewModel;
             }
         }
 
         return new ValuePropertyViewModel(selector, _templateManager, propertyPath, propertyName, description,
             priority, category, propertyType, elements, showLabel, isVertical,
-            visible_,
-            readonly_,
+            isVisible,
+            isEnabled,
             propertyDefinition.MinValue,
             propertyDefinition.MaxValue,
             propertyDefinition.DefaultValue,
