@@ -24,7 +24,7 @@ internal class CustomDomainItemDropHandler : IDropTarget
                 dropInfo.Effects = DragDropEffects.Move;
             }
         }
-        if (dropInfo.Data is DomainAttributeViewModel attribute && dropInfo.TargetItem is DomainAttributeViewModel attribute2 && attribute.DomainClass == attribute2.DomainClass && dropInfo.DropTargetAdorner == DropTargetAdorners.Insert)
+        if (dropInfo.Data is DomainAttributeViewModel attribute && dropInfo.TargetItem is DomainAttributeViewModel targetAttribute && attribute.DomainClass == targetAttribute.DomainClass && dropInfo.DropTargetAdorner == DropTargetAdorners.Insert)
         {
             dropInfo.Effects = DragDropEffects.Move;
         }

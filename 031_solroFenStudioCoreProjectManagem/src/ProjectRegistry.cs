@@ -32,14 +32,14 @@ namespace solroFen.Studio.Core.ProjectManagement
                 return;
             }
 
-            var m = _kernel.Resolve<TProjectManager>();
-            var p = _kernel.Resolve<TProjectPresenter>();
+            var manager = _kernel.Resolve<TProjectManager>();
+            var presenter = _kernel.Resolve<TProjectPresenter>();
 
             _registry.Add(id, new ProjectRegistryEntry
             {
                 Id = id,
-                Manager = m,
-                Presenter = p
+                Manager = manager,
+                Presenter = presenter
             });
         }
 

@@ -59,9 +59,9 @@ namespace solroFen.Studio.Core.Shell
                     // of the width and the full width.
                     double multipliedWith = (double)Math.Clamp(GetColumns(element), 1, MaxColumns) / MaxColumns;
                     double width = layoutSlotSize.Width * multipliedWith;
-                    var layoutSlotSize2 = new Size(width, layoutSlotSize.Height);
+                    var childSlotSize = new Size(width, layoutSlotSize.Height);
 
-                    element.Measure(layoutSlotSize2);
+                    element.Measure(childSlotSize);
 
                     // This is the size of the child in UV space
                     Size sz = new Size(width, element.DesiredSize.Height);

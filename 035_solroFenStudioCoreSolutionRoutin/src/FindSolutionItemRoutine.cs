@@ -70,9 +70,9 @@ public class FindSolutionItemRoutine : ISolutionItemFinder
         {
             List<SolutionItem> items = new();
 
-            foreach (var project1 in solution.Projects)
+            foreach (var solutionProject in solution.Projects)
             {
-                items.AddRange(project1.Root.AllItems);
+                items.AddRange(solutionProject.Root.AllItems);
             }
 
             return items;

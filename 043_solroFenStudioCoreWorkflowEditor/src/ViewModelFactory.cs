@@ -66,9 +66,9 @@ public class ViewModelFactory
             // Only the first generic argument of the direct base type is compared, so a view model
             // matches only when it derives straight from a generic base whose first argument is
             // exactly the item's runtime type; subclasses of the item type do not match.
-            var stype = type.BaseType?.GetGenericArguments().FirstOrDefault();
+            var itemType = type.BaseType?.GetGenericArguments().FirstOrDefault();
             
-            if (workflowItem.GetType() == stype)
+            if (workflowItem.GetType() == itemType)
             {
                 // The first match in GetTypes order wins, so a second view model for the same item
                 // type is never picked.

@@ -234,10 +234,10 @@ namespace solroFen.Studio.Core.WorkflowEditor
         /// </summary>
         public void ResizeModel()
         {
-            var p = new Contract.Point(Position.X, Position.Y);
-            var s = new Contract.Size(Width, Height);
+            var position = new Contract.Point(Position.X, Position.Y);
+            var size = new Contract.Size(Width, Height);
 
-            Editor.ItemManager.Resize(WorkflowItem, p, s);
+            Editor.ItemManager.Resize(WorkflowItem, position, size);
         }
 
         /// <summary>

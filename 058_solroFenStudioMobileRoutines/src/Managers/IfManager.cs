@@ -27,10 +27,10 @@ internal class IfManager : IIfManager
     public If CreateIf(Core.Entities.Workflow.Workflow workflow, Point position)
     {
         var @if = _creator.CreateRootItem<If>(workflow, position, "If");
-        var @case = new Case(@if) { Value = "true", IsDefault = true };
-        @if.Cases.Add(@case);
-        var @case2 = new Case(@if) { Value = "false", IsDefault = true };
-        @if.Cases.Add(@case2);
+        var trueCase = new Case(@if) { Value = "true", IsDefault = true };
+        @if.Cases.Add(trueCase);
+        var falseCase = new Case(@if) { Value = "false", IsDefault = true };
+        @if.Cases.Add(falseCase);
         return @if;
     }
 

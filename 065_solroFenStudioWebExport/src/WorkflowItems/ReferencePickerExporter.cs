@@ -22,15 +22,15 @@ internal class ReferencePickerExporter(ExportLocator locator)
         List<Column> searchableColumns = [];
         foreach (var column in list.Columns)
         {
-            var column1 = new Column
+            var jsonColumn = new Column
             {
                 Attribute = column.Attribute?.ToString(),
                 Label = column.Name
             };
             // Searchable columns share the same Column instance with the catalog.
-            columns.Add(column1);
+            columns.Add(jsonColumn);
             if (column.IsSearchable)
-                searchableColumns.Add(column1);
+                searchableColumns.Add(jsonColumn);
         }
 
         // Empty collections are written as null rather than as empty arrays.

@@ -100,13 +100,13 @@ namespace solroFen.Studio.Web.Validation.Workflow
             }
             
             var workflowName = parts[0];
-            var itemName2 = parts[1];
+            var itemNameInWorkflow = parts[1];
 
             // The workflow name matches this wizard's own workflow, so a direct edge is enough and
             // no route is needed.
             if (workflowName == target.Workflow.Name)
             {
-                ConvertPropertyAsEdge(target, customProperty, itemName2, viewName);
+                ConvertPropertyAsEdge(target, customProperty, itemNameInWorkflow, viewName);
                 return;
             }
 
@@ -116,7 +116,7 @@ namespace solroFen.Studio.Web.Validation.Workflow
             {
                 // Runs without being awaited, so the fix returns before the other workflow has
                 // loaded and the conversion has finished.
-                ConvertPropertyAsRouteAsync(target, customProperty, workflowName, itemName2, viewName).FireAndForget();
+                ConvertPropertyAsRouteAsync(target, customProperty, workflowName, itemNameInWorkflow, viewName).FireAndForget();
             }
         };
 

@@ -13,18 +13,18 @@ public class WebWorkflowItemControl : SelectableWorkflowControl
     protected override List<Adorner> CreateAdorners()
     {
         // The base adorners are kept, and the quick-create adorner is only added after them.
-        var rs = base.CreateAdorners();
+        var adorners = base.CreateAdorners();
 
         // The adorner depends on the view model. Controls whose DataContext is not an item view
         // model get only the base adorners.
-        if (DataContext is IWorkflowItemViewModel i)
+        if (DataContext is IWorkflowItemViewModel itemViewModel)
         {
-            if (i.IsEdgeSource)
+            if (itemViewModel.IsEdgeSource)
             {
-                rs.Add(new QuickCreateAdorner(this));
+                adorners.Add(new QuickCreateAdorner(this));
             }
         }
 
-        return rs;
+        return adorners;
     }
 }

@@ -177,11 +177,11 @@ internal class ListExporter(
 
 		// The same "workflow:list_ColorAccents" name is given to the accent exporter and stored on
 		// the template, so both must match.
-		var reasDefRef = $"{list.Workflow}:{list}_ColorAccents";
+		var colorAccentsKey = $"{list.Workflow}:{list}_ColorAccents";
 		// The reference is set only when the accent definition was actually exported.
-		if (colorAccentExporter.TryExportColorAccents(list, reasDefRef)) {
+		if (colorAccentExporter.TryExportColorAccents(list, colorAccentsKey)) {
 			layoutRef.ColorAccents = new TemplateColorAccentDefinitionReferences {
-				Mark1 = reasDefRef,
+				Mark1 = colorAccentsKey,
 			};
 		}
 	}

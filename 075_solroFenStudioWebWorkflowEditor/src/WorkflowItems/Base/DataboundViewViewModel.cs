@@ -30,9 +30,9 @@ namespace solroFen.Studio.Web.WorkflowEditor.WorkflowItems.Base
 
         protected override System.Collections.Generic.List<PropertyDefinition> BuildPropertiesOverride()
         {
-            var pd = base.BuildPropertiesOverride();
-            pd.Add(new PropertyDefinition(nameof(Binding), Translations.Binding, Translations.BindingDescription, "ClassIcon"));
-            return pd;
+            var properties = base.BuildPropertiesOverride();
+            properties.Add(new PropertyDefinition(nameof(Binding), Translations.Binding, Translations.BindingDescription, "ClassIcon"));
+            return properties;
         }
 
         private void Binding_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)

@@ -132,10 +132,10 @@ public class FormViewModel : BarViewViewModel<Entities.Form>
         return list;
     }
 
-    private void MoveTitleElement(int arg1, int arg2)
+    private void MoveTitleElement(int oldIndex, int newIndex)
     {
         // TitleStrategy is assumed non-null whenever the title list property is used.
-        TitleStrategy!.MoveTitleElement(arg1, arg2);
+        TitleStrategy!.MoveTitleElement(oldIndex, newIndex);
     }
 
     private void CreateTitleElement()
@@ -143,9 +143,9 @@ public class FormViewModel : BarViewViewModel<Entities.Form>
         TitleStrategy!.CreateTitleElement();
     }
 
-    private void RemoveTitleElement(object obj)
+    private void RemoveTitleElement(object titleElement)
     {
-        TitleStrategy!.RemoveTitleElement(obj);
+        TitleStrategy!.RemoveTitleElement(titleElement);
     }
 
     private void MoveSection(int oldIndex, int newIndex)
