@@ -29,7 +29,7 @@ internal class BoundClassShouldOwnTabAttributeAnalyzer : Analyzer<Tab>
 
         // The cast assumes every tab bar is a DataboundView and throws an InvalidCastException
         // otherwise.
-        if (attributeClass != ((DataboundView)target.TabBar).Binding)
+        if (attributeClass != target.TabBar.Binding)
         {
             return new ValidationResult(nameof(Translations.Workflow))
             {
@@ -38,11 +38,11 @@ internal class BoundClassShouldOwnTabAttributeAnalyzer : Analyzer<Tab>
                     target.ChildList,
                     target,
                     target.TabBar,
-                    ((DataboundView)target.TabBar).Binding,
+                    target.TabBar.Binding,
                     attributeClass),
                 PropertyMessage = string.Format(
                     Translations.BoundClassShouldOwnTabPropertyMessage,
-                    ((DataboundView)target.TabBar).Binding,
+                    target.TabBar.Binding,
                     attributeClass)
             };
         }

@@ -39,7 +39,7 @@ public class FormViewModel : DataboundViewViewModel<Entities.Form>
 
         // Weak event subscription, so the model's section list does not keep this view model
         // alive.
-        CollectionChangedEventManager.AddHandler((INotifyCollectionChanged)form.Sections, Model_SectionsChanged);
+        CollectionChangedEventManager.AddHandler(form.Sections, Model_SectionsChanged);
         messageBroker.Subscribe<PreviewUpdatedMessage>(PreviewUpdated);
 
         // Sections must exist before ports and preview are built, since both read Fields, which is

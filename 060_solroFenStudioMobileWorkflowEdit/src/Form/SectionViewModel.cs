@@ -47,7 +47,7 @@ public class SectionViewModel : MobileWorkflowItemViewModel<Section>
 
         // The model handler is attached before ResetFields, and the view handler after Heading, so
         // changes made while filling the list are guarded by the model flag.
-        CollectionChangedEventManager.AddHandler((INotifyCollectionChanged)section.Fields, Model_FieldsChanged);
+        CollectionChangedEventManager.AddHandler(section.Fields, Model_FieldsChanged);
         Heading = InitializeHeading();
         CollectionChangedEventManager.AddHandler(Fields, ItemsChanged);
 

@@ -38,7 +38,7 @@ namespace solroFen.Studio.Mobile.WorkflowEditor.Ports
             Point position = new Point { X = root.Position.X + Right.X, Y = root.Position.Y + Right.Y };
 
             CreateOutgoingEdge(position,
-                               editor as MobileWorkflowEditorViewModel);
+                               editor);
         }
 
         /// <summary>
@@ -59,7 +59,7 @@ namespace solroFen.Studio.Mobile.WorkflowEditor.Ports
             Point position = new Point { X = root.Position.X + Right.X, Y = root.Position.Y + Right.Y };
 
             return CreateOutgoingEdge(position,
-                                      editor as MobileWorkflowEditorViewModel,
+                                      editor,
                                       end);
         }
 

@@ -86,7 +86,7 @@ namespace solroFen.Studio.Mobile.WorkflowEditor.Switch
         {
             // Matched by reference, so when the same case object appears twice, the first display
             // item found is removed.
-            var output = Cases.FirstOrDefault(c => (object)c.Model == switchCase);
+            var output = Cases.FirstOrDefault(c => c.Model == switchCase);
             if (output != null)
             {
                 this.Cases.Remove(output);

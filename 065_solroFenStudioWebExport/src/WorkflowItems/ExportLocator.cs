@@ -50,7 +50,7 @@ internal class ExportLocator(Workflow[] workflows)
         // A view is not a connector itself, so the walk starts from its outgoing edge.
         if (!(currentItem is Route || currentItem is WebEdge))
         {
-            currentItem = item.OutgoingEdge as WebWorkflowItem;
+            currentItem = item.OutgoingEdge;
         }
 
         while (currentItem is Route || currentItem is WebEdge)

@@ -43,6 +43,6 @@ internal class ProjectMustHaveTargetVersion2024_v202Rule : ValidationRule<WebPro
     {
         // If no presenter is registered for the project, the action does nothing.
         var presenter = _projectRegistry.GetProjectPresenterForProject(target.Id);
-        presenter?.ShowProjectSettingsWindow(target as Core.Entities.SolutionItems.Project);
+        presenter?.ShowProjectSettingsWindow(target);
     };
 }

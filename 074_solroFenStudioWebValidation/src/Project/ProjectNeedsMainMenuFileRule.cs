@@ -46,6 +46,6 @@ internal class ProjectNeedsMainMenuFileRule : ValidationRule<WebProject>
         var presenter = _projectRegistry.GetProjectPresenterForProject(target.Id);
         // The null-conditional call makes the action a no-op when no presenter is found for the
         // project Id.
-        presenter?.ShowProjectSettingsWindow(target as Core.Entities.SolutionItems.Project);
+        presenter?.ShowProjectSettingsWindow(target);
     };
 }

@@ -30,7 +30,7 @@ namespace solroFen.Studio.Web.Validation.Workflow
             if (target.Endpoint.WorkflowName == null) return ValidationResult.ValidResult;
             if (target.Endpoint.ViewName == null) return ValidationResult.ValidResult;
 
-            var workflow = context.Entities.OfType<Core.Entities.Workflow.Workflow>().FirstOrDefault(w => w.Project is WebProject && ((Entity)w).Name == target.Endpoint!.WorkflowName);
+            var workflow = context.Entities.OfType<Core.Entities.Workflow.Workflow>().FirstOrDefault(w => w.Project is WebProject && w.Name == target.Endpoint!.WorkflowName);
             if (workflow == null)
             {
                 // When the workflow is not cached, it is looked up by file name without the ".swf"

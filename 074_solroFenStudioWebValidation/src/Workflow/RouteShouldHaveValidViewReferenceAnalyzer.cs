@@ -29,7 +29,7 @@ namespace solroFen.Studio.Web.Validation.Workflow
             if (target.Endpoint.WorkflowName == null) return ValidationResult.ValidResult;
             if (target.Endpoint.ViewName == null) return ValidationResult.ValidResult;
 
-            var workflow = context.Entities.OfType<Core.Entities.Workflow.Workflow>().FirstOrDefault(w => w.Project is WebProject && ((Entity)w).Name == target.Endpoint!.WorkflowName);
+            var workflow = context.Entities.OfType<Core.Entities.Workflow.Workflow>().FirstOrDefault(w => w.Project is WebProject && w.Name == target.Endpoint!.WorkflowName);
             if (workflow == null)
             {
                 // Same fallback as the tab analyzer: resolve the workflow from its ".swf" file and

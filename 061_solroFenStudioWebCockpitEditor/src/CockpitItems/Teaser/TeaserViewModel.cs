@@ -79,7 +79,7 @@ public class TeaserViewModel : CockpitItemViewModel
     {
         // Writes the picked file into the model, then raises ImageFilePath, which derives from the
         // reference and raises nothing of its own.
-        Teaser.Image = (FileAsset)Image.ReferencedItem;
+        Teaser.Image = Image.ReferencedItem;
         RaisePropertyChanged(nameof(ImageFilePath));
     }
 
