@@ -19,8 +19,7 @@ namespace solroFen.Studio.Web.Controls.Routes
             {
                 foreach (var tab in tabbar.Tabs)
                 {
-                    var o = new TabNodeViewModel(tab);
-                    Items.Add(o);
+                    Items.Add(new TabNodeViewModel(tab));
                 }
             }
             else if (view is Form)

@@ -22,8 +22,7 @@ namespace solroFen.Studio.Web.Controls.Routes
             {
                 if(!filter(view))
                     continue;
-                var o = new ViewNodeViewModel(view);
-                Items.Add(o);
+                Items.Add(new ViewNodeViewModel(view));
             }
         }
     }

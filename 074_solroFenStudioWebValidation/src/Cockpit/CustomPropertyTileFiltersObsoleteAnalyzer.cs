@@ -72,8 +72,7 @@ internal class CustomPropertyTileFiltersObsoleteAnalyzer : Analyzer<Tile>
 
         try
         {
-            var array = JArray.Parse(json);
-            foreach (var item in array)
+            foreach (var item in JArray.Parse(json))
             {
                 // A missing "name" or "file" field becomes an empty string, not null.
                 target.Action.Filters.Add(new CockpitFilter(target)

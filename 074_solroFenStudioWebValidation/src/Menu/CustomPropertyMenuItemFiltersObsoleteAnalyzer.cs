@@ -1,4 +1,3 @@
-using System.Collections.ObjectModel;
 using Newtonsoft.Json.Linq;
 using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
@@ -59,16 +58,13 @@ namespace solroFen.Studio.Web.Validation.Menu
 				{
 					// Each array element becomes a MenuFilter reading its "name" and "file" keys,
 					// missing keys giving empty strings.
-					JArray obj2 = JArray.Parse(json);
-					foreach (JToken item in obj2)
+					foreach (JToken item in JArray.Parse(json))
 					{
-						ObservableCollection<MenuFilter> filters = target.Action.Filters;
-						MenuFilter menuFilter = new MenuFilter(target.Menu)
+						target.Action.Filters.Add(new MenuFilter(target.Menu)
 						{
 							Name = item["name"]?.ToString() ?? string.Empty,
 							FilterFile = item["file"]?.ToString() ?? string.Empty
-						};
-						filters.Add(menuFilter);
+						});
 					}
 					// Removal comes last, so a parse error leaves the property in place; filters
 					// added before a later element throws are kept.

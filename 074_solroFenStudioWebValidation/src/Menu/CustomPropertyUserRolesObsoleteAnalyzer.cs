@@ -1,4 +1,3 @@
-using System.Collections.ObjectModel;
 using Newtonsoft.Json.Linq;
 using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
@@ -58,14 +57,12 @@ namespace solroFen.Studio.Web.Validation.Menu
 				{
 					foreach (JToken item in JArray.Parse(json))
 					{
-						ObservableCollection<UserRole> userRoles = target.UserRoles;
 						// Each element's text becomes a role name, e.g. ["admin","user"] adds two
 						// roles "admin" and "user".
-						UserRole userRole = new UserRole
+						target.UserRoles.Add(new UserRole
 						{
 							Name = item.ToString()
-						};
-						userRoles.Add(userRole);
+						});
 					}
 					// The property is removed only after every element has been added; a parse
 					// failure keeps it and adds nothing.

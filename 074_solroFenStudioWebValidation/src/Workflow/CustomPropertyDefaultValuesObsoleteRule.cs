@@ -159,8 +159,7 @@ namespace solroFen.Studio.Web.Validation.Workflow
 
             try
             {
-                var array = JArray.Parse(stringValue);
-                foreach (var token in array)
+                foreach (var token in JArray.Parse(stringValue))
                 {
                     // Entries that are not JSON objects are skipped and do not stop the migration.
                     if (token is not JObject e)
