@@ -2,7 +2,7 @@ using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Web.Contract;
 using solroFen.Studio.Web.Entities;
-using XValidation = global::solroFen.Studio.Web.Validation.Properties.Translations;
+using Translations = global::solroFen.Studio.Web.Validation.Properties.Translations;
 
 namespace solroFen.Studio.Web.Validation.Menu
 {
@@ -57,8 +57,8 @@ namespace solroFen.Studio.Web.Validation.Menu
                         {
                             return new ValidationResult
                             {
-                                Message = string.Format(XValidation.DefaultValueOfMenuItemAttributeDoesNotMatchMessage, defaultValue.Attribute, target, databoundView.Binding, target.Action.Endpoint, defaultValue.Attribute.OwningClass),
-                                PropertyMessage = string.Format(XValidation.DefaultValueAttributeDoesNotMatchPropertyMessage, defaultValue.Attribute, databoundView.Binding, target.Action.Endpoint, defaultValue.Attribute.OwningClass)
+                                Message = string.Format(Translations.DefaultValueOfMenuItemAttributeDoesNotMatchMessage, defaultValue.Attribute, target, databoundView.Binding, target.Action.Endpoint, defaultValue.Attribute.OwningClass),
+                                PropertyMessage = string.Format(Translations.DefaultValueAttributeDoesNotMatchPropertyMessage, defaultValue.Attribute, databoundView.Binding, target.Action.Endpoint, defaultValue.Attribute.OwningClass)
                             };
                         }
                     }

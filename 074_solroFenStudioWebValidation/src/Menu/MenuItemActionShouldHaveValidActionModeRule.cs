@@ -1,6 +1,6 @@
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Web.Entities;
-using XValidation = global::solroFen.Studio.Web.Validation.Properties.Translations;
+using Translations = global::solroFen.Studio.Web.Validation.Properties.Translations;
 
 namespace solroFen.Studio.Web.Validation.Menu
 {
@@ -32,8 +32,8 @@ namespace solroFen.Studio.Web.Validation.Menu
             // Every other ActionMode value, including any added later, falls through to a warning.
             return new ValidationResult
             {
-                Message = string.Format(XValidation.MenuItemActionModeNotValidMessage, target.Name),
-                PropertyMessage = XValidation.ActionModeNotValidPropertyMessage
+                Message = string.Format(Translations.MenuItemActionModeNotValidMessage, target.Name),
+                PropertyMessage = Translations.ActionModeNotValidPropertyMessage
             };
         }
     }

@@ -1,6 +1,6 @@
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Web.Entities;
-using XValidation = global::solroFen.Studio.Web.Validation.Properties.Translations;
+using Translations = global::solroFen.Studio.Web.Validation.Properties.Translations;
 namespace solroFen.Studio.Web.Validation.Menu
 {
     /// <summary>
@@ -25,14 +25,14 @@ namespace solroFen.Studio.Web.Validation.Menu
                 case RouteMode.None:
                     return new ValidationResult
                     {
-                        Message = string.Format(XValidation.MenuItemRouteModeNotValidMessage, target.Name),
-                        PropertyMessage = XValidation.RouteModeNotValidPropertyMessage
+                        Message = string.Format(Translations.MenuItemRouteModeNotValidMessage, target.Name),
+                        PropertyMessage = Translations.RouteModeNotValidPropertyMessage
                     };
                 case RouteMode.Redirect:
                     return new ValidationResult
                     {
-                        Message = string.Format(XValidation.MenuItemRouteModeNotValidMessage, target.Name),
-                        PropertyMessage = XValidation.RouteModeNotValidPropertyMessage
+                        Message = string.Format(Translations.MenuItemRouteModeNotValidMessage, target.Name),
+                        PropertyMessage = Translations.RouteModeNotValidPropertyMessage
                     };
                 // Unlike the action mode rule, unknown values pass here, so a new RouteMode is
                 // accepted unless listed above.

@@ -1,7 +1,7 @@
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Web.Entities;
 using Newtonsoft.Json.Linq;
-using XValidation = global::solroFen.Studio.Web.Validation.Properties.Translations;
+using Translations = global::solroFen.Studio.Web.Validation.Properties.Translations;
 namespace solroFen.Studio.Web.Validation.Menu
 {
     /// <summary>
@@ -45,8 +45,8 @@ namespace solroFen.Studio.Web.Validation.Menu
                 {
                     return new ValidationResult
                     {
-                        Message = string.Format(XValidation.MenuItemCustomPropertyCanBeRemoved, target.Name, PropertyName),
-                        PropertyMessage = string.Format(XValidation.CustomPropertyIsObsolete, PropertyName)
+                        Message = string.Format(Translations.MenuItemCustomPropertyCanBeRemoved, target.Name, PropertyName),
+                        PropertyMessage = string.Format(Translations.CustomPropertyIsObsolete, PropertyName)
                     };
                 }
                 else

@@ -2,7 +2,7 @@ using solroFen.Studio.Core.Entities;
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Web.Entities;
 using solroFen.Studio.Core.Entities.SolutionItems;
-using XValidation = global::solroFen.Studio.Web.Validation.Properties.Translations;
+using Translations = global::solroFen.Studio.Web.Validation.Properties.Translations;
 
 namespace solroFen.Studio.Web.Validation.Project;
 
@@ -46,7 +46,7 @@ public class FilesOfProjectShouldHaveUniqueNameRule : ValidationRule<WebProject>
         {
             return new ValidationResult
             {
-                Message = string.Format(XValidation.FilesOfProjectShouldHaveUniqueNamesMessage, string.Join(", ", duplicates))
+                Message = string.Format(Translations.FilesOfProjectShouldHaveUniqueNamesMessage, string.Join(", ", duplicates))
             };
         }
 

@@ -2,7 +2,7 @@ using solroFen.Studio.Core.Contract.Internal.Services;
 using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Core.Entities.SolutionItems;
 using solroFen.Studio.Web.Entities;
-using XValidation = global::solroFen.Studio.Web.Validation.Properties.Translations;
+using Translations = global::solroFen.Studio.Web.Validation.Properties.Translations;
 
 namespace solroFen.Studio.Web.Validation.Project;
 
@@ -33,7 +33,7 @@ internal class ProjectMustHaveTargetVersion2024_v202Rule : ValidationRule<WebPro
         {
             return new ValidationResult
             {
-                Message = string.Format(XValidation.ProjectMustHaveTargetVersion2024_v202Message, target.Name)
+                Message = string.Format(Translations.ProjectMustHaveTargetVersion2024_v202Message, target.Name)
             };
         }
         return ValidationResult.ValidResult;

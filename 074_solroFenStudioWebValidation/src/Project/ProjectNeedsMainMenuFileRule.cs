@@ -3,7 +3,7 @@ using solroFen.Studio.Core.Entities.Issues;
 using solroFen.Studio.Core.Entities.SolutionItems;
 using solroFen.Studio.Web.Entities;
 using Newtonsoft.Json;
-using XValidation = global::solroFen.Studio.Web.Validation.Properties.Translations;
+using Translations = global::solroFen.Studio.Web.Validation.Properties.Translations;
 
 namespace solroFen.Studio.Web.Validation.Project;
 
@@ -34,8 +34,8 @@ internal class ProjectNeedsMainMenuFileRule : ValidationRule<WebProject>
         {
             return new ValidationResult
             {
-                Message = string.Format(XValidation.ProjectNeedsMainMenuFileMessage, target.Name),
-                PropertyMessage = XValidation.ProjectNeedsMainMenuFilePropertyMessage
+                Message = string.Format(Translations.ProjectNeedsMainMenuFileMessage, target.Name),
+                PropertyMessage = Translations.ProjectNeedsMainMenuFilePropertyMessage
             };
         }
         return ValidationResult.ValidResult;
