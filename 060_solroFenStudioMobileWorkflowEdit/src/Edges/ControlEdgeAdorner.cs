@@ -80,14 +80,14 @@ public class ControlEdgeAdorner : Adorner
 		controlEdgeViewModel.RemoveStart();
 		// Start and End are local to Position and kept non-negative. When the start crosses past
 		// the end, Position shifts by the overshoot and the other point takes it: with Start.X 0,
-		// End.X 30 and a change of 50, End.X - 50 is below zero, num is 50, so Start.X becomes 50,
+		// End.X 30 and a change of 50, End.X - 50 is below zero, newStartX is 50, so Start.X becomes 50,
 		// End.X 0 and Position is unchanged.
 		if (controlEdgeViewModel.Start.X > controlEdgeViewModel.End.X || controlEdgeViewModel.End.X - horizontalChange < 0.0)
 		{
-			double num = controlEdgeViewModel.Start.X + horizontalChange;
-			controlEdgeViewModel.Position = new Point(controlEdgeViewModel.Position.X - Math.Max(0.0, 0.0 - num), controlEdgeViewModel.Position.Y);
-			controlEdgeViewModel.Start = new Point(Math.Max(0.0, num), controlEdgeViewModel.Start.Y);
-			controlEdgeViewModel.End = new Point(Math.Max(0.0, 0.0 - num), controlEdgeViewModel.End.Y);
+			double newStartX = controlEdgeViewModel.Start.X + horizontalChange;
+			controlEdgeViewModel.Position = new Point(controlEdgeViewModel.Position.X - Math.Max(0.0, 0.0 - newStartX), controlEdgeViewModel.Position.Y);
+			controlEdgeViewModel.Start = new Point(Math.Max(0.0, newStartX), controlEdgeViewModel.Start.Y);
+			controlEdgeViewModel.End = new Point(Math.Max(0.0, 0.0 - newStartX), controlEdgeViewModel.End.Y);
 		}
 		else
 		{
@@ -100,10 +100,10 @@ public class ControlEdgeAdorner : Adorner
 		// Same rule as the X axis, applied to Y.
 		if (controlEdgeViewModel.Start.Y > controlEdgeViewModel.End.Y || controlEdgeViewModel.End.Y - verticalChange < 0.0)
 		{
-			double num2 = controlEdgeViewModel.Start.Y + verticalChange;
-			controlEdgeViewModel.Position = new Point(controlEdgeViewModel.Position.X, controlEdgeViewModel.Position.Y - Math.Max(0.0, 0.0 - num2));
-			controlEdgeViewModel.Start = new Point(controlEdgeViewModel.Start.X, Math.Max(0.0, num2));
-			controlEdgeViewModel.End = new Point(controlEdgeViewModel.End.X, Math.Max(0.0, 0.0 - num2));
+			double newStartY = controlEdgeViewModel.Start.Y + verticalChange;
+			controlEdgeViewModel.Position = new Point(controlEdgeViewModel.Position.X, controlEdgeViewModel.Position.Y - Math.Max(0.0, 0.0 - newStartY));
+			controlEdgeViewModel.Start = new Point(controlEdgeViewModel.Start.X, Math.Max(0.0, newStartY));
+			controlEdgeViewModel.End = new Point(controlEdgeViewModel.End.X, Math.Max(0.0, 0.0 - newStartY));
 		}
 		else
 		{
@@ -143,33 +143,33 @@ public class ControlEdgeAdorner : Adorner
 		// sits at the origin and Position moves with the pointer until the end passes the start.
 		if (controlEdgeViewModel.End.X < controlEdgeViewModel.Start.X || controlEdgeViewModel.End.X + horizontalChange < 0.0)
 		{
-			double num = controlEdgeViewModel.Start.X - controlEdgeViewModel.End.X - horizontalChange;
-			controlEdgeViewModel.Position = new Point(controlEdgeViewModel.Position.X + controlEdgeViewModel.End.X + horizontalChange - Math.Max(0.0, 0.0 - num), controlEdgeViewModel.Position.Y);
-			controlEdgeViewModel.Start = new Point(Math.Max(0.0, num), controlEdgeViewModel.Start.Y);
-			controlEdgeViewModel.End = new Point(Math.Max(0.0, 0.0 - num), controlEdgeViewModel.End.Y);
+			double startFromNewEndX = controlEdgeViewModel.Start.X - controlEdgeViewModel.End.X - horizontalChange;
+			controlEdgeViewModel.Position = new Point(controlEdgeViewModel.Position.X + controlEdgeViewModel.End.X + horizontalChange - Math.Max(0.0, 0.0 - startFromNewEndX), controlEdgeViewModel.Position.Y);
+			controlEdgeViewModel.Start = new Point(Math.Max(0.0, startFromNewEndX), controlEdgeViewModel.Start.Y);
+			controlEdgeViewModel.End = new Point(Math.Max(0.0, 0.0 - startFromNewEndX), controlEdgeViewModel.End.Y);
 		}
 		else
 		{
 			// Otherwise End moves freely; any negative overshoot shifts Position and is given to
 			// Start instead.
-			double num = controlEdgeViewModel.End.X + horizontalChange;
-			controlEdgeViewModel.Position = new Point(controlEdgeViewModel.Position.X - Math.Max(0.0, 0.0 - num), controlEdgeViewModel.Position.Y);
-			controlEdgeViewModel.Start = new Point(Math.Max(0.0, 0.0 - num), controlEdgeViewModel.Start.Y);
-			controlEdgeViewModel.End = new Point(Math.Max(0.0, num), controlEdgeViewModel.End.Y);
+			double newEndX = controlEdgeViewModel.End.X + horizontalChange;
+			controlEdgeViewModel.Position = new Point(controlEdgeViewModel.Position.X - Math.Max(0.0, 0.0 - newEndX), controlEdgeViewModel.Position.Y);
+			controlEdgeViewModel.Start = new Point(Math.Max(0.0, 0.0 - newEndX), controlEdgeViewModel.Start.Y);
+			controlEdgeViewModel.End = new Point(Math.Max(0.0, newEndX), controlEdgeViewModel.End.Y);
 		}
 		if (controlEdgeViewModel.End.Y < controlEdgeViewModel.Start.Y || controlEdgeViewModel.End.Y + verticalChange < 0.0)
 		{
-			double num2 = controlEdgeViewModel.Start.Y - controlEdgeViewModel.End.Y - verticalChange;
-			controlEdgeViewModel.Position = new Point(controlEdgeViewModel.Position.X, controlEdgeViewModel.Position.Y + controlEdgeViewModel.End.Y + verticalChange - Math.Max(0.0, 0.0 - num2));
-			controlEdgeViewModel.Start = new Point(controlEdgeViewModel.Start.X, Math.Max(0.0, num2));
-			controlEdgeViewModel.End = new Point(controlEdgeViewModel.End.X, Math.Max(0.0, 0.0 - num2));
+			double startFromNewEndY = controlEdgeViewModel.Start.Y - controlEdgeViewModel.End.Y - verticalChange;
+			controlEdgeViewModel.Position = new Point(controlEdgeViewModel.Position.X, controlEdgeViewModel.Position.Y + controlEdgeViewModel.End.Y + verticalChange - Math.Max(0.0, 0.0 - startFromNewEndY));
+			controlEdgeViewModel.Start = new Point(controlEdgeViewModel.Start.X, Math.Max(0.0, startFromNewEndY));
+			controlEdgeViewModel.End = new Point(controlEdgeViewModel.End.X, Math.Max(0.0, 0.0 - startFromNewEndY));
 		}
 		else
 		{
-			double num2 = controlEdgeViewModel.End.Y + verticalChange;
-			controlEdgeViewModel.Position = new Point(controlEdgeViewModel.Position.X, controlEdgeViewModel.Position.Y - Math.Max(0.0, 0.0 - num2));
-			controlEdgeViewModel.Start = new Point(controlEdgeViewModel.Start.X, Math.Max(0.0, 0.0 - num2));
-			controlEdgeViewModel.End = new Point(controlEdgeViewModel.End.X, Math.Max(0.0, num2));
+			double newEndY = controlEdgeViewModel.End.Y + verticalChange;
+			controlEdgeViewModel.Position = new Point(controlEdgeViewModel.Position.X, controlEdgeViewModel.Position.Y - Math.Max(0.0, 0.0 - newEndY));
+			controlEdgeViewModel.Start = new Point(controlEdgeViewModel.Start.X, Math.Max(0.0, 0.0 - newEndY));
+			controlEdgeViewModel.End = new Point(controlEdgeViewModel.End.X, Math.Max(0.0, newEndY));
 		}
 		controlEdgeViewModel.Width = Math.Abs(controlEdgeViewModel.Start.X - controlEdgeViewModel.End.X);
 		controlEdgeViewModel.Height = Math.Abs(controlEdgeViewModel.Start.Y - controlEdgeViewModel.End.Y);
