@@ -27,8 +27,6 @@ internal class BoundClassShouldOwnTabAttributeAnalyzer : Analyzer<Tab>
 
         var attributeClass = target.ChildList.Attributes[0].OwningClass;
 
-        // The cast assumes every tab bar is a DataboundView and throws an InvalidCastException
-        // otherwise.
         if (attributeClass != target.TabBar.Binding)
         {
             return new ValidationResult(nameof(Translations.Workflow))
