@@ -44,7 +44,7 @@ namespace solroFen.Studio.Mobile.Validation.Workflow
 				return ValidationResult.ValidResult;
 			// The cached workflows are searched first, and only those belonging to the route's
 			// own project count.
-			var referencedWorkflow = context.Entities.OfType<global::solroFen.Studio.Core.Entities.Workflow.Workflow>().FirstOrDefault(w => w.Project is MobileProject && w.Project == target.Project && w.Name == target.Endpoint.WorkflowName);
+			var referencedWorkflow = context.Entities.OfType<global::solroFen.Studio.Core.Entities.Workflow.Workflow>().FirstOrDefault(w => w.Project == target.Project && w.Name == target.Endpoint.WorkflowName);
 			if (referencedWorkflow == null)
 			{
 				var file = target.Project.AllItems.OfType<FileAsset>().Where(f => f.Name.EndsWith(".mwf", StringComparison.OrdinalIgnoreCase)).FirstOrDefault(f => f.NameWithoutExtension == target.Endpoint.WorkflowName);

@@ -39,7 +39,7 @@ namespace solroFen.Studio.Mobile.Validation.Workflow
             }
             // Workflows already in the context are reused, so each target file is loaded at most
             // once per validation run.
-            CoreWorkflow? workflow = context.Entities.OfType<CoreWorkflow>().FirstOrDefault(w => w.Project is MobileProject && w.Project == target.Project && w.Name == target.Endpoint.WorkflowName);
+            CoreWorkflow? workflow = context.Entities.OfType<CoreWorkflow>().FirstOrDefault(w => w.Project == target.Project && w.Name == target.Endpoint.WorkflowName);
             if (workflow == null)
             {
                 // Workflows are matched to .mwf files by file name without extension, and the
