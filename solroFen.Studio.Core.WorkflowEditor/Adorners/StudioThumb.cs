@@ -6,6 +6,15 @@ namespace solroFen.Studio.Core.WorkflowEditor.Adorners;
 public class StudioThumb : Thumb
 {
     /// <summary>
+    /// No style gives the handles a size, and an adorner cannot arrange a thumb without one.
+    /// </summary>
+    public StudioThumb()
+    {
+        Width = 10;
+        Height = 10;
+    }
+
+    /// <summary>
     /// In order to follow the Mouse Drag rule of "A Mouse Down - A Mouse Undo" and "A Mouse Up - A Mouse Redo"
     /// Our Dragging Thumbs needs to end their undo groups after binding
     /// This property marks which Thumbs end their undo group

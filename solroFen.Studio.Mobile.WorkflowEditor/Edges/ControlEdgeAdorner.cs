@@ -36,10 +36,10 @@ public class ControlEdgeAdorner : Adorner
 		// children only through it.
 		_visuals = new VisualCollection(this);
 		_hitTester = new ControlEdgeHitTester(base.AdornedElement);
-		StudioThumb studioThumb = (Start = new StudioThumb { Width = 10.0, Height = 10.0 });
+		StudioThumb studioThumb = (Start = new StudioThumb());
 		studioThumb.DragDelta += Start_DragDelta;
 		studioThumb.DragCompleted += Start_DragCompleted;
-		StudioThumb studioThumb2 = (End = new StudioThumb { Width = 10.0, Height = 10.0 });
+		StudioThumb studioThumb2 = (End = new StudioThumb());
 		studioThumb2.DragDelta += End_DragDelta;
 		studioThumb2.DragCompleted += End_DragCompleted;
 		// Start is added first, so it is child 0 and End is child 1.

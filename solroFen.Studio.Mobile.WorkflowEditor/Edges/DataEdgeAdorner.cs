@@ -33,10 +33,10 @@ public class DataEdgeAdorner : Adorner
 	{
 		_visuals = new VisualCollection(this);
 		_hitTester = new ControlEdgeHitTester(adornedElement);
-		Start = new StudioThumb { Width = 10.0, Height = 10.0 };
+		Start = new StudioThumb();
 		Start.DragDelta += Start_DragDelta;
 		Start.DragCompleted += Start_DragCompleted;
-		End = new StudioThumb { Width = 10.0, Height = 10.0 };
+		End = new StudioThumb();
 		End.DragDelta += End_DragDelta;
 		End.DragCompleted += End_DragCompleted;
 		_visuals.Add(Start);

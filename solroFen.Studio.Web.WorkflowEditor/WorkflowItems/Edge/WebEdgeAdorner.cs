@@ -35,11 +35,11 @@ public class WebEdgeAdorner : Adorner
         : base(adornedElement)
     {
         _visuals = new VisualCollection(this);
-        Start = new StudioThumb { Width = 10, Height = 10 };
+        Start = new StudioThumb();
         Start.DragDelta += Start_DragDelta;
         Start.DragCompleted += Start_DragCompleted;
 
-        End = new StudioThumb { Width = 10, Height = 10 };
+        End = new StudioThumb();
         End.DragDelta += End_DragDelta;
         End.DragCompleted += End_DragCompleted;
 
