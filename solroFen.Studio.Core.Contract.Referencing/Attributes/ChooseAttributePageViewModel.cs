@@ -156,7 +156,6 @@ public class ChooseAttributePageViewModel : HierarchyObject<AttributeViewModel>,
         // Children already built are kept, so expanding again neither duplicates them nor drops
         // their selection.
         if (attributeViewModel.Items.Any()) return;
-        attributeViewModel.Items.Clear();
         var domainAttribute = attributeViewModel.Attribute;
         if (domainAttribute.ReferenceClass == null) return;
         if (domainAttribute.ExternalAttribute?.AttributeType == ExternalAttributeType.ReferenceList) return;

@@ -165,8 +165,6 @@ namespace solroFen.Studio.Core.Contract.Referencing.Attributes
                 return;
             }
 
-            attributeViewModel.Items.Clear();
-
             var attribute = attributeViewModel.Attribute;
             if (attribute.ReferenceClass == null)
             {
