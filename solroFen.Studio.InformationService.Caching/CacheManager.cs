@@ -155,12 +155,16 @@ namespace solroFen.Studio.InformationService.Caching
         }
 
         /// <summary>
-        /// Unlike LoadClassesAsync, this bypasses the shared task and in-memory list, and does not
-        /// check the result for null or an exception before saving it.
+        /// Unlike LoadClassesAsync, this bypasses the shared task and in-memory list; a failed fetch
+        /// leaves the stored cache as it is and returns its exception.
         /// </summary>
         public async Task<FetchClassesResult?> FetchClassesAsync(Solution solution, CancellationToken token, IProgress<double> progress)
         {
             var result = await _entityDescriptorFetcher.FetchEntityDescriptorsAsync(solution.Settings, token, progress);
+            if (result.Exception != null)
+            {
+                return new(result.Exception);
+            }
             await _cacheRepository.SaveCacheAsync(result.EntityDescriptors, solution);
             return new(new EntityDescriptorToExternalClassConverter().Convert(result.EntityDescriptors));
         }

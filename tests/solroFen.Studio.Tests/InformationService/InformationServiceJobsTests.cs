@@ -83,6 +83,23 @@ public sealed class InformationServiceJobsTests : IDisposable
         AssertClassesOfTheDataFile(classManagerOfNextSession.GetExternalClasses());
     }
 
+    [Fact]
+    public async Task AFailedFetchKeepsTheCacheAndReturnsItsException()
+    {
+        var server = StubServer.Start();
+        var solution = OpenSolution(server.Url);
+        var classManager = _kernel.Resolve<IExternalClassManager>();
+        await classManager.LoadClassesAsync(solution);
+        var cacheFile = Path.Combine(_folder, ".studio", "remoteCache.json");
+        var cached = File.ReadAllText(cacheFile);
+        server.Dispose();
+
+        var result = await classManager.FetchClassesAsync(solution, CancellationToken.None, new Progress<double>());
+
+        Assert.IsAssignableFrom<CommunicationException>(result.Exception);
+        Assert.Equal(cached, File.ReadAllText(cacheFile));
+    }
+
     private static void AssertClassesOfTheDataFile(IEnumerable<ExternalClass> externalClasses)
     {
         var classes = externalClasses.ToDictionary(c => c.Name);
