@@ -84,13 +84,13 @@ internal class SettingsProvider : ISettingsProvider, ISettingsRegistry
 	{
 		if (Store.TryGetValue(key, out var value))
 		{
-			// Array values come back from JSON as JArray and must be converted; other values are
-			// cast directly, so a stored number may fail a cast to a different numeric type.
+			// Array values come back from JSON as JArray and must be converted; other values not of
+			// the requested type (a number read as long, an object as JObject) are converted as well.
 			if (value is JArray jArray)
 			{
 				return jArray.ToObject<T>();
 			}
-			return (T)value;
+			return value is null or T ? (T)value : JToken.FromObject(value).ToObject<T>();
 		}
 		if (_registrations.TryGetValue(key, out var registration))
 		{

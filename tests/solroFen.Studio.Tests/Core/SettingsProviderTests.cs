@@ -37,4 +37,18 @@ public class SettingsProviderTests
         restarted.Resolve<ISettingsRegistry>().RegisterSetting("OnStartUp.StartUpMode", "StartWindow");
         Assert.Equal("NoSolution", restarted.Resolve<ISettingsProvider>().LoadSetting<string>("OnStartUp.StartUpMode"));
     }
+
+    [Fact]
+    public void ANumberAndAnObjectSavedToTheFileAreReadBackAsTheirTypes()
+    {
+        using var home = new TemporaryHome();
+        var settings = BuildKernel().Resolve<ISettingsProvider>();
+        settings.SaveSetting("Editor.FontSize", 14);
+        settings.SaveSetting("Editor.Zoom", new Dictionary<string, int> { ["Workflow"] = 150 });
+
+        // After a restart the number comes from the file as long and the object as JObject.
+        var restarted = BuildKernel().Resolve<ISettingsProvider>();
+        Assert.Equal(14, restarted.LoadSetting<int>("Editor.FontSize"));
+        Assert.Equal(150, restarted.LoadSetting<Dictionary<string, int>>("Editor.Zoom")["Workflow"]);
+    }
 }
