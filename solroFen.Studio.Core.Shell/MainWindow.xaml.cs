@@ -28,6 +28,8 @@ public sealed partial class MainWindow : StudioWindow, IDisposable
     private readonly IPlatform _platform;
     private readonly MainWindowViewModel _viewModel;
     private readonly Windowing.WindowPlacementSerializer _serializer;
+    private bool _exitAllowed;
+    private bool _isCheckingExit;
 
     public MainWindow(MainWindowViewModel viewModel, ICommandManager commandManager, IPlatform platform, ILogger logger)
     {
@@ -130,10 +132,30 @@ public sealed partial class MainWindow : StudioWindow, IDisposable
         Close();
     }
 
+    /// <summary>
+    /// WPF reads Cancel when this method returns at its await, so closing is cancelled at once and
+    /// started again once the exit check allows it; a close during the check starts no second one.
+    /// </summary>
     protected override async void OnClosing(CancelEventArgs e)
     {
-        e.Cancel = !await _viewModel.ExitAsync();
+        e.Cancel = !_exitAllowed;
         base.OnClosing(e);
+        if (!_exitAllowed && !_isCheckingExit)
+        {
+            _isCheckingExit = true;
+            try
+            {
+                _exitAllowed = await _viewModel.ExitAsync();
+            }
+            finally
+            {
+                _isCheckingExit = false;
+            }
+            if (_exitAllowed)
+            {
+                Close();
+            }
+        }
     }
 
     private void Image_MouseDown(object sender, MouseButtonEventArgs e)
