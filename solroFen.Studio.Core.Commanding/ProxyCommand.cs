@@ -24,6 +24,15 @@ namespace solroFen.Studio.Core.Commanding
             _commands.Add(command);
         }
 
+        /// <summary>
+        /// Returns whether any command is left.
+        /// </summary>
+        public bool RemoveCommand(ICommand command)
+        {
+            _commands.Remove(command);
+            return _commands.Count > 0;
+        }
+
         public bool CanExecute(object? parameter)
         {
             return _commands.Any(c => c.CanExecute(parameter));

@@ -104,7 +104,8 @@ public sealed partial class MainWindow : StudioWindow, IDisposable
         if (command.KeyGesture != null)
         {
             KeyBinding keyBinding = GetKeyBinding(command.KeyGesture);
-            if (keyBinding != null)
+            // A binding shared with other commands stays for them.
+            if (keyBinding != null && (keyBinding.Command is not ProxyCommand proxyCommand || !proxyCommand.RemoveCommand(command.Command)))
             {
                 InputBindings.Remove(keyBinding);
             }
