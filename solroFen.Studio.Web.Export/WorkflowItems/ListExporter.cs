@@ -36,11 +36,11 @@ internal class ListExporter(
                     new Entities.TitleElement(list)
                     {
                         // The title is wrapped in a text element, with null becoming empty, so the
-                        // top bar always gets one element. The buttons go to both bars.
+                        // top bar always gets one element. The buttons go to the view bar.
                         Type = Entities.TitleElementType.Text,
                         Text = list.Title ?? string.Empty
                     }
-                ], list.Buttons),
+                ]),
             Viewbar = barExporter.ExportBar(null, list.Buttons)
         };
 

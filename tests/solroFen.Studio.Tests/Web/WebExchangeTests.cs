@@ -210,4 +210,23 @@ public class WebExchangeTests
         var error = Assert.IsType<ImportError>(Assert.Single(result.Issues));
         Assert.Equal($"The file map '{Path.Combine(source, "file-map.json")}' does not exist.", error.Title);
     }
+
+    [Fact]
+    public async Task AListsButtonIsExportedOnceInItsViewBar()
+    {
+        using var home = new TemporaryHome();
+        var kernel = new WebServicesKernel();
+        var project = await WebProjectTests.CreateProjectAsync(kernel, home.Path);
+        var workflows = kernel.Resolve<IWebWorkflowRepository>();
+        var mainFile = WebProjectTests.File(project, "Main.swf");
+        var workflow = (await workflows.LoadWorkflowAsync(mainFile))!;
+        var button = kernel.Resolve<IButtonManager>().CreateButton(workflow.Items.OfType<List>().Single());
+        workflows.SaveWorkflow(workflow, mainFile);
+
+        await kernel.Resolve<IProjectExporter>().ExportProjectAsync(project);
+
+        var list = Read(Path.Combine(home.Path, "Shop", "Shop", "export", "config"), "config.json")["workflows"]![0]!["views"]!["ListView"]!;
+        Assert.Empty(list["topbar"]!["activators"]!);
+        Assert.Equal(button.Name, (string?)list["viewbar"]!["activators"]!.Single()["name"]);
+    }
 }
