@@ -22,9 +22,9 @@ namespace solroFen.Studio.Web.Validation.Menu
 				return ValidationResult.ValidResult;
 			}
 			ActionMode actionMode = target.Action.ActionMode;
-			// CallMethod, CallClassMethod and OpenCustomPropertiesWindow are the only accepted
-			// modes; every other mode warns.
-			if (actionMode == ActionMode.CallMethod || actionMode == ActionMode.CallClassMethod || actionMode == ActionMode.OpenCustomPropertiesWindow)
+			// CallMethod, CallClassMethod, CallMethodHandlingResult and OpenCustomPropertiesWindow
+			// are the only accepted modes; every other mode warns.
+			if (actionMode == ActionMode.CallMethod || actionMode == ActionMode.CallClassMethod || actionMode == ActionMode.CallMethodHandlingResult || actionMode == ActionMode.OpenCustomPropertiesWindow)
 			{
 				return ValidationResult.ValidResult;
 			}

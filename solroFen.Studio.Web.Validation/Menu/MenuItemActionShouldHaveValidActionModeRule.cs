@@ -5,8 +5,8 @@ using Translations = global::solroFen.Studio.Web.Validation.Properties.Translati
 namespace solroFen.Studio.Web.Validation.Menu
 {
     /// <summary>
-    /// For triggered actions, accepts only the modes None, ExecutionOnly and
-    /// ExecutionWithValidation; non-triggered actions always pass.
+    /// For triggered actions, accepts only the modes None, ExecutionOnly, ExecutionWithValidation
+    /// and ExecutionWithValidationWithRelations; non-triggered actions always pass.
     /// </summary>
     internal class MenuItemActionShouldHaveValidActionModeRule : ValidationRule<MenuItem>
     {
@@ -27,6 +27,7 @@ namespace solroFen.Studio.Web.Validation.Menu
                 case ActionMode.None:
                 case ActionMode.ExecutionOnly:
                 case ActionMode.ExecutionWithValidation:
+                case ActionMode.ExecutionWithValidationWithRelations:
                         return ValidationResult.ValidResult;
             }
             // Every other ActionMode value, including any added later, falls through to a warning.

@@ -85,8 +85,7 @@ namespace solroFen.Studio.Web.Validation.Menu
                     var function = action.Value<string>("function");
 
                     // Mode "callfunctionwithhandler" maps to ExecutionWithValidationWithRelations,
-                    // which the action mode rule does not accept, so that rule then warns about
-                    // the converted item.
+                    // any other mode to ExecutionWithValidation.
                     target.Action.Type = ActionType.Triggered;
                     if (mode == "callfunctionwithhandler")
                     {

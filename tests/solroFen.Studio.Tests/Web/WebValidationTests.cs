@@ -114,4 +114,27 @@ public class WebValidationTests
         Assert.True(fixedChart.IsPrintable);
         Assert.Empty(fixedChart.CustomProperties);
     }
+
+    /// <summary>
+    /// The mode that the obsolete function-property fixes set for "callfunctionwithhandler".
+    /// </summary>
+    [Fact]
+    public async Task ATileAndAMenuItemThatCallAFunctionWithHandlerHaveAValidActionMode()
+    {
+        using var home = new TemporaryHome();
+        var kernel = new WebServicesKernel();
+        var (project, cockpit) = await CreateCleanProjectAsync(kernel, home.Path);
+        var tile = kernel.Resolve<ICockpitItemManager>().CreateTileGroup(cockpit).Tiles.Single();
+        var menus = kernel.Resolve<IMenuRepository>();
+        var menu = await menus.LoadMenuAsync(project.MainMenuFile);
+        var menuItem = kernel.Resolve<IMenuItemManager>().CreateMenuItem(menu);
+        (tile.Action.Type, tile.Action.ActionMode) = (ActionType.Internal, ActionMode.CallFunctionWithHandler);
+        (menuItem.Action.Type, menuItem.Action.ActionMode) = (ActionType.Internal, ActionMode.CallFunctionWithHandler);
+        kernel.Resolve<ICockpitRepository>().SaveCockpit(cockpit, cockpit.File);
+        menus.SaveMenu(menu, project.MainMenuFile);
+
+        var issues = await kernel.Resolve<ISolutionValidator>().ValidateProjectAsync(project);
+
+        Assert.DoesNotContain(issues, i => i.Analyzer.Id is "SCP0015" or "SMN0001");
+    }
 }
