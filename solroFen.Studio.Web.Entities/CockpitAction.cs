@@ -91,12 +91,17 @@ namespace solroFen.Studio.Web.Entities
                 Name = Name,
                 Type = Type,
                 Endpoint = Endpoint,
-                RouteMode = RouteMode
+                RouteMode = RouteMode,
+                ActionMode = ActionMode,
+                Address = Address,
+                ClassFormula = ClassFormula,
+                DisplayMode = DisplayMode
             };
             
             // Cloned filters keep their original Item, while the collection handler makes this
             // clone their Parent.
             Filters.ToList().ForEach(f => clone.Filters.Add((CockpitFilter)f.Clone()));
+            DefaultValues.ToList().ForEach(d => clone.DefaultValues.Add(new DefaultValue { Attribute = d.Attribute, ReferenceAttribute = d.ReferenceAttribute, Value = d.Value }));
 
             return clone;
         }

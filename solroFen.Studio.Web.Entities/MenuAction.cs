@@ -80,8 +80,7 @@ namespace solroFen.Studio.Web.Entities
 
     public override object Clone()
     {
-      // The clone leaves out DisplayMode and DefaultValues; only the listed properties and the
-      // filters are copied.
+      // The listed properties are copied, and the copy gets its own filters and default values.
       MenuAction action = new(Menu)
       {
         Name = Name,
@@ -91,10 +90,12 @@ namespace solroFen.Studio.Web.Entities
         ActionMode = ActionMode,
         Address = Address,
         ClassFormula = ClassFormula,
+        DisplayMode = DisplayMode,
       };
 
       // Filters are cloned one by one, so the copy owns its own filters.
       Filters.ToList().ForEach(f => action.Filters.Add((MenuFilter)f.Clone()));
+      DefaultValues.ToList().ForEach(d => action.DefaultValues.Add(new DefaultValue { Attribute = d.Attribute, ReferenceAttribute = d.ReferenceAttribute, Value = d.Value }));
 
       return action;
     }

@@ -49,4 +49,21 @@ public class WebEntitiesTests
         Assert.Equal(NamingScope.Global, form.NamingScope);
         Assert.Same(form, tab.OutgoingItem);
     }
+
+    /// <summary>
+    /// A copied menu item gets a copy of its action that keeps how the target is shown and the
+    /// values it presets.
+    /// </summary>
+    [Fact]
+    public void ACopiedMenuItemKeepsTheDisplayModeAndDefaultValuesOfItsAction()
+    {
+        var item = new MenuItem(new Menu(new FileAsset("Main.smn", "Main.smn", CreateWorkflow().Project)));
+        item.Action.DisplayMode = DisplayMode.QuickMenu;
+        item.Action.DefaultValues.Add(new DefaultValue { Value = "X" });
+
+        var copy = (MenuItem)item.Clone();
+
+        Assert.Equal(DisplayMode.QuickMenu, copy.Action.DisplayMode);
+        Assert.Equal("X", Assert.Single(copy.DefaultValues).Value);
+    }
 }
