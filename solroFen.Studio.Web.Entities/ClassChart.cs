@@ -46,6 +46,7 @@ namespace solroFen.Studio.Web.Entities
             {
                 Name = Name,
                 Width = Width,
+                IsPrintable = IsPrintable,
                 Color = Color,
             };
             

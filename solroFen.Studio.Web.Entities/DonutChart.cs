@@ -85,6 +85,7 @@ namespace solroFen.Studio.Web.Entities
       {
         Name = Name,
         Width = Width,
+        IsPrintable = IsPrintable,
         Binding = Binding,
         Attribute = Attribute,
         ColorAttribute = ColorAttribute,

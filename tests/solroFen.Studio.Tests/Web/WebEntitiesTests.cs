@@ -66,4 +66,15 @@ public class WebEntitiesTests
         Assert.Equal(DisplayMode.QuickMenu, copy.Action.DisplayMode);
         Assert.Equal("X", Assert.Single(copy.DefaultValues).Value);
     }
+
+    /// <summary>
+    /// A copied chart is printed like the chart it was copied from.
+    /// </summary>
+    [Fact]
+    public void ACopiedChartStaysPrintable()
+    {
+        var chart = new ClassChart(new Cockpit(new FileAsset("Main.scp", "Main.scp", CreateWorkflow().Project))) { IsPrintable = true };
+
+        Assert.True(((ClassChart)chart.Clone()).IsPrintable);
+    }
 }
