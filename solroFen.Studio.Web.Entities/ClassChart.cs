@@ -52,7 +52,7 @@ namespace solroFen.Studio.Web.Entities
             
             // ToList copies the source before adding to the clone and supplies ForEach.
             Buttons.ToList().ForEach(b => clone.Buttons.Add((ChartButton)b.Clone()));
-            Segments.ToList().ForEach(s => clone.Segments.Add((ClassChartSegment)s.Clone()));
+            Segments.ToList().ForEach(s => clone.Segments.Add(new ClassChartSegment(clone) { Name = s.Name, Binding = s.Binding, Endpoint = s.Endpoint, FilterFile = s.FilterFile }));
             
             return clone;
         }

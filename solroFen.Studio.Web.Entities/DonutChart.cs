@@ -93,10 +93,10 @@ namespace solroFen.Studio.Web.Entities
         Endpoint = Endpoint,
         FilterFile = FilterFile,
       };
-      // Buttons and segments are cloned one by one, so the copy owns its own children rather than
-      // sharing them with the source.
+      // Buttons and segments are copied one by one, so the copy owns its own children rather than
+      // sharing them with the source; each segment is made for the copy.
       Buttons.ToList().ForEach(b => chart.Buttons.Add((ChartButton)b.Clone()));
-      Segments.ToList().ForEach(s => chart.Segments.Add((DonutSegment)s.Clone()));
+      Segments.ToList().ForEach(s => chart.Segments.Add(new DonutSegment(chart) { Name = s.Name, Value = s.Value }));
 
       return chart;
     }

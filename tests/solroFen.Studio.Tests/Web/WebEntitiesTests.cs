@@ -77,4 +77,18 @@ public class WebEntitiesTests
 
         Assert.True(((ClassChart)chart.Clone()).IsPrintable);
     }
+
+    /// <summary>
+    /// The segments of a copied donut chart belong to the copy that holds them.
+    /// </summary>
+    [Fact]
+    public void TheSegmentsOfACopiedDonutChartBelongToTheCopy()
+    {
+        var chart = new DonutChart(new Cockpit(new FileAsset("Main.scp", "Main.scp", CreateWorkflow().Project)));
+        chart.Segments.Add(new DonutSegment(chart) { Value = "Open" });
+
+        var copy = (DonutChart)chart.Clone();
+
+        Assert.Same(copy, Assert.Single(copy.Segments).DonutChart);
+    }
 }
