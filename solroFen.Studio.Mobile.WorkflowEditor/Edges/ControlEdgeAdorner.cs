@@ -79,13 +79,13 @@ public class ControlEdgeAdorner : Adorner
 		// as a free point.
 		controlEdgeViewModel.RemoveStart();
 		// Start and End are local to Position and kept non-negative. When the start crosses past
-		// the end, Position shifts by the overshoot and the other point takes it: with Start.X 0,
-		// End.X 30 and a change of 50, End.X - 50 is below zero, newStartX is 50, so Start.X becomes 50,
-		// End.X 0 and Position is unchanged.
+		// the end, Position moves to the end, which keeps its place, and newStartX is the start
+		// measured from it: with Start.X 0, End.X 30 and a change of 50, End.X - 50 is below zero,
+		// newStartX is 20, so Start.X becomes 20, End.X 0 and Position moves by 30.
 		if (controlEdgeViewModel.Start.X > controlEdgeViewModel.End.X || controlEdgeViewModel.End.X - horizontalChange < 0.0)
 		{
-			double newStartX = controlEdgeViewModel.Start.X + horizontalChange;
-			controlEdgeViewModel.Position = new Point(controlEdgeViewModel.Position.X - Math.Max(0.0, 0.0 - newStartX), controlEdgeViewModel.Position.Y);
+			double newStartX = controlEdgeViewModel.Start.X + horizontalChange - controlEdgeViewModel.End.X;
+			controlEdgeViewModel.Position = new Point(controlEdgeViewModel.Position.X + controlEdgeViewModel.End.X - Math.Max(0.0, 0.0 - newStartX), controlEdgeViewModel.Position.Y);
 			controlEdgeViewModel.Start = new Point(Math.Max(0.0, newStartX), controlEdgeViewModel.Start.Y);
 			controlEdgeViewModel.End = new Point(Math.Max(0.0, 0.0 - newStartX), controlEdgeViewModel.End.Y);
 		}
@@ -100,8 +100,8 @@ public class ControlEdgeAdorner : Adorner
 		// Same rule as the X axis, applied to Y.
 		if (controlEdgeViewModel.Start.Y > controlEdgeViewModel.End.Y || controlEdgeViewModel.End.Y - verticalChange < 0.0)
 		{
-			double newStartY = controlEdgeViewModel.Start.Y + verticalChange;
-			controlEdgeViewModel.Position = new Point(controlEdgeViewModel.Position.X, controlEdgeViewModel.Position.Y - Math.Max(0.0, 0.0 - newStartY));
+			double newStartY = controlEdgeViewModel.Start.Y + verticalChange - controlEdgeViewModel.End.Y;
+			controlEdgeViewModel.Position = new Point(controlEdgeViewModel.Position.X, controlEdgeViewModel.Position.Y + controlEdgeViewModel.End.Y - Math.Max(0.0, 0.0 - newStartY));
 			controlEdgeViewModel.Start = new Point(controlEdgeViewModel.Start.X, Math.Max(0.0, newStartY));
 			controlEdgeViewModel.End = new Point(controlEdgeViewModel.End.X, Math.Max(0.0, 0.0 - newStartY));
 		}

@@ -114,12 +114,13 @@ public class WebEdgeAdorner : Adorner
         vm.RemoveStart();
 
         // Start and End are relative to Position, the box's top-left, and the smaller coordinate
-        // stays 0. This branch runs when start lies right of end or crosses it. With Start.X=0,
-        // End.X=100, dx=130: x=130, so Start.X=130, End.X=0, and End's absolute X is unchanged.
+        // stays 0. This branch runs when start lies right of end or crosses it; x is the new start
+        // measured from the end. With Start.X=0, End.X=100, dx=130: x=30, so Position.X grows by
+        // 100, Start.X=30, End.X=0, and End's absolute X is unchanged.
         if (vm.Start.X > vm.End.X || vm.End.X - dx < 0)
         {
-            double x = vm.Start.X + dx;
-            vm.Position = new Point(vm.Position.X - Math.Max(0, -x), vm.Position.Y);
+            double x = vm.Start.X + dx - vm.End.X;
+            vm.Position = new Point(vm.Position.X + vm.End.X - Math.Max(0, -x), vm.Position.Y);
             vm.Start = new Point(Math.Max(0, x), vm.Start.Y);
             vm.End = new Point(Math.Max(0, -x), vm.End.Y);
         }
@@ -134,8 +135,8 @@ public class WebEdgeAdorner : Adorner
 
         if (vm.Start.Y > vm.End.Y || vm.End.Y - dy < 0)
         {
-            double y = vm.Start.Y + dy;
-            vm.Position = new Point(vm.Position.X, vm.Position.Y - Math.Max(0, -y));
+            double y = vm.Start.Y + dy - vm.End.Y;
+            vm.Position = new Point(vm.Position.X, vm.Position.Y + vm.End.Y - Math.Max(0, -y));
             vm.Start = new Point(vm.Start.X, Math.Max(0, y));
             vm.End = new Point(vm.End.X, Math.Max(0, -y));
         }
@@ -189,9 +190,10 @@ public class WebEdgeAdorner : Adorner
         // moves or crosses it.
         if (vm.End.X < vm.Start.X || vm.End.X + dx < 0)
         {
-            vm.Position = new Point(vm.Position.X + dx, vm.Position.Y);
-            vm.Start = new Point(Math.Max(0, vm.Start.X - dx), vm.Start.Y);
-            vm.End = new Point(0, vm.End.Y);
+            double x = vm.Start.X - vm.End.X - dx;
+            vm.Position = new Point(vm.Position.X + vm.End.X + dx - Math.Max(0, -x), vm.Position.Y);
+            vm.Start = new Point(Math.Max(0, x), vm.Start.Y);
+            vm.End = new Point(Math.Max(0, -x), vm.End.Y);
         }
         else
         {
@@ -203,9 +205,10 @@ public class WebEdgeAdorner : Adorner
 
         if (vm.End.Y < vm.Start.Y || vm.End.Y + dy < 0)
         {
-            vm.Position = new Point(vm.Position.X, vm.Position.Y + dy);
-            vm.Start = new Point(vm.Start.X, Math.Max(0, vm.Start.Y - dy));
-            vm.End = new Point(vm.End.X, 0);
+            double y = vm.Start.Y - vm.End.Y - dy;
+            vm.Position = new Point(vm.Position.X, vm.Position.Y + vm.End.Y + dy - Math.Max(0, -y));
+            vm.Start = new Point(vm.Start.X, Math.Max(0, y));
+            vm.End = new Point(vm.End.X, Math.Max(0, -y));
         }
         else
         {
