@@ -170,15 +170,15 @@ namespace solroFen.Studio.Web.CockpitEditor.CockpitItems.Charts
 
         private void BuildSegments()
         {
-            // Without a bound class the previous segment view models are left untouched rather
-            // than cleared.
+            // The previous segment view models are cleared first, so without a bound class none
+            // are left.
+            this.Segments.Clear();
             if (this.Binding.ReferencedItem is null)
             {
                 // the bind triggers an update when the values changes
                 return;
             }
 
-            this.Segments.Clear();
             foreach (DonutSegment segment in this.DonutChart.Segments)
             {
                 this.BuildSegment(segment);
