@@ -121,14 +121,20 @@ namespace solroFen.Studio.Web.WorkflowEditor.WorkflowItems.Tabs
                 "TypeIcon",
                 Translations.General,
                 1));
-            // The child list field appears only in Children mode, so BuildProperties must be rerun
-            // whenever the mode changes.
+            // The child list and target reference fields appear only in Children mode, so
+            // BuildProperties must be rerun whenever the mode changes.
             if (Model.Mode == TabMode.Children)
             {
                 properties.Add(new PropertyDefinition(
                     nameof(ChildList),
                     Translations.ChildList,
                     Translations.ChildListDescription,
+                    "AttributeIcon",
+                    Translations.SubList));
+                properties.Add(new PropertyDefinition(
+                    nameof(TargetReference),
+                    Translations.TargetReference,
+                    Translations.TargetReferenceDescription,
                     "AttributeIcon",
                     Translations.SubList));
             }

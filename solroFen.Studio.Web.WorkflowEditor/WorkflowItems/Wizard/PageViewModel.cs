@@ -110,11 +110,12 @@ namespace solroFen.Studio.Web.WorkflowEditor.WorkflowItems.Wizard
          properties.Add(new PropertyDefinition(nameof(PageIcon), Translations.TabIcon, Translations.TabIconDescription, "ImageIcon", Translations.General));
          properties.Add(new PropertyDefinition(nameof(Mode), Translations.TabMode, Translations.TabModeDescription, "TypeIcon", Translations.General, 1));
 
-         // The sub-list property is shown only in Object mode, which is why a mode change rebuilds
-         // the properties.
+         // The sub-list properties are shown only in Object mode, which is why a mode change
+         // rebuilds the properties.
          if (Model.Mode == TabMode.Object)
          {
             properties.Add(new PropertyDefinition(nameof(ChildList), Translations.ChildList, Translations.ChildListDescription, "ListAttributeIcon", Translations.SubList));
+            properties.Add(new PropertyDefinition(nameof(TargetReference), Translations.TargetReference, Translations.TargetReferenceDescription, "AttributeIcon", Translations.SubList));
          }
          return properties;
       }
