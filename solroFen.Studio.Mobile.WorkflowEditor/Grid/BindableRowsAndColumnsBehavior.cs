@@ -125,15 +125,16 @@ namespace solroFen.Studio.Mobile.WorkflowEditor.Grid
             }
 
             // Removals run before additions so a Replace or Move swaps the entry without the grid
-            // holding it twice.
+            // holding it twice; additions go in at the list's index so both keep the same order.
             foreach (var row in e.OldItems?.OfType<RowDefinition>() ?? Array.Empty<RowDefinition>())
             {
                 _rows.Remove(row);
             }
 
+            var index = e.NewStartingIndex;
             foreach (var row in e.NewItems?.OfType<RowDefinition>() ?? Array.Empty<RowDefinition>())
             {
-                _rows.Add(row);
+                _rows.Insert(index++, row);
             }
         }
 
@@ -151,9 +152,10 @@ namespace solroFen.Studio.Mobile.WorkflowEditor.Grid
                 _columns.Remove(row);
             }
 
+            var index = e.NewStartingIndex;
             foreach (var row in e.NewItems?.OfType<ColumnDefinition>() ?? Array.Empty<ColumnDefinition>())
             {
-                _columns.Add(row);
+                _columns.Insert(index++, row);
             }
         }
 
