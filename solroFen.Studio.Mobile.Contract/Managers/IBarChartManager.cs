@@ -11,7 +11,7 @@ public interface IBarChartManager
 {
     BarChart? CreateBarChart(Workflow? workflow, Point position);
     /// <summary>
-    /// Note that this delete method takes a DonutChart as its parameter.
+    /// Deletes a bar chart made by <see cref="CreateBarChart"/>.
     /// </summary>
-    void DeleteBarChart(DonutChart? donutChart);
+    void DeleteBarChart(BarChart? barChart);
 }

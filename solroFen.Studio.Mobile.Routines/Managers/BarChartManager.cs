@@ -21,8 +21,8 @@ internal class BarChartManager(IWorkflowItemCreator creator, IMobileWorkflowItem
         return _creator.CreateRootItem<BarChart>(workflow, position, nameof(BarChart));
     }
 
-    public void DeleteBarChart(DonutChart donutChart)
+    public void DeleteBarChart(BarChart barChart)
     {
-        _remover.Remove(donutChart);
+        _remover.Remove(barChart);
     }
 }
