@@ -5,8 +5,7 @@ using solroFen.Studio.Mobile.Validation.Properties;
 namespace solroFen.Studio.Mobile.Validation.Domain;
 
 /// <summary>
-/// Every class extension this analyzer receives is reported as having no class; the result does not
-/// depend on its contents.
+/// Errors when a class extension does not name the class it extends.
 /// </summary>
 internal class ClassExtensionShouldHaveClassAnalyzer : Analyzer<ClassExtension>
 {
@@ -16,6 +15,11 @@ internal class ClassExtensionShouldHaveClassAnalyzer : Analyzer<ClassExtension>
     protected override async Task<ValidationResult> EvaluateAsync(ClassExtension target, EntityCache context)
     {
         await Task.Yield();
+
+        if (target.ExtendedClass != null)
+        {
+            return ValidationResult.ValidResult;
+        }
 
         return new ValidationResult(Id)
         {
