@@ -12,7 +12,7 @@ namespace solroFen.Studio.Mobile.Export.Workflow.Views;
 internal class FormExporter(AttributeExporter attributeExporter, EdgeExporter edgeExporter, MenuExporter menuExporter, PortExporter portExporter, CustomPropertyExporter customPropertyExporter) {
 	private readonly FieldExporter _fieldExporter = new(attributeExporter, edgeExporter, portExporter, customPropertyExporter);
 
-	public Form Export(Entities.Form? form) {
+	public Form Export(Entities.Form form) {
 		var jsonForm = new Form {
 			Type = "detail",
 			Title = form.Title,

@@ -9,7 +9,7 @@ using ContainerView = solroFen.Studio.Mobile.Json.ContainerView;
 namespace solroFen.Studio.Mobile.Export.Workflow.Views;
 
 internal class GridExporter(ExportLocator locator, MenuExporter menuExporter, PortExporter portExporter, CustomPropertyExporter customPropertyExporter) {
-	internal ContainerView Export(Entities.Grid? grid) {
+	internal ContainerView Export(Entities.Grid grid) {
 		var jsonView = new ContainerView {
 			Type = "container",
 			Title = grid.Title,

@@ -4,7 +4,7 @@ using Image = solroFen.Studio.Mobile.Entities.Image;
 namespace solroFen.Studio.Mobile.Export.Workflow.Views;
 
 internal class ImageExporter(MenuExporter menuExporter, CustomPropertyExporter customPropertyExporter) {
-	internal Json.Image Export(Image? image) {
+	internal Json.Image Export(Image image) {
 		var jsonImage = new Json.Image {
 			Type = "image",
 			Title = image.Title,

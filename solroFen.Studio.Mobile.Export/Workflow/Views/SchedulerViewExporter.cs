@@ -6,7 +6,7 @@ namespace solroFen.Studio.Mobile.Export.Workflow.Views;
 /// Scheduler views carry only a type, title, menu and custom properties.
 /// </summary>
 internal class SchedulerViewExporter(MenuExporter menuExporter, CustomPropertyExporter customPropertyExporter) {
-	internal Json.SchedulerView Export(Entities.SchedulerView? schedulerView) {
+	internal Json.SchedulerView Export(Entities.SchedulerView schedulerView) {
 		var jsonSchedulerView = new Json.SchedulerView {
 			Type = "scheduler",
 			Title = schedulerView.Title,
