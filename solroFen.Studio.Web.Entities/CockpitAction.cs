@@ -101,7 +101,7 @@ namespace solroFen.Studio.Web.Entities
             // Cloned filters keep their original Item, while the collection handler makes this
             // clone their Parent.
             Filters.ToList().ForEach(f => clone.Filters.Add((CockpitFilter)f.Clone()));
-            DefaultValues.ToList().ForEach(d => clone.DefaultValues.Add(new DefaultValue { Attribute = d.Attribute, ReferenceAttribute = d.ReferenceAttribute, Value = d.Value }));
+            DefaultValues.ToList().ForEach(d => clone.DefaultValues.Add((DefaultValue)d.Clone()));
 
             return clone;
         }

@@ -7,7 +7,7 @@ namespace solroFen.Studio.Web.Entities
     /// Attribute value preset by an action. It is not a CockpitItem, so CockpitAction wires its
     /// observer itself.
     /// </summary>
-    public class DefaultValue : Entity, Interfaces.ISetter
+    public class DefaultValue : Entity, Interfaces.ISetter, ICloneable
     {
         private DomainAttribute _attribute;
         private DomainAttribute _referenceAttribute;
@@ -34,6 +34,8 @@ namespace solroFen.Studio.Web.Entities
         }
 
         public override string Icon => "DefaultValueIcon";
+
+        public object Clone() => new DefaultValue { Attribute = Attribute, ReferenceAttribute = ReferenceAttribute, Value = Value };
 
         /// <summary>
         /// Attribute Customer, ReferenceAttribute Name and Value X give "Customer.Name = X".

@@ -95,7 +95,7 @@ namespace solroFen.Studio.Web.Entities
 
       // Filters are cloned one by one, so the copy owns its own filters.
       Filters.ToList().ForEach(f => action.Filters.Add((MenuFilter)f.Clone()));
-      DefaultValues.ToList().ForEach(d => action.DefaultValues.Add(new DefaultValue { Attribute = d.Attribute, ReferenceAttribute = d.ReferenceAttribute, Value = d.Value }));
+      DefaultValues.ToList().ForEach(d => action.DefaultValues.Add((DefaultValue)d.Clone()));
 
       return action;
     }
