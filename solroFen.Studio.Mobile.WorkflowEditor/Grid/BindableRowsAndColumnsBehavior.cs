@@ -58,7 +58,7 @@ namespace solroFen.Studio.Mobile.WorkflowEditor.Grid
                 foreach (var row in newSeries)
                 {
                     // A list set before attaching is not copied here because _rows is still null;
-                    // OnAttached does not copy it either.
+                    // OnAttached copies it instead.
                     behavior._rows?.Add(row);
                 }
 
@@ -108,10 +108,19 @@ namespace solroFen.Studio.Mobile.WorkflowEditor.Grid
         protected override void OnAttached()
         {
             base.OnAttached();
-            // Only the references are captured; entries already in the bound lists are not pushed
-            // into the grid here.
+            // Entries already in the bound lists are pushed into the grid here, so lists bound
+            // before attaching show at once.
             _rows = AssociatedObject.RowDefinitions;
             _columns = AssociatedObject.ColumnDefinitions;
+            foreach (var row in Rows ?? Enumerable.Empty<RowDefinition>())
+            {
+                _rows.Add(row);
+            }
+
+            foreach (var column in Columns ?? Enumerable.Empty<ColumnDefinition>())
+            {
+                _columns.Add(column);
+            }
         }
 
         private void OnRowsChanged(object? sender, NotifyCollectionChangedEventArgs e)
